@@ -1,0 +1,6 @@
+namespace MitaBex.Data
+{
+    public class SqlExpressConditionBuilder : ConditionBuilderBase
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace MitaBex.Data
+{
+    public class SqliteConditionBuilder : ConditionBuilderBase
+    {
+
+    }
+}

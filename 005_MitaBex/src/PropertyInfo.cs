@@ -1,0 +1,60 @@
+using MitaBex;
+using System.ComponentModel;
+using System.Reflection;
+
+namespace MitaBex {
+	/// <summary>
+	/// Holds the grid-facing metadata of a property so it can be saved as Json and applied again.
+	/// </summary>
+	[JsonSerializable]
+	public class PropertyInfo {
+		public bool Browsable { get; set; } = true;
+		public string Category { get; set; }
+		public string DisplayName { get; set; }
+		public string Description { get; set; }
+		public bool ReadOnly { get; set; }
+
+		public PropertyInfo() {
+		}
+		public PropertyInfo(PropertyDescriptor descriptor) {
+			this.Category = descriptor.Category;
+			this.DisplayName = descriptor.DisplayName;
+			this.Description = descriptor.Description;
+			this.Browsable = descriptor.IsBrowsable;
+			this.ReadOnly = descriptor.IsReadOnly;
+		}
+
+		/// <summary>
+		/// Writes private fields of the attribute instances by name through reflection. A name that
+		/// is not found is skipped silently. A missing attribute on the descriptor throws, since
+		/// the cast result is used without a null check.
+		/// </summary>
+		public void Apply(PropertyDescriptor descriptor) { 
+			var categoryAttribute = (CategoryAttribute)descriptor.Attributes[typeof(CategoryAttribute)];
+			FieldInfo fieldCategory = categoryAttribute.GetType().GetField("categoryValue", BindingFlags.Instance | BindingFlags.NonPublic);
+			if (fieldCategory != null) {
+				fieldCategory.SetValue(categoryAttribute, Category);
+			}
+			var displayNameAttribute = (DisplayNameAttribute)descriptor.Attributes[typeof(DisplayNameAttribute)];
+			FieldInfo fieldDisplayName = displayNameAttribute.GetType().GetField("_displayName", BindingFlags.Instance | BindingFlags.NonPublic);
+			if (fieldDisplayName != null) {
+				fieldDisplayName.SetValue(displayNameAttribute, DisplayName);
+			}
+			var descriptionAttribute = (DescriptionAttribute)descriptor.Attributes[typeof(DescriptionAttribute)];
+			FieldInfo fieldDescription = descriptionAttribute.GetType().GetField("description", BindingFlags.Instance | BindingFlags.NonPublic);
+			if (fieldDescription != null) {
+				fieldDescription.SetValue(descriptionAttribute, Description);
+			}
+			var browseableAttribute = (BrowsableAttribute)descriptor.Attributes[typeof(BrowsableAttribute)];
+			FieldInfo fieldBrowsable = browseableAttribute.GetType().GetField("browsable", BindingFlags.Instance | BindingFlags.NonPublic);
+			if (fieldBrowsable != null) {
+				fieldBrowsable.SetValue(browseableAttribute, Browsable);
+			}
+			var readOnlyAttribute = (ReadOnlyAttribute)descriptor.Attributes[typeof(ReadOnlyAttribute)];
+			FieldInfo fieldReadOnly = readOnlyAttribute.GetType().GetField("isReadOnly", BindingFlags.Instance | BindingFlags.NonPublic);
+			if (fieldReadOnly != null) {
+				fieldReadOnly.SetValue(readOnlyAttribute, ReadOnly);
+			}
+		}
+	}
+}

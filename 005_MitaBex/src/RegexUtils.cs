@@ -1,0 +1,37 @@
+using System.Collections.Generic;
+using System.Text.RegularExpressions;
+
+namespace MitaBex {
+	public class RegexUtils {
+		#region Constants
+		/// <summary>
+		/// The optional space after the sign lets "- 5" match, but double.Parse may reject the
+		/// space and throw for that match.
+		/// </summary>
+		private static Regex ReadlNumberMatcher = new Regex(@"[-+]?\s?[0-9]*\.?[0-9]+([eE][-+]?[0-9]+)?"); // With Exponential
+		private static Regex IntegerMatcher = new Regex(@"[-+]?\s?[0-9]+");
+		#endregion
+
+		#region Functions
+		public static List<double> GetRealValues(string s) {
+			var matches = ReadlNumberMatcher.Matches(s);
+			var ret = new List<double>();
+			foreach (Match m in matches) {
+				ret.Add(double.Parse(m.Value));
+			}
+			return ret;
+		}
+		/// <summary>
+		/// Each match must fit in an int; a longer digit run makes int.Parse throw.
+		/// </summary>
+		public static List<int> GetIntValues(string s) {
+			var matches = IntegerMatcher.Matches(s);
+			var ret = new List<int>();
+			foreach (Match m in matches) {
+				ret.Add(int.Parse(m.Value));
+			}
+			return ret;
+		}
+		#endregion
+	}
+}
