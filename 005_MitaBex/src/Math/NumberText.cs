@@ -1,0 +1,25 @@
+using System.Globalization;
+using System.Linq;
+
+namespace MitaBex.Math
+{
+    /// <summary>
+    /// The text form of the numbers in points, vectors and matrices, e.g. "[1, 2.5, 3]".
+    /// </summary>
+    internal static class NumberText
+    {
+        internal static string Format(double d) => d.ToString("G", CultureInfo.InvariantCulture);
+
+        internal static string Format(float f) => f.ToString("G", CultureInfo.InvariantCulture);
+
+        internal static string Join(params double[] values) => "[" + string.Join(", ", values.Select(Format)) + "]";
+
+        internal static string Join(params float[] values) => "[" + string.Join(", ", values.Select(Format)) + "]";
+
+        /// <summary>
+        /// One bracketed line per row of a row-major matrix.
+        /// </summary>
+        internal static string Rows(double[] x, int cols) =>
+            string.Join("\n", Enumerable.Range(0, x.Length / cols).Select(r => Join(x.Skip(r * cols).Take(cols).ToArray())));
+    }
+}
