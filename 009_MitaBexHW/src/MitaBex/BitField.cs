@@ -23,7 +23,7 @@ namespace MitaBex
                 // Copies at most ByteCount bytes. Extra input bytes are ignored, and a shorter
                 // input leaves the trailing bytes as they were. Each byte goes through SetByte, so
                 // events fire per changed bit.
-                int copylength = Math.Min(ByteCount, value.Length);
+                int copylength = System.Math.Min(ByteCount, value.Length);
                 for (int i = 0; i < copylength; ++i)
                 {
                     SetByte(i, value[i]);
@@ -88,7 +88,7 @@ namespace MitaBex
                 Length = value * 8;
                 byte[] old_data = data;
                 data = new byte[value];
-                Array.Copy(old_data, data, Math.Min(old_data.Length, data.Length));
+                Array.Copy(old_data, data, System.Math.Min(old_data.Length, data.Length));
             }
         }
 
