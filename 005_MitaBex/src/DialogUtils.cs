@@ -233,6 +233,10 @@ namespace MitaBex {
       return ShowSaveFileDialog(title, "PLY file|*.ply");
     }
 
+    public static string ShowOpenCsvFileDialog(string title) {
+      return ShowOpenFileDialog(title, "CSV file|*.csv");
+    }
+
     public static string ShowOpenAsdFileDialog() {
       return ShowOpenFileDialog("OpenASD", "ASD file|*.asd");
     }

@@ -323,6 +323,12 @@ namespace MitaBex {
 				return ret;
 			}
 		}
+		/// <summary>
+		/// Reads a JSON file into a T; a missing or bad file gives default(T).
+		/// </summary>
+		public static T ReadFromFile_<T>(string path, BindingFlags binding = BindingFlags.Instance | BindingFlags.Public) {
+			return Read<T>(Json.ReadFromFile(path), binding);
+		}
 		#endregion
 
 		#region Clone

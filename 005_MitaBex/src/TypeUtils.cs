@@ -231,6 +231,11 @@ TypeDescriptor.GetProperties(objT);
             }
         }
 
+        public static void SetPropertyInfo_<T>()
+        {
+            SetPropertyInfo(typeof(T));
+        }
+
         /// <summary>
         /// Attach attributes
         /// </summary>        

@@ -4,7 +4,16 @@ namespace MitaBex.Settings
     {
         None,
         AskForConfirmation,
-        AskForPermission
+        AskForPermission,
+        // Levels named by the newer settings; the property grid asks only for the two above.
+        ReadOnly,
+        ReadOnlyWhenSaved,
+        Full,
+        Protected,
+        Tunable,
+        User,
+        Service,
+        Admin,
     }
 
     /// <summary>

@@ -21,6 +21,10 @@ namespace MitaBex.Settings
         public Type EditorType { get; set; } = null;
         public WriteProtectionType WriteProtectionType { get; protected set; } = WriteProtectionType.None;
         public ISerializer Serializer { get; internal set; } = null;
+        /// <summary>False keeps the property out of its serializer: it is never read or stored.</summary>
+        public bool Serializable { get; internal set; } = true;
+        /// <summary>The value may be changed while the owner runs.</summary>
+        public bool Hot { get; internal set; } = false;
         public abstract Type Type { get; }
         public abstract object Value { get; set; }
         public abstract object DefaultValue { get; internal set; }
@@ -60,7 +64,7 @@ namespace MitaBex.Settings
 
         public void SetSerializer(ISerializer serializer)
         {
-            Serializer = serializer;
+            Serializer = Serializable ? serializer : null;
         }
 
         public abstract void Write(Json node);
@@ -164,6 +168,22 @@ namespace MitaBex.Settings
         public Property_(T default_value, string category, Type editor_type, bool browsable = true, bool read_only = false)
             : this(default_value, editor_type, WriteProtectionType.None, "", "", category, browsable, read_only)
         {
+        }
+        /// <summary>Called with named arguments: writeProtection:, group: (the category).</summary>
+        public Property_(T default_value, Type editor_type = null, string group = "", WriteProtectionType writeProtection = WriteProtectionType.None)
+            : this(default_value, editor_type, writeProtection, "", "", group)
+        {
+        }
+        /// <summary>Called with named arguments desc:, categ: (the category), hot:, serializable:.</summary>
+        public Property_(T default_value, WriteProtectionType write_protect, string desc, string categ, bool hot, bool serializable)
+            : this(default_value, (Type)null, write_protect, desc, categ, hot, serializable)
+        {
+        }
+        public Property_(T default_value, Type editor_type, WriteProtectionType write_protect, string desc, string categ, bool hot, bool serializable)
+            : this(default_value, editor_type, write_protect, "", desc, categ)
+        {
+            Hot = hot;
+            Serializable = serializable;
         }
         
 

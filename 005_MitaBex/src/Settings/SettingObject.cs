@@ -57,6 +57,10 @@ namespace MitaBex.Settings
                 var p = x.GetValue(this) as Property;
                 p.Name = x.Name;
                 if (p.DisplayName == "") p.DisplayName = x.Name;
+                var browsable = x.GetCustomAttribute<BrowsableAttribute>();
+                if (browsable != null) p.Browsable = browsable.Browsable;
+                var meta = x.GetCustomAttribute<SettingMetaDataAttribute>();
+                if (meta != null && meta.Enabled && p.EditorType == null) p.EditorType = meta.EditorType;
             });
         }
 
