@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 namespace MitaBex.Dialogs
 {
-    public partial class DialogLogin : Form
+    public class DialogLogin : FormAskText
     {
         private static readonly Dictionary<string, Action> _actions = new Dictionary<string, Action>();
 
@@ -22,15 +22,15 @@ namespace MitaBex.Dialogs
             {
                 if (dialog.ShowDialog() != DialogResult.OK) return false;
                 Action action;
-                lock (_actions) _actions.TryGetValue(dialog.tbCode.Text, out action);
+                lock (_actions) _actions.TryGetValue(dialog.Answer, out action);
                 action?.Invoke();
                 return true;
             }
         }
 
-        public DialogLogin()
+        public DialogLogin() : base("Login", "Code", true)
         {
-            InitializeComponent();
+            TopMost = true;
         }
     }
 }

@@ -1,17 +1,14 @@
-using System.Windows.Forms;
-
 namespace MitaBex.Utils
 {
     /// <summary>
     /// Asks for the name of a new type-info profile.
     /// </summary>
-    public partial class FormAddProfile : Form
+    public class FormAddProfile : Dialogs.FormAskText
     {
-        public string ProfileName => tbName.Text.Trim();
+        public string ProfileName => Answer.Trim();
 
-        public FormAddProfile()
+        public FormAddProfile() : base("Add profile", "Profile")
         {
-            InitializeComponent();
         }
     }
 }

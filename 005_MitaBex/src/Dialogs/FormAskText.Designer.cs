@@ -1,10 +1,10 @@
 namespace MitaBex.Dialogs
 {
-    partial class DialogLogin
+    partial class FormAskText
     {
         private System.ComponentModel.IContainer components = null;
-        private System.Windows.Forms.Label lbCode;
-        private System.Windows.Forms.TextBox tbCode;
+        private System.Windows.Forms.Label lbText;
+        private System.Windows.Forms.TextBox tbText;
         private System.Windows.Forms.Button btOK;
         private System.Windows.Forms.Button btCancel;
 
@@ -19,26 +19,24 @@ namespace MitaBex.Dialogs
 
         private void InitializeComponent()
         {
-            this.lbCode = new System.Windows.Forms.Label();
-            this.tbCode = new System.Windows.Forms.TextBox();
+            this.lbText = new System.Windows.Forms.Label();
+            this.tbText = new System.Windows.Forms.TextBox();
             this.btOK = new System.Windows.Forms.Button();
             this.btCancel = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
-            // lbCode
+            // lbText
             // 
-            this.lbCode.AutoSize = true;
-            this.lbCode.Location = new System.Drawing.Point(12, 15);
-            this.lbCode.Name = "lbCode";
-            this.lbCode.Text = "Code";
+            this.lbText.AutoSize = true;
+            this.lbText.Location = new System.Drawing.Point(12, 15);
+            this.lbText.Name = "lbText";
             // 
-            // tbCode
+            // tbText
             // 
-            this.tbCode.Location = new System.Drawing.Point(60, 12);
-            this.tbCode.Name = "tbCode";
-            this.tbCode.PasswordChar = '*';
-            this.tbCode.Size = new System.Drawing.Size(200, 20);
-            this.tbCode.TabIndex = 0;
+            this.tbText.Location = new System.Drawing.Point(60, 12);
+            this.tbText.Name = "tbText";
+            this.tbText.Size = new System.Drawing.Size(200, 20);
+            this.tbText.TabIndex = 0;
             // 
             // btOK
             // 
@@ -58,22 +56,20 @@ namespace MitaBex.Dialogs
             this.btCancel.TabIndex = 2;
             this.btCancel.Text = "Cancel";
             // 
-            // DialogLogin
+            // FormAskText
             // 
             this.AcceptButton = this.btOK;
             this.CancelButton = this.btCancel;
             this.ClientSize = new System.Drawing.Size(274, 80);
-            this.Controls.Add(this.lbCode);
-            this.Controls.Add(this.tbCode);
+            this.Controls.Add(this.lbText);
+            this.Controls.Add(this.tbText);
             this.Controls.Add(this.btOK);
             this.Controls.Add(this.btCancel);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.Name = "DialogLogin";
+            this.Name = "FormAskText";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
-            this.Text = "Login";
-            this.TopMost = true;
             this.ResumeLayout(false);
             this.PerformLayout();
         }
