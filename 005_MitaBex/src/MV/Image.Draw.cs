@@ -94,7 +94,7 @@ namespace MitaBex.MV
         public void DrawRectangle(RectangleF rect, Color color, int thickness = 1) => DrawRectangle(Rectangle.Round(rect), color, thickness);
 
         /// <summary>Joins the points with lines; closed adds the line from the last point back to the first.</summary>
-        public void DrawPoly(IEnumerable<PointF> points, Color color, int thickness = 1, bool closed = false)
+        void DrawPoly(IEnumerable<PointF> points, Color color, int thickness = 1, bool closed = false)
         {
             var pts = points.Where(p => !float.IsNaN(p.X) && !float.IsNaN(p.Y)).ToArray();
             if (pts.Length < 2) return;
@@ -156,7 +156,7 @@ namespace MitaBex.MV
         }
 
         /// <summary>Sets the pixel nearest to each point (points outside the image are skipped).</summary>
-        public void Plot(IEnumerable<PointF> points, Color color)
+        void Plot(IEnumerable<PointF> points, Color color)
         {
             double[] v = ColorValues(color);
             foreach (var p in points)

@@ -171,6 +171,36 @@ namespace MitaBex.MV
             }
         }
 
+        /// <summary>Fills the image from a stream of little-endian elements in row order (see WriteElements).</summary>
+        internal void ReadElements(BinaryReader r)
+        {
+            int n = Width * Channels;
+            for (int y = 0; y < Height; y++)
+            {
+                int i = Idx(0, y);
+                if (_b != null)
+                {
+                    if (r.Read(_b, i, n) < n) throw new EndOfStreamException();
+                    continue;
+                }
+                var bytes = r.ReadBytes(n * 4);
+                if (bytes.Length < n * 4) throw new EndOfStreamException();
+                Buffer.BlockCopy(bytes, 0, (Array)_f ?? _i, i * 4, n * 4);
+            }
+        }
+
+        /// <summary>Writes the elements in row order: bytes, or 4-byte float/int (little-endian machine order).</summary>
+        internal void WriteElements(BinaryWriter w)
+        {
+            int n = Width * Channels;
+            var bytes = new byte[n * (_b != null ? 1 : 4)];
+            for (int y = 0; y < Height; y++)
+            {
+                Buffer.BlockCopy((Array)_b ?? (Array)_f ?? _i, Idx(0, y) * (_b != null ? 1 : 4), bytes, 0, bytes.Length);
+                w.Write(bytes);
+            }
+        }
+
         #region Copies and regions
 
         /// <summary>A deep copy with its own packed buffer.</summary>
