@@ -50,10 +50,7 @@ namespace MitaBex.MV
             if (colors != null && colors.Length != points.Length)
                 throw new ArgumentException($"{points.Length} points but {colors.Length} colours");
             var obj = new GObject();
-            var v = new Image(points.Length, 1, PixelType.POINT3f);
-            var pv = v.GetPoint3fPixelAccessor();
-            for (int i = 0; i < points.Length; i++) pv[i] = points[i];
-            obj.Add(new Layer("Vertex", v));
+            obj.Add(new Layer("Vertex", PointImage(points)));
             if (colors != null)
             {
                 var c = new Image(points.Length, 1, PixelType.BGR24);
@@ -66,6 +63,24 @@ namespace MitaBex.MV
                 obj.Add(new Layer("Color", c));
             }
             return obj;
+        }
+
+        /// <summary>An N x 1 POINT3f image of the points.</summary>
+        internal static Image PointImage(IList<Point3f> points)
+        {
+            var img = new Image(points.Count, 1, PixelType.POINT3f);
+            var a = img.GetPoint3fPixelAccessor();
+            for (int i = 0; i < points.Count; i++) a[i] = points[i];
+            return img;
+        }
+
+        /// <summary>An N x 1 POINT3i image of the triangles.</summary>
+        internal static Image FaceImage(IList<Point3i> faces)
+        {
+            var img = new Image(faces.Count, 1, PixelType.POINT3i);
+            var a = img.GetPoint3iPixelAccessor();
+            for (int i = 0; i < faces.Count; i++) a[i] = faces[i];
+            return img;
         }
 
         #region ASD
@@ -152,14 +167,10 @@ namespace MitaBex.MV
                 }
             }
             var obj = CreatePointcloud(pts.ToArray());
-            var nimg = new Image(nml.Count, 1, PixelType.POINT3f);
-            var face = new Image(pts.Count / 3, 1, PixelType.POINT3i);
-            var pn = nimg.GetPoint3fPixelAccessor();
-            var pf = face.GetPoint3iPixelAccessor();
-            for (int i = 0; i < nml.Count; i++) pn[i] = nml[i];
-            for (int t = 0; t < pts.Count / 3; t++) pf[t] = new Point3i(3 * t, 3 * t + 1, 3 * t + 2);
-            obj.Add(new Layer("Normal", nimg));
-            obj.Add(new Layer("Face", face));
+            var faces = new Point3i[pts.Count / 3];
+            for (int t = 0; t < faces.Length; t++) faces[t] = new Point3i(3 * t, 3 * t + 1, 3 * t + 2);
+            obj.Add(new Layer("Normal", PointImage(nml)));
+            obj.Add(new Layer("Face", FaceImage(faces)));
             return obj;
         }
 
@@ -241,13 +252,7 @@ namespace MitaBex.MV
                 }
 
                 var obj = CreatePointcloud(pts.ToArray());
-                if (hasN)
-                {
-                    var img = new Image(nml.Count, 1, PixelType.POINT3f);
-                    var a = img.GetPoint3fPixelAccessor();
-                    for (int i = 0; i < nml.Count; i++) a[i] = nml[i];
-                    obj.Add(new Layer("Normal", img));
-                }
+                if (hasN) obj.Add(new Layer("Normal", PointImage(nml)));
                 if (hasC)
                 {
                     var img = new Image(col.Count, 1, PixelType.BGR24);
@@ -255,13 +260,7 @@ namespace MitaBex.MV
                         for (int c = 0; c < 3; c++) img.Set(i, 0, c, col[i][c]);
                     obj.Add(new Layer("Color", img));
                 }
-                if (faces.Count > 0)
-                {
-                    var img = new Image(faces.Count, 1, PixelType.POINT3i);
-                    var a = img.GetPoint3iPixelAccessor();
-                    for (int i = 0; i < faces.Count; i++) a[i] = faces[i];
-                    obj.Add(new Layer("Face", img));
-                }
+                if (faces.Count > 0) obj.Add(new Layer("Face", FaceImage(faces)));
                 return obj;
             }
         }

@@ -77,28 +77,25 @@ namespace MitaBex.MV
             if (r < 1) return (Image)Clone();
             int w = Width, h = Height;
             var p = GetPlanes();
-            for (int c = 0; c < p.Length; c++)
-            {
-                var a = p[c];
-                var t = new double[a.Length];
-                for (int y = 0; y < h; y++)
-                    for (int x = 0; x < w; x++)
-                    {
-                        double v = a[y * w + x];
-                        for (int xx = System.Math.Max(0, x - r), x1 = System.Math.Min(w - 1, x + r); xx <= x1; xx++)
-                            v = min ? System.Math.Min(v, a[y * w + xx]) : System.Math.Max(v, a[y * w + xx]);
-                        t[y * w + x] = v;
-                    }
-                for (int y = 0; y < h; y++)
-                    for (int x = 0; x < w; x++)
-                    {
-                        double v = t[y * w + x];
-                        for (int yy = System.Math.Max(0, y - r), y1 = System.Math.Min(h - 1, y + r); yy <= y1; yy++)
-                            v = min ? System.Math.Min(v, t[yy * w + x]) : System.Math.Max(v, t[yy * w + x]);
-                        a[y * w + x] = v;
-                    }
-            }
+            for (int c = 0; c < p.Length; c++) p[c] = MinMaxPass(MinMaxPass(p[c], w, h, r, min, true), w, h, r, min, false);
             return FromPlanes(p, w, h, PixelFormat);
+        }
+
+        /// <summary>Minimum or maximum over 2·r+1 elements along rows (alongX) or columns, clipped at the borders.</summary>
+        static double[] MinMaxPass(double[] a, int w, int h, int r, bool min, bool alongX)
+        {
+            var o = new double[a.Length];
+            int n = alongX ? w : h, step = alongX ? 1 : w;
+            for (int y = 0; y < h; y++)
+                for (int x = 0; x < w; x++)
+                {
+                    int i = y * w + x, pos = alongX ? x : y;
+                    double v = a[i];
+                    for (int k = System.Math.Max(0, pos - r), k1 = System.Math.Min(n - 1, pos + r); k <= k1; k++)
+                        v = min ? System.Math.Min(v, a[i + (k - pos) * step]) : System.Math.Max(v, a[i + (k - pos) * step]);
+                    o[i] = v;
+                }
+            return o;
         }
 
         /// <summary>Normalised 1D Gaussian of n taps; sigma ≤ 0 takes the default for n.</summary>

@@ -98,18 +98,6 @@ namespace MitaBex.MV
             return (byte)System.Math.Round(v);
         }
 
-        /// <summary>The pixels of a byte image as one array per channel, rows packed.</summary>
-        internal byte[][] GetBytePlanes()
-        {
-            int ch = Channels;
-            var p = new byte[ch][];
-            for (int c = 0; c < ch; c++) p[c] = new byte[Width * Height];
-            for (int y = 0; y < Height; y++)
-                for (int x = 0, i = Idx(0, y); x < Width; x++)
-                    for (int c = 0; c < ch; c++, i++) p[c][y * Width + x] = _b[i];
-            return p;
-        }
-
         /// <summary>The pixels as one array of doubles per channel, rows packed.</summary>
         internal double[][] GetPlanes()
         {
@@ -130,16 +118,6 @@ namespace MitaBex.MV
             for (int y = 0; y < height; y++)
                 for (int x = 0, i = img.Idx(0, y); x < width; x++)
                     for (int c = 0; c < ch; c++, i++) img.SetAt(i, p[c][y * width + x]);
-            return img;
-        }
-
-        internal static Image FromBytePlanes(byte[][] p, int width, int height, PixelType type)
-        {
-            var img = new Image(width, height, type);
-            int ch = img.Channels;
-            for (int y = 0; y < height; y++)
-                for (int x = 0, i = img.Idx(0, y); x < width; x++)
-                    for (int c = 0; c < ch; c++, i++) img._b[i] = p[c][y * width + x];
             return img;
         }
 

@@ -185,20 +185,8 @@ namespace MitaBex.MV
                 }
             }
             var r = new Pointcloud(CreatePointcloud(pts.ToArray(), hasC ? col.ToArray() : null));
-            if (hasN)
-            {
-                var n = new Image(nml.Count, 1, PixelType.POINT3f);
-                var a = n.GetPoint3fPixelAccessor();
-                for (int i = 0; i < nml.Count; i++) a[i] = nml[i];
-                r.Add(new Layer("Normal", n));
-            }
-            if (faces.Count > 0)
-            {
-                var f = new Image(faces.Count, 1, PixelType.POINT3i);
-                var a = f.GetPoint3iPixelAccessor();
-                for (int i = 0; i < faces.Count; i++) a[i] = faces[i];
-                r.Add(new Layer("Face", f));
-            }
+            if (hasN) r.Add(new Layer("Normal", PointImage(nml)));
+            if (faces.Count > 0) r.Add(new Layer("Face", FaceImage(faces)));
             return r;
         }
 
