@@ -318,7 +318,7 @@ namespace MitaBex.App
             foreach (var doc in dockpanel.Documents)
             {
                 if (doc.DockHandler.IsActivated == false) continue;
-                else if (doc is FormDataMiner) { (doc as FormDataMiner).Sqlite_LoadDb(); }
+                else if (doc is FormDataMiner) { (doc as FormDataMiner).SqlExpress_LoadDb(); }
             }
         }
         #endregion
