@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Collections.Generic;
 using MitaBex;
-using CommonExtension;
 using System.Windows.Forms;
 using System.Data;
 

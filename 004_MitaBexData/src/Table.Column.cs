@@ -1,4 +1,3 @@
-using CommonExtension;
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;

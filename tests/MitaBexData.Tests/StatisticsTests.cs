@@ -22,5 +22,16 @@ namespace MitaBexData.Tests
             Assert.Equal(5.0 + 3 * System.Math.Sqrt(32.0 / 7), s.ComputeUpperLimit(3), 12);
             Assert.Equal(1 / (System.Math.Sqrt(32.0 / 7) * System.Math.Sqrt(2 * System.Math.PI)), s.ComputeScore(5.0), 12);
         }
+
+        [Fact]
+        public void HistogramBinsAndDensity()
+        {
+            var values = new double[] { 0, 1, 1, 2, 3, 4, 9 };
+            var h = MitaBex.Statistics.Utils.CalcHistogramEx(values, 0, 4, 4, false);
+            Assert.Equal(new[] { 0.5, 1.5, 2.5, 3.5 }, System.Array.ConvertAll(h, p => p.X));
+            Assert.Equal(new[] { 1.0, 2, 1, 2 }, System.Array.ConvertAll(h, p => p.Y));
+            var d = MitaBex.Statistics.Utils.CalcHistogramEx(values, 0, 4, 4, true);
+            Assert.Equal(2.0 / 7, d[1].Y, 12);
+        }
     }
 }
