@@ -12,7 +12,7 @@ namespace MitaBex.Math
     /// Z, then Y', then X''). The Euleur* functions invert them and return the angles in that
     /// same order as X, Y, Z of a Vector3d, so EuleurZYX_Deg(m).X is Rz and .Z is Rx.
     /// </summary>
-    public static class Utils
+    public static partial class Utils
     {
         const double Deg = System.Math.PI / 180;
 

@@ -1,0 +1,219 @@
+using System.Linq;
+
+namespace MitaBex.Math
+{
+    /// <summary>
+    /// A 2D line through Point along the unit vector Direction.
+    /// </summary>
+    public class Line2f
+    {
+        public Point2f Point { get; private set; }
+        public Vector2f Direction { get; private set; }
+
+        public Line2f(Point2f p1, Point2f p2) : this(p1, (p2 - p1).ToVector2f()) { }
+
+        public Line2f(Point2f point, Vector2f direction)
+        {
+            Point = point;
+            Direction = direction.Unit;
+        }
+
+        /// <summary>
+        /// Least-squares (orthogonal) line through the points.
+        /// </summary>
+        public static Line2f Estimate(Point2f[] pnts) => Estimate(pnts, 1, float.PositiveInfinity);
+
+        /// <summary>
+        /// Line that at least the fraction coverage of the points lies within error of, fitted to
+        /// those points; see Fit.Robust for the outlier handling and the exception it throws.
+        /// </summary>
+        public static Line2f Estimate(Point2f[] pnts, float coverage, float error)
+        {
+            var pts = pnts.Select(p => new double[] { p.X, p.Y }).ToArray();
+            return Fit.Robust(pts.Length, set =>
+            {
+                Fit.Axes(set.Select(i => pts[i]).ToArray(), out var mean, out var axes);
+                return new Line2f(new Point2f((float)mean[0], (float)mean[1]), new Vector2f((float)axes[1][0], (float)axes[1][1]));
+            }, (l, i) => l.Distance(pnts[i]), coverage, error, "Line2f.Estimate");
+        }
+
+        /// <summary>
+        /// Perpendicular distance of p from the line.
+        /// </summary>
+        public double Distance(Point2f p) => System.Math.Abs((double)Direction.X * (p.Y - Point.Y) - (double)Direction.Y * (p.X - Point.X));
+
+        /// <summary>
+        /// The point both lines pass through; its coordinates are not finite for parallel lines.
+        /// </summary>
+        public Point2f Intersect(Line2f other)
+        {
+            double dx = other.Point.X - Point.X, dy = other.Point.Y - Point.Y;
+            double den = (double)Direction.X * other.Direction.Y - (double)Direction.Y * other.Direction.X;
+            double t = (dx * other.Direction.Y - dy * other.Direction.X) / den;
+            return new Point2f((float)(Point.X + t * Direction.X), (float)(Point.Y + t * Direction.Y));
+        }
+
+        public override string ToString() => "Point" + Point + ", Direction" + Direction;
+    }
+
+    /// <summary>
+    /// A 2D line in double precision through Point along the unit vector Direction ({x, y}).
+    /// </summary>
+    public class Line2d
+    {
+        public Point2d Point { get; private set; }
+        public double[] Direction { get; private set; }
+
+        Line2d(Point2d point, double[] direction)
+        {
+            Point = point;
+            Direction = direction;
+        }
+
+        /// <summary>
+        /// As Line2f.Estimate(pnts, coverage, error), in double precision.
+        /// </summary>
+        public static Line2d Estimate(Point2d[] pnts, float coverage, float error)
+        {
+            var pts = pnts.Select(p => new double[] { p.X, p.Y }).ToArray();
+            return Fit.Robust(pts.Length, set =>
+            {
+                Fit.Axes(set.Select(i => pts[i]).ToArray(), out var mean, out var axes);
+                return new Line2d(new Point2d(mean[0], mean[1]), axes[1]);
+            }, (l, i) => l.Distance(pnts[i]), coverage, error, "Line2d.Estimate");
+        }
+
+        internal double Distance(Point2d p) => System.Math.Abs(Direction[0] * (p.Y - Point.Y) - Direction[1] * (p.X - Point.X));
+
+        public override string ToString() => "Point" + Point + ", Direction" + NumberText.Join(Direction);
+    }
+
+    /// <summary>
+    /// A 3D line through Point along the unit vector Direction. A new one is the X axis.
+    /// </summary>
+    public class Line3f
+    {
+        public Point3f Point { get; private set; }
+        public Vector3f Direction { get; private set; } = new Vector3f(1, 0, 0);
+
+        public Line3f() { }
+
+        public Line3f(Point3f p1, Point3f p2) : this(p1, (p2 - p1).ToVector3f()) { }
+
+        public Line3f(Point3f point, Vector3f direction)
+        {
+            Point = point;
+            Direction = direction.Unit;
+        }
+
+        /// <summary>
+        /// Least-squares line through the points: their centroid and principal axis.
+        /// </summary>
+        public static Line3f Estimate(Point3f[] pnts) => Estimate(pnts, 1, float.PositiveInfinity);
+
+        /// <summary>
+        /// Line that at least the fraction coverage of the points lies within error of, fitted to
+        /// those points; see Fit.Robust for the outlier handling and the exception it throws.
+        /// </summary>
+        public static Line3f Estimate(Point3f[] pnts, float coverage, float error)
+        {
+            var pts = pnts.Select(p => new double[] { p.X, p.Y, p.Z }).ToArray();
+            return Fit.Robust(pts.Length, set =>
+            {
+                Fit.Axes(set.Select(i => pts[i]).ToArray(), out var m, out var axes);
+                var d = axes[2];
+                return new Line3f(new Point3f((float)m[0], (float)m[1], (float)m[2]), new Vector3f((float)d[0], (float)d[1], (float)d[2]));
+            }, (l, i) => l.Distance(pnts[i]), coverage, error, "Line3f.Estimate");
+        }
+
+        /// <summary>
+        /// Perpendicular distance of p from the line.
+        /// </summary>
+        public double Distance(Point3f p) => Utils.ToVector3d(p - Point).Cross(Utils.ToVector3d(Direction)).Length;
+
+        /// <summary>
+        /// The point where the lines meet; for skew lines the midpoint of the shortest segment
+        /// between them. Not finite for parallel lines.
+        /// </summary>
+        public Point3f Intersect(Line3f other)
+        {
+            Vector3d d1 = Utils.ToVector3d(Direction), d2 = Utils.ToVector3d(other.Direction);
+            var w = Utils.ToVector3d(Point - other.Point);
+            double b = d1.Dot(d2), d = d1.Dot(w), e = d2.Dot(w), den = 1 - b * b;
+            double t = (b * e - d) / den, s = (e - b * d) / den;
+            var p = (Utils.ToVector3d(Point) + d1 * t + Utils.ToVector3d(other.Point) + d2 * s) / 2;
+            return p.ToPoint3f();
+        }
+
+        public override string ToString() => "Point" + Point + ", Direction" + Direction;
+    }
+
+    /// <summary>
+    /// A 3D line in double precision through Point along Direction.
+    /// </summary>
+    public class Line3d
+    {
+        public Point3d Point { get; private set; }
+        public Vector3d Direction { get; private set; } = new Vector3d(1, 0, 0);
+
+        public Line3d() { }
+
+        public Line3d(Point3d point, Vector3d direction)
+        {
+            Point = point;
+            Direction = direction.Unit;
+        }
+
+        /// <summary>
+        /// The line moved by the homogeneous transform h.
+        /// </summary>
+        public Line3d Transform(Matrix44d h) => new Line3d((h.R3 * Utils.ToVector3d(Point) + h.T3).ToPoint3d(), h.R3 * Direction);
+
+        public override string ToString() => "Point" + Point + ", Direction" + Direction;
+    }
+
+    /// <summary>
+    /// A plane through Point with the unit Normal. A new one is the XY plane.
+    /// </summary>
+    public class Plane3f
+    {
+        public Point3f Point { get; private set; }
+        public Vector3f Normal { get; private set; } = new Vector3f(0, 0, 1);
+
+        public Plane3f() { }
+
+        public Plane3f(Point3f point, Vector3f normal)
+        {
+            Point = point;
+            Normal = normal.Unit;
+        }
+
+        /// <summary>
+        /// Least-squares plane through the points: their centroid, and the normal of smallest
+        /// spread.
+        /// </summary>
+        public static Plane3f Estimate(Point3f[] pnts) => Estimate(pnts, 1, float.PositiveInfinity);
+
+        /// <summary>
+        /// Plane that at least the fraction coverage of the points lies within error of, fitted to
+        /// those points; see Fit.Robust for the outlier handling and the exception it throws.
+        /// </summary>
+        public static Plane3f Estimate(Point3f[] pnts, float coverage, float error)
+        {
+            var pts = pnts.Select(p => new double[] { p.X, p.Y, p.Z }).ToArray();
+            return Fit.Robust(pts.Length, set =>
+            {
+                Fit.Axes(set.Select(i => pts[i]).ToArray(), out var m, out var axes);
+                var n = axes[0];
+                return new Plane3f(new Point3f((float)m[0], (float)m[1], (float)m[2]), new Vector3f((float)n[0], (float)n[1], (float)n[2]));
+            }, (pl, i) => pl.Distance(pnts[i]), coverage, error, "Plane3f.Estimate");
+        }
+
+        /// <summary>
+        /// Unsigned distance of p from the plane.
+        /// </summary>
+        internal double Distance(Point3f p) => System.Math.Abs(Utils.ToVector3d(p - Point).Dot(Utils.ToVector3d(Normal)));
+
+        public override string ToString() => "Point" + Point + ", Normal" + Normal;
+    }
+}
