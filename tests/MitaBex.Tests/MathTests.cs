@@ -61,6 +61,21 @@ namespace MitaBex.Tests
             var singular = new Matrix44d(1, 2, 3, 4, 2, 4, 6, 8, 0, 0, 1, 0, 0, 0, 0, 1);
             Assert.Throws<InvalidOperationException>(() => singular.Inv());
         }
+        [Fact]
+        public void Matrix44dAndGeometry_SurviveAJsonRoundTrip()
+        {
+            var h = Math.Utils.CreateTransform(Math.Utils.RotZYX_Deg(10, 20, 30), new Vector3d(1.5, -2, 1e3));
+            // As a calibration file holds it, as text, and as the viewer stores it, as CBOR.
+            var text = Json.FromString(JsonUtils.ToJson(h).ToString());
+            NearMatrix(h, JsonUtils.Read<Matrix44d>(text), 0);
+            NearMatrix(h, Json.FromCBOR(JsonUtils.ToJson(h).CBOR).To<Matrix44d>(), 0);
+
+            var plane = new Plane3f(new Point3f(1, 2, 3), new Vector3f(0, 3, 4));
+            var back = JsonUtils.Read<Plane3f>(Json.FromString(JsonUtils.ToJson(plane).ToString()));
+            Assert.Equal(plane.ToString(), back.ToString());
+            var axis = new Line3d(new Point3d(1, 2, 3), new Vector3d(0, 0, 2));
+            Assert.Equal(axis.ToString(), JsonUtils.Read<Line3d>(JsonUtils.ToJson(axis)).ToString());
+        }
         #endregion
 
         #region Fits

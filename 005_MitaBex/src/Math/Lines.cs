@@ -90,8 +90,9 @@ namespace MitaBex.Math
 
     /// <summary>
     /// A 3D line through Point along the unit vector Direction. A new one is the X axis.
+    /// Json: {"Point": [x, y, z], "Direction": [x, y, z]}.
     /// </summary>
-    public class Line3f
+    public class Line3f : IJsonSerializable
     {
         public Point3f Point { get; private set; }
         public Vector3f Direction { get; private set; } = new Vector3f(1, 0, 0);
@@ -145,13 +146,27 @@ namespace MitaBex.Math
             return p.ToPoint3f();
         }
 
+        public void Read(Json node)
+        {
+            Point = node["Point"].To<Point3f>();
+            var d = node["Direction"];
+            Direction = new Vector3f((float)d[0], (float)d[1], (float)d[2]);
+        }
+
+        public void Write(Json node)
+        {
+            node["Point"].From(Point);
+            node["Direction"].Set(Direction.v);
+        }
+
         public override string ToString() => "Point" + Point + ", Direction" + Direction;
     }
 
     /// <summary>
     /// A 3D line in double precision through Point along Direction.
+    /// Json: {"Point": [x, y, z], "Direction": [x, y, z]}.
     /// </summary>
-    public class Line3d
+    public class Line3d : IJsonSerializable
     {
         public Point3d Point { get; private set; }
         public Vector3d Direction { get; private set; } = new Vector3d(1, 0, 0);
@@ -169,13 +184,28 @@ namespace MitaBex.Math
         /// </summary>
         public Line3d Transform(Matrix44d h) => new Line3d((h.R3 * Utils.ToVector3d(Point) + h.T3).ToPoint3d(), h.R3 * Direction);
 
+        public void Read(Json node)
+        {
+            var p = node["Point"];
+            Point = new Point3d(p[0], p[1], p[2]);
+            var d = node["Direction"];
+            Direction = new Vector3d(d[0], d[1], d[2]);
+        }
+
+        public void Write(Json node)
+        {
+            node["Point"].Set(new[] { Point.X, Point.Y, Point.Z });
+            node["Direction"].Set(Direction.v);
+        }
+
         public override string ToString() => "Point" + Point + ", Direction" + Direction;
     }
 
     /// <summary>
     /// A plane through Point with the unit Normal. A new one is the XY plane.
+    /// Json: {"Point": [x, y, z], "Normal": [x, y, z]}.
     /// </summary>
-    public class Plane3f
+    public class Plane3f : IJsonSerializable
     {
         public Point3f Point { get; private set; }
         public Vector3f Normal { get; private set; } = new Vector3f(0, 0, 1);
@@ -213,6 +243,19 @@ namespace MitaBex.Math
         /// Unsigned distance of p from the plane.
         /// </summary>
         internal double Distance(Point3f p) => System.Math.Abs(Utils.ToVector3d(p - Point).Dot(Utils.ToVector3d(Normal)));
+
+        public void Read(Json node)
+        {
+            Point = node["Point"].To<Point3f>();
+            var n = node["Normal"];
+            Normal = new Vector3f((float)n[0], (float)n[1], (float)n[2]);
+        }
+
+        public void Write(Json node)
+        {
+            node["Point"].From(Point);
+            node["Normal"].Set(Normal.v);
+        }
 
         public override string ToString() => "Point" + Point + ", Normal" + Normal;
     }

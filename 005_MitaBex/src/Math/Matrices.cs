@@ -219,7 +219,9 @@ namespace MitaBex.Math
     /// <summary>
     /// A 4x4 matrix in double precision, row by row, used as a homogeneous transform: R3 is the
     /// rotation (upper left 3x3) and T3 the translation (last column). A new one is the identity.
+    /// Json (by reflection): {"x": [16 numbers, row by row]}.
     /// </summary>
+    [JsonSerializable]
     public class Matrix44d
     {
         public double[] x = MatOps.Identity(4);
@@ -243,12 +245,16 @@ namespace MitaBex.Math
 
         public void SetIdentity() => x = MatOps.Identity(4);
 
+        [JsonSkip]
         public double this[int i] { get => x[i]; set => x[i] = value; }
 
+        [JsonSkip]
         public double this[int i, int j] { get => x[i * 4 + j]; set => x[i * 4 + j] = value; }
 
+        [JsonSkip]
         public Matrix33d R3 => new Matrix33d(x[0], x[1], x[2], x[4], x[5], x[6], x[8], x[9], x[10]);
 
+        [JsonSkip]
         public Vector3d T3 => new Vector3d(x[3], x[7], x[11]);
 
         public Matrix44d Inv() => new Matrix44d(MatOps.Inverse(x, 4));

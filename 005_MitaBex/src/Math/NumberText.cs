@@ -4,13 +4,14 @@ using System.Linq;
 namespace MitaBex.Math
 {
     /// <summary>
-    /// The text form of the numbers in points, vectors and matrices, e.g. "[1, 2.5, 3]".
+    /// The text form of the numbers in points, vectors and matrices, e.g. "[1.000, 2.500, 3.000]",
+    /// each number in Library.NumberFormat.
     /// </summary>
     internal static class NumberText
     {
-        internal static string Format(double d) => d.ToString("G", CultureInfo.InvariantCulture);
+        internal static string Format(double d) => d.ToString(Library.NumberFormat, CultureInfo.InvariantCulture);
 
-        internal static string Format(float f) => f.ToString("G", CultureInfo.InvariantCulture);
+        internal static string Format(float f) => f.ToString(Library.NumberFormat, CultureInfo.InvariantCulture);
 
         internal static string Join(params double[] values) => "[" + string.Join(", ", values.Select(Format)) + "]";
 

@@ -3,9 +3,9 @@ using System.Drawing;
 namespace MitaBex.Math
 {
     /// <summary>
-    /// A 2D point in single precision. Converts to and from System.Drawing.PointF.
+    /// A 2D point in single precision. Converts to and from System.Drawing.PointF. Json: [x, y].
     /// </summary>
-    public struct Point2f
+    public struct Point2f : IJsonSerializable
     {
         public float X { get; set; }
         public float Y { get; set; }
@@ -36,6 +36,18 @@ namespace MitaBex.Math
         public static implicit operator PointF(Point2f p) => new PointF(p.X, p.Y);
         public static implicit operator Point2f(PointF p) => new Point2f(p.X, p.Y);
 
+        public void Read(Json node)
+        {
+            X = (float)node[0];
+            Y = (float)node[1];
+        }
+
+        public void Write(Json node)
+        {
+            node[0] = X;
+            node[1] = Y;
+        }
+
         public override string ToString() => NumberText.Join(X, Y);
     }
 
@@ -57,9 +69,9 @@ namespace MitaBex.Math
     }
 
     /// <summary>
-    /// A 3D point in single precision.
+    /// A 3D point in single precision. Json: [x, y, z].
     /// </summary>
-    public struct Point3f
+    public struct Point3f : IJsonSerializable
     {
         public float X { get; set; }
         public float Y { get; set; }
@@ -90,6 +102,20 @@ namespace MitaBex.Math
         public static Point3f operator *(Point3f a, double s) => a * (float)s;
         public static Point3f operator /(Point3f a, float s) => new Point3f(a.X / s, a.Y / s, a.Z / s);
         public static Point3f operator /(Point3f a, double s) => a / (float)s;
+
+        public void Read(Json node)
+        {
+            X = (float)node[0];
+            Y = (float)node[1];
+            Z = (float)node[2];
+        }
+
+        public void Write(Json node)
+        {
+            node[0] = X;
+            node[1] = Y;
+            node[2] = Z;
+        }
 
         public override string ToString() => NumberText.Join(X, Y, Z);
     }

@@ -23,9 +23,9 @@ namespace MitaBex.Math
     }
 
     /// <summary>
-    /// An integer rectangle: X and Y are the top-left corner.
+    /// An integer rectangle: X and Y are the top-left corner. Json: [x, y, width, height].
     /// </summary>
-    public struct Rect2i
+    public struct Rect2i : IJsonSerializable
     {
         public int X { get; set; }
         public int Y { get; set; }
@@ -51,13 +51,30 @@ namespace MitaBex.Math
         public static explicit operator Rect2i(RectangleF r) => new Rect2i((int)r.X, (int)r.Y, (int)r.Width, (int)r.Height);
         public static explicit operator Rectangle(Rect2i r) => new Rectangle(r.X, r.Y, r.Width, r.Height);
 
+        public void Read(Json node)
+        {
+            X = (int)node[0];
+            Y = (int)node[1];
+            Width = (int)node[2];
+            Height = (int)node[3];
+        }
+
+        public void Write(Json node)
+        {
+            node[0] = X;
+            node[1] = Y;
+            node[2] = Width;
+            node[3] = Height;
+        }
+
         public override string ToString() => NumberText.Join(X, Y, Width, Height);
     }
 
     /// <summary>
     /// A rectangle in single precision: X and Y are the corner with the smaller coordinates.
+    /// Json: [x, y, width, height].
     /// </summary>
-    public struct Rect2f
+    public struct Rect2f : IJsonSerializable
     {
         public float X { get; set; }
         public float Y { get; set; }
@@ -79,6 +96,22 @@ namespace MitaBex.Math
 
         public static explicit operator Rect2f(RectangleF r) => new Rect2f(r.X, r.Y, r.Width, r.Height);
         public static explicit operator RectangleF(Rect2f r) => new RectangleF(r.X, r.Y, r.Width, r.Height);
+
+        public void Read(Json node)
+        {
+            X = (float)node[0];
+            Y = (float)node[1];
+            Width = (float)node[2];
+            Height = (float)node[3];
+        }
+
+        public void Write(Json node)
+        {
+            node[0] = X;
+            node[1] = Y;
+            node[2] = Width;
+            node[3] = Height;
+        }
 
         public override string ToString() => NumberText.Join(X, Y, Width, Height);
     }
