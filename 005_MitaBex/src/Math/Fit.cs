@@ -65,6 +65,19 @@ namespace MitaBex.Math
                 .Select(k => Enumerable.Range(0, n).Select(i => vv[i, k]).ToArray()).ToArray();
         }
 
+        internal static Point3f P3(double[] a) => new Point3f((float)a[0], (float)a[1], (float)a[2]);
+        internal static Vector3f V3(double[] a) => new Vector3f((float)a[0], (float)a[1], (float)a[2]);
+
+        /// <summary>
+        /// Robust fit of a model made by make(centroid, axes) from the principal axes of points.
+        /// </summary>
+        internal static T Estimate<T>(double[][] pts, double coverage, double error, Func<double[], double[][], T> make,
+            Func<T, int, double> distance, string what) => Robust(pts.Length, set =>
+            {
+                Axes(set.Select(i => pts[i]).ToArray(), out var mean, out var axes);
+                return make(mean, axes);
+            }, distance, coverage, error, what);
+
         /// <summary>
         /// Fits a model to the points so that at least the fraction coverage of them lies within
         /// error of it. The fit is first refined on the coverage share of points nearest to it

@@ -29,12 +29,9 @@ namespace MitaBex.Math
         /// </summary>
         public static Line2f Estimate(Point2f[] pnts, float coverage, float error)
         {
-            var pts = pnts.Select(p => new double[] { p.X, p.Y }).ToArray();
-            return Fit.Robust(pts.Length, set =>
-            {
-                Fit.Axes(set.Select(i => pts[i]).ToArray(), out var mean, out var axes);
-                return new Line2f(new Point2f((float)mean[0], (float)mean[1]), new Vector2f((float)axes[1][0], (float)axes[1][1]));
-            }, (l, i) => l.Distance(pnts[i]), coverage, error, "Line2f.Estimate");
+            return Fit.Estimate(pnts.Select(p => new double[] { p.X, p.Y }).ToArray(), coverage, error,
+                (m, axes) => new Line2f(new Point2f((float)m[0], (float)m[1]), new Vector2f((float)axes[1][0], (float)axes[1][1])),
+                (l, i) => l.Distance(pnts[i]), "Line2f.Estimate");
         }
 
         /// <summary>
@@ -75,12 +72,8 @@ namespace MitaBex.Math
         /// </summary>
         public static Line2d Estimate(Point2d[] pnts, float coverage, float error)
         {
-            var pts = pnts.Select(p => new double[] { p.X, p.Y }).ToArray();
-            return Fit.Robust(pts.Length, set =>
-            {
-                Fit.Axes(set.Select(i => pts[i]).ToArray(), out var mean, out var axes);
-                return new Line2d(new Point2d(mean[0], mean[1]), axes[1]);
-            }, (l, i) => l.Distance(pnts[i]), coverage, error, "Line2d.Estimate");
+            return Fit.Estimate(pnts.Select(p => new double[] { p.X, p.Y }).ToArray(), coverage, error,
+                (m, axes) => new Line2d(new Point2d(m[0], m[1]), axes[1]), (l, i) => l.Distance(pnts[i]), "Line2d.Estimate");
         }
 
         internal double Distance(Point2d p) => System.Math.Abs(Direction[0] * (p.Y - Point.Y) - Direction[1] * (p.X - Point.X));
@@ -118,13 +111,8 @@ namespace MitaBex.Math
         /// </summary>
         public static Line3f Estimate(Point3f[] pnts, float coverage, float error)
         {
-            var pts = pnts.Select(p => new double[] { p.X, p.Y, p.Z }).ToArray();
-            return Fit.Robust(pts.Length, set =>
-            {
-                Fit.Axes(set.Select(i => pts[i]).ToArray(), out var m, out var axes);
-                var d = axes[2];
-                return new Line3f(new Point3f((float)m[0], (float)m[1], (float)m[2]), new Vector3f((float)d[0], (float)d[1], (float)d[2]));
-            }, (l, i) => l.Distance(pnts[i]), coverage, error, "Line3f.Estimate");
+            return Fit.Estimate(pnts.Select(p => new double[] { p.X, p.Y, p.Z }).ToArray(), coverage, error,
+                (m, axes) => new Line3f(Fit.P3(m), Fit.V3(axes[2])), (l, i) => l.Distance(pnts[i]), "Line3f.Estimate");
         }
 
         /// <summary>
@@ -230,13 +218,8 @@ namespace MitaBex.Math
         /// </summary>
         public static Plane3f Estimate(Point3f[] pnts, float coverage, float error)
         {
-            var pts = pnts.Select(p => new double[] { p.X, p.Y, p.Z }).ToArray();
-            return Fit.Robust(pts.Length, set =>
-            {
-                Fit.Axes(set.Select(i => pts[i]).ToArray(), out var m, out var axes);
-                var n = axes[0];
-                return new Plane3f(new Point3f((float)m[0], (float)m[1], (float)m[2]), new Vector3f((float)n[0], (float)n[1], (float)n[2]));
-            }, (pl, i) => pl.Distance(pnts[i]), coverage, error, "Plane3f.Estimate");
+            return Fit.Estimate(pnts.Select(p => new double[] { p.X, p.Y, p.Z }).ToArray(), coverage, error,
+                (m, axes) => new Plane3f(Fit.P3(m), Fit.V3(axes[0])), (pl, i) => pl.Distance(pnts[i]), "Plane3f.Estimate");
         }
 
         /// <summary>
