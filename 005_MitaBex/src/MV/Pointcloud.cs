@@ -7,8 +7,7 @@ namespace MitaBex.MV
     /// <summary>
     /// A GObject seen as a point cloud (see GObject for the layers). Matrix is a pose waiting to
     /// be applied: CountOverlap and aligners use the points moved by it, and ApplyTransform moves
-    /// the points for good and resets it. A point is invalid when it has a NaN coordinate or is
-    /// exactly (0, 0, 0).
+    /// the points for good and resets it. A point with a NaN coordinate is invalid (no measurement).
     /// </summary>
     public class Pointcloud : GObject, ICloneable
     {
@@ -210,7 +209,7 @@ namespace MitaBex.MV
 
         #region Geometry helpers
 
-        internal static bool IsValid(Point3f p) => !float.IsNaN(p.X) && !float.IsNaN(p.Y) && !float.IsNaN(p.Z) && !(p.X == 0 && p.Y == 0 && p.Z == 0);
+        internal static bool IsValid(Point3f p) => !float.IsNaN(p.X) && !float.IsNaN(p.Y) && !float.IsNaN(p.Z);
 
         /// <summary>m·p for a row-major 4x4 matrix; a direction (point=false) only turns.</summary>
         internal static Point3f Transform(double[] m, Point3f p, bool point)
