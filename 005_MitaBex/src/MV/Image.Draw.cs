@@ -126,10 +126,6 @@ namespace MitaBex.MV
             }
         }
 
-        public void DrawText(string text, int size, Point pos, Color color) => DrawText(text, size, (PointF)pos, color);
-
-        public void DrawText(string text, int size, Point pos, Color color, RectangleF clip) => DrawText(text, size, (PointF)pos, color, (RectangleF?)clip);
-
         /// <summary>The text in the colour over a black copy one pixel down and right, readable on any background.</summary>
         public void DrawShadowText(string text, int size, PointF pos, Color color)
         {
