@@ -58,11 +58,11 @@ namespace MitaBex.Tests
         }
 
         [Fact]
-        public void FileLoggerWritesLinesFormLogViewerReads()
+        public void LibraryStartsTheDailyLogFileFormLogViewerReads()
         {
-            var file = Path.Combine(Path.GetTempPath(), "mitabex_log_" + Guid.NewGuid() + ".txt");
-            var fl = new FileLogger(file);
-            Logger.Add(fl);
+            var file = "./Logs/Log_" + DateTime.Now.ToString("yyyyMMdd") + ".txt";
+            if (File.Exists(file)) File.Delete(file);
+            Library.Initialize();
             try
             {
                 Logger.Info("started");
@@ -72,10 +72,9 @@ namespace MitaBex.Tests
                 Logger.Trace("t");
                 Logger.Fatal("f");
             }
-            finally { Logger.Remove(fl); }
+            finally { Library.Terminate(); Logger.Clear(); }
 
-            var lines = File.ReadAllLines(file);
-            File.Delete(file);
+            var lines = Array.FindAll(File.ReadAllLines(file), x => !x.Contains("File logger"));
             Assert.Equal(7, lines.Length);
             Assert.Equal("at line 2", lines[3]);
             Assert.Equal(new[] { LogLevel.Info, LogLevel.Warning, LogLevel.Error, LogLevel.Debug, LogLevel.Trace, LogLevel.Fatal },
