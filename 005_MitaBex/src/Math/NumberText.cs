@@ -17,6 +17,8 @@ namespace MitaBex.Math
 
         internal static string Join(params float[] values) => "[" + string.Join(", ", values.Select(Format)) + "]";
 
+        internal static string Join(params int[] values) => "[" + string.Join(", ", values) + "]";
+
         /// <summary>
         /// One bracketed line per row of a row-major matrix.
         /// </summary>
