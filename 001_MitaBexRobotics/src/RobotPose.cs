@@ -13,11 +13,13 @@ namespace MitaBex.Robotics
     public enum RobotCoordinate
     {
         /// <summary>
-        /// Joint and User1 share the value 1, so a Joint value compares equal to User1 and prints
-        /// under one of the two names.
+        /// Numbered as the controllers take them: Base 0, Robot 1, user frames U1..U24 2..25
+        /// (User1..User9 are their other names), then Tool, User (any user frame) and Joint.
         /// </summary>
-        Joint = 1, Robot = 0, User1 = 1, User2 = 2, User3 = 3,
-        User4 = 4, User5 = 5, User6 = 6, User7 = 7, User8 = 8, User9 = 9
+        Joint = 28, Robot = 1, User1 = U1, User2 = U2, User3 = U3,
+        User4 = U4, User5 = U5, User6 = U6, User7 = U7, User8 = U8, User9 = U9,
+        Base = 0, U1 = 2, U2, U3, U4, U5, U6, U7, U8, U9, U10, U11, U12,
+        U13, U14, U15, U16, U17, U18, U19, U20, U21, U22, U23, U24, Tool = 26, User = 27
     }
 
     /// <summary>
@@ -125,7 +127,7 @@ namespace MitaBex.Robotics
             RobotPose p = new RobotPose() { X = x, Y = y, Z = z };
             // The Z-Y-Z angles are turned into a rotation matrix and read back as Z-Y-X angles, so
             // Rx, Ry and Rz always hold the Z-Y-X form, whatever the input format.
-            Vector3d m = Utils.EuleurZYX_Deg(Utils.RotZYZ_Deg(Rz1_deg, Ry_deg, Rz2_deg));
+            Vector3d m = Math.Utils.EuleurZYX_Deg(Math.Utils.RotZYZ_Deg(Rz1_deg, Ry_deg, Rz2_deg));
             // EuleurZYX_Deg returns the angles in Z, Y, X order, so its X component is Rz and its
             // Z component is Rx.
             p.Rx = m.Z;
@@ -143,7 +145,7 @@ namespace MitaBex.Robotics
             {
                 // The rotation is built from Rz, Ry and Rx in that order, matching the order the
                 // setter reads back.
-                return Utils.CreateTransform(Utils.RotZYX_Deg(Rz, Ry, Rx), T);
+                return Math.Utils.CreateTransform(Math.Utils.RotZYX_Deg(Rz, Ry, Rx), T);
             }
             set
             {
@@ -151,7 +153,7 @@ namespace MitaBex.Robotics
                 Vector3d v = value.T3;
                 // Reading the angles back from a matrix may give another equivalent angle set than
                 // the one set before, near gimbal lock or past ±180 degrees.
-                Vector3d e = Utils.EuleurZYX_Deg(m);
+                Vector3d e = Math.Utils.EuleurZYX_Deg(m);
                 Rz = e.X;
                 Ry = e.Y;
                 Rx = e.Z;
@@ -184,10 +186,10 @@ namespace MitaBex.Robotics
 
         public Matrix33d R
         {
-            get { return Utils.RotZYX_Deg(Rz, Ry, Rx); }
+            get { return Math.Utils.RotZYX_Deg(Rz, Ry, Rx); }
             set
             {
-                Vector3d e = Utils.EuleurZYX_Deg(value);
+                Vector3d e = Math.Utils.EuleurZYX_Deg(value);
                 Rx = e.Z;
                 Ry = e.Y;
                 Rz = e.X;
@@ -208,7 +210,7 @@ namespace MitaBex.Robotics
             {
                 // The same rotation given as Z-Y-Z angles. This is worked out from R on each read
                 // and not stored.
-                return (Vector3d)Utils.EuleurZYZ_Deg(this.R);
+                return (Vector3d)Math.Utils.EuleurZYZ_Deg(this.R);
             }
         }
 
@@ -341,6 +343,10 @@ namespace MitaBex.Robotics
         public double AuxAxis8 { get; set; }
         public double AuxAxis9 { get; set; }
         public RobotCoordinate Coordinate { get; set; } = RobotCoordinate.Robot;
+        /// <summary>
+        /// Joint angles [deg] that reach this pose, where they are known (kinematics tools).
+        /// </summary>
+        public double[] JointAngles { get; set; }
 
         [JsonSkip] public double X { get => Pose.X; set => Pose.X = value; }
         [JsonSkip] public double Y { get => Pose.Y; set => Pose.Y = value; }
@@ -349,8 +355,14 @@ namespace MitaBex.Robotics
         [JsonSkip] public double Ry { get => Pose.Ry; set => Pose.Ry = value; }
         [JsonSkip] public double Rz { get => Pose.Rz; set => Pose.Rz = value; }
         [JsonSkip] public Matrix44d Matrix { get => Pose.Matrix; set => Pose.Matrix = value; }
+        [JsonSkip] public Vector3d T { get => Pose.T; set => Pose.T = value; }
 
         public RobotPoseEx() { }
+
+        public RobotPoseEx(RobotPose pose, double[] jointAngles) : this(pose)
+        {
+            JointAngles = jointAngles;
+        }
 
         public RobotPoseEx(RobotPose pose, double aux7 = 0, double aux8 = 0, double aux9 = 0,
             RobotCoordinate coord = RobotCoordinate.Robot, int toolNumber = 0, RobotConfiguration config = new RobotConfiguration())

@@ -135,9 +135,9 @@ namespace MitaBex.Robotics.Fanuc
             pose.Rx = float.Parse(arr[5]);
             pose.Ry = float.Parse(arr[6]);
             pose.Rz = float.Parse(arr[7]);
-            pose.AuxAxis7 = float.Parse(arr[7]);
-            pose.AuxAxis8 = float.Parse(arr[8]);
-            pose.AuxAxis9 = float.Parse(arr[9]);
+            pose.AuxAxis7 = float.Parse(arr[8]);
+            pose.AuxAxis8 = float.Parse(arr[9]);
+            pose.AuxAxis9 = float.Parse(arr[10]);
             return pose;
         }
         /// <summary>
@@ -311,7 +311,7 @@ namespace MitaBex.Robotics.Fanuc
                 _client.Close();
                 _client = new TcpClient();
 
-                _client.Connect("localhost", 44400);
+                _client.Connect("localhost", (Setting as MySetting).ServicePort);
             }
             if (!_client.Connected)
             {
@@ -349,7 +349,7 @@ namespace MitaBex.Robotics.Fanuc
 
         /// <summary>
         /// Polling is stopped first so the poll thread is not issuing commands when DISCONNECT is
-        /// sent.
+        /// sent. DISCONNECT goes only over a live link to the service, which is then closed.
         /// </summary>
         public override void Disconnect()
         {
@@ -357,7 +357,9 @@ namespace MitaBex.Robotics.Fanuc
             StopPolling();
 
             Send("DISCONNECT");
-            ExpectOK();
+            if (_client.Connected) ExpectOK();
+            _client.Close();
+            _client = new TcpClient();
             IsConnected = false;
 
             RobotDisconnectedEvent?.Invoke();
@@ -464,7 +466,7 @@ namespace MitaBex.Robotics.Fanuc
 
                         // Sleeps for what is left of the interval but at least 1 ms. With 100 ms,
                         // a 30 ms cycle sleeps 70 ms and a 150 ms cycle sleeps 1 ms.
-                        var dt = (int)Math.Max((long)1, PollInterval - sw.ElapsedMilliseconds);
+                        var dt = (int)System.Math.Max((long)1, PollInterval - sw.ElapsedMilliseconds);
                         Thread.Sleep(dt);
                     }
                     catch (Exception ex)
@@ -566,6 +568,10 @@ namespace MitaBex.Robotics.Fanuc
         public class MySetting : SettingObject
         {
             public Property_<string> IP { get; } = new Property_<string>("192.168.0.97", "ROBOT");
+            /// <summary>
+            /// TCP port of the bridge service on this machine.
+            /// </summary>
+            public Property_<int> ServicePort { get; } = new Property_<int>(44400, "ROBOT");
             public Property_<int> Group { get; } = new Property_<int>(1, "ROBOT");
             public Property_<int> UserTool { get; } = new Property_<int>(-1, "ROBOT");
             public Property_<RobotCoordinate> Coordinate { get; } = new Property_<RobotCoordinate>(default(RobotCoordinate), "ROBOT");
@@ -579,7 +585,7 @@ namespace MitaBex.Robotics.Fanuc
             /// </summary>
             public Property_<int> PollInterval { get; } = new Property_<int>(100, "IO");
             public Property_<PinMap> PinMap { get; } = new Property_<PinMap>(new PinMap(), "IO", typeof(PinMapEditor));
-            public MySetting(string path = "FanucRobot") : base() { }
+            public MySetting(string path = "FanucRobot") : base() { Serializer = new RegistrySerializer(path); }
             public MySetting() : this("FanucRobot") { }
         }
     }

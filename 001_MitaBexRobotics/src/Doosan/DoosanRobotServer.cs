@@ -136,7 +136,7 @@ namespace MitaBex.Robotics.Doosan
         }
         public void MoveL(RobotPose pos)
         {
-            Vector3d vec = Utils.EuleurZYZ_Deg(pos.R);
+            Vector3d vec = Math.Utils.EuleurZYZ_Deg(pos.R);
             SendCmd(string.Format(CultureInfo.InvariantCulture, "movel([{0},{1},{2},{3},{4},{5}])", pos.X, pos.Y, pos.Z, vec.X, vec.Y, vec.Z));
         }
         /// <summary>

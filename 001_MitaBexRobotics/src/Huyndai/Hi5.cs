@@ -176,16 +176,16 @@ namespace MitaBex.Robotics.Huyndai
             this.WriteValue(value);
         }
         /// <summary>
-        /// The value is parsed as an integer, so a reply such as "1.5" throws FormatException.
+        /// Reads the float register V![idx].
         /// </summary>
-        public int ReadVfk(int idx)
+        public float ReadVfk(int idx)
         {
             Port.ReadExisting();
             WriteValue(6);
             Port.ReadLine();
             this.WriteValue(idx);
             var y = Port.ReadLine();
-            return Int32.Parse(y);
+            return float.Parse(y);
         }
         public void WritePk(int idx, string pose)
         {

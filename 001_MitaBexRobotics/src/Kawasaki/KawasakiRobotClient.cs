@@ -19,6 +19,8 @@ namespace MitaBex.Robotics.Kawasaki
         {
             public Property_<string> IP { get; } = new Property_<string>("192.168.1.98",
                                  WriteProtectionType.Service, "", "", "", true, false);
+            public Property_<int> Port { get; } = new Property_<int>(23,
+                                 WriteProtectionType.Service, "", "", "", true, false);
             
             public Property_<bool> ShowLog { get; } = new Property_<bool>(false,
                 WriteProtectionType.User, "", "", "", true, false);
@@ -63,6 +65,7 @@ namespace MitaBex.Robotics.Kawasaki
 
         #region Properties
         public string IP { get { return ((MySetting)Setting).IP; } }
+        public int Port { get { return ((MySetting)Setting).Port; } }
         public bool ShowLog { get { return ((MySetting)Setting).ShowLog; } }
 
         #endregion
@@ -161,9 +164,9 @@ namespace MitaBex.Robotics.Kawasaki
             m_shouldStop.Set(false);
             if (NetUtils.PingHost(IP, 500))
             {
-                Logger.Debug($"Connecting to kawasaki robot [{IP}@{23}]...");
+                Logger.Debug($"Connecting to kawasaki robot [{IP}@{Port}]...");
                 m_client = new TcpClient();
-                m_client.Connect(IP, 23);
+                m_client.Connect(IP, Port);
                 m_ns = m_client.GetStream();
                 // A 10 s read timeout keeps a silent controller from blocking WaitString and
                 // ReadLine forever.
@@ -244,19 +247,17 @@ namespace MitaBex.Robotics.Kawasaki
 
 
         /// <summary>
-        /// Six values with three decimals, then the aux axes 7 to 9 only when each is non-zero, so
-        /// an axis at exactly 0 is left out.
+        /// Six values with three decimals, then the aux axes 7 to 9 up to the last non-zero one, so
+        /// trailing zero axes are left out.
         /// </summary>
         private string _GetPoseStr(RobotPoseEx pose)
         {
             string str = "";
             var RzRyRz = pose.Pose.RzRyRzDeg;
             str += $"{pose.X.ToString("0.000")},{pose.Y.ToString("0.000")},{pose.Z.ToString("0.000")},{RzRyRz[0].ToString("0.000")},{RzRyRz[1].ToString("0.000")},{RzRyRz[2].ToString("0.000")}";
-            // Omitting a zero axis also drops the position of any later axis, so with axis 7 at 0
-            // and axis 8 set, axis 8's value is sent in axis 7's place.
-            if (pose.AuxAxis7 != 0)
+            if (pose.AuxAxis7 != 0 || pose.AuxAxis8 != 0 || pose.AuxAxis9 != 0)
                 str += "," + pose.AuxAxis7.ToString("0.000");
-            if (pose.AuxAxis8 != 0)
+            if (pose.AuxAxis8 != 0 || pose.AuxAxis9 != 0)
                 str += "," + pose.AuxAxis8.ToString("0.000");
             if (pose.AuxAxis9 != 0)
                 str += "," + pose.AuxAxis9.ToString("0.000");
@@ -270,7 +271,7 @@ namespace MitaBex.Robotics.Kawasaki
                 if (pose.Coordinate == RobotCoordinate.Robot)
                 {
                     Send("POINT", $"{move_pose_name}");
-                    SkipLine(2);
+                    SkipLine(3);
                     Send(_GetPoseStr(pose));
                     SkipLine(3);
                     Send("");
@@ -292,7 +293,7 @@ namespace MitaBex.Robotics.Kawasaki
                 else if (pose.Coordinate == RobotCoordinate.Tool)
                 {
                     Send("POINT", $"{move_pose_name_tmp}");
-                    SkipLine(2);
+                    SkipLine(3);
                     Send(_GetPoseStr(pose));
                     SkipLine(3);
                     Send("");

@@ -120,11 +120,11 @@ namespace MitaBex.Robotics.Yaskawa
                     Logger.Debug($"[HOST]->[YASKAWA]: {cmd}({args})");
                 }
 
-                // Each call opens a new TCP connection on port 80 and runs the CONNECT,
+                // Each call opens a new TCP connection on TCPPort (80) and runs the CONNECT,
                 // HOSTCTRL_REQUEST, argument-line sequence. The three steps must stay in this
                 // order, and the lock keeps concurrent callers from interleaving on the
                 // controller.
-                using (System.Net.Sockets.TcpClient cli = new System.Net.Sockets.TcpClient(IP, 80))
+                using (System.Net.Sockets.TcpClient cli = new System.Net.Sockets.TcpClient(IP, _p.TCPPort))
                 using (System.Net.Sockets.NetworkStream ns = cli.GetStream())
                 {
                     string answer = Send(ns, $"CONNECT Robot_access");
@@ -708,6 +708,7 @@ namespace MitaBex.Robotics.Yaskawa
         {
             public Property_<string> IP { get; } = new Property_<string>("192.168.1.99", WriteProtectionType.Admin, "", "", "NETWORK", true, false);
             public Property_<int> UDPRemotePort { get; } = new Property_<int>(10040, WriteProtectionType.Admin, "", "", "NETWORK", true, false);
+            public Property_<int> TCPPort { get; } = new Property_<int>(80, WriteProtectionType.Admin, "", "", "NETWORK", true, false);
             /// <summary>
             /// Port 0 is used only as the ref endpoint for Receive, so it does not bind a local
             /// port.

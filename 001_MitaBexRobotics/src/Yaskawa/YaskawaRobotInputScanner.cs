@@ -122,17 +122,17 @@ namespace MitaBex.Robotics.Yaskawa
                                 if (value != _crrInputvalue)
                                 {
                                     _crrInputvalue = value;
-                                    // Unlike YaskawaRobotByteIO, a value with no mapped pin is
-                                    // passed to listeners as whatever the pin map returns, with no
-                                    // placeholder.
-                                    InputSignalReceivedEvent?.Invoke(Pins[PinFunc.Input, value]);
+                                    // As in YaskawaRobotByteIO, a value with no mapped pin is
+                                    // passed on as a placeholder pin with index -1 named
+                                    // "__NOPIN__".
+                                    InputSignalReceivedEvent?.Invoke(Pins[PinFunc.Input, value] ?? new PinInfo(PinFunc.Input, -1, "__NOPIN__", ""));
                                 }
 
                                 byte value2 = Robot.GetByteValue(OutputByte);
                                 if (value2 != _crrOutputvalue)
                                 {
                                     _crrOutputvalue = value2;                                    
-                                    OutputSignalChangedEvent?.Invoke(Pins[PinFunc.Output, value2]);
+                                    OutputSignalChangedEvent?.Invoke(Pins[PinFunc.Output, value2] ?? new PinInfo(PinFunc.Output, -1, "__NOPIN__", ""));
                                 }
                             }
                         }

@@ -184,7 +184,12 @@ namespace MitaBex.Robotics.Yaskawa
             }
         }
     }
+}
 
+// The posture types are shared by RobotConfiguration (MitaBex.Robotics) and the Yaskawa classes.
+// The upper-case names are the ones the Yaskawa client uses, for the same bit values.
+namespace MitaBex.Robotics
+{
     /// <summary>
     /// The values match the 0/1 bit read from the config word, so casting the masked bit gives the
     /// enum directly.
@@ -192,13 +197,15 @@ namespace MitaBex.Robotics.Yaskawa
     public enum AngleType
     {
         LT_180 = 0,
-        GE_180 = 1
+        GE_180 = 1,
+        LESSTHAN180 = LT_180, GREATHERTHAN180 = GE_180
     }
 
     public enum ArmType
     {
         Upper = 0,
-        Lower = 1
+        Lower = 1,
+        RIGHT = Upper, LEFT = Lower
     }
 
     public enum AxisType
@@ -210,7 +217,8 @@ namespace MitaBex.Robotics.Yaskawa
     public enum FlipType
     {
         Flip = 0,
-        NoFlip = 1
+        NoFlip = 1,
+        FLIP = Flip, NONFLIP = NoFlip
     }
 
     public enum MotionSpeedType
@@ -228,8 +236,13 @@ namespace MitaBex.Robotics.Yaskawa
     public enum SideType
     {
         Front = 0,
-        Back = 1
+        Back = 1,
+        ABOVE = Front, BELOW = Back
     }
+}
+
+namespace MitaBex.Robotics.Yaskawa
+{
     public enum YaskawaCoordinate
     {
         Base = 0,
