@@ -6,7 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Runtime.Remoting.Channels;
 using System.Windows.Forms;
-using WinFormsUI.Docking;
+using WeifenLuo.WinFormsUI.Docking;
 using System.Data.Common;
 
 using MitaBex;
@@ -276,7 +276,7 @@ namespace MitaBex.App.Tools
                     // deviations. For example, standard deviations of 0.2 in X and 0.5 in Y give a
                     // radius of 1.5. Both circles are centred on the mean point, and the second
                     // one, at a hundredth of the radius, marks the centre.
-                    double r = Math.Max(Sx.StdDevP, Sy.StdDevP) * 3;
+                    double r = System.Math.Max(Sx.StdDevP, Sy.StdDevP) * 3;
                     Logger.Log("Radius (3*sigma) = " + r.ToString("F3"));
                     gv.Add(new GraphView.CircleEntity()
                     {
@@ -632,7 +632,7 @@ namespace MitaBex.App.Tools
 
                 SQLCommand c = new SQLCommand();
                 c.CommandText = sqlQuery.CommandText;
-                if (new MitaBex.Controls.FormObjectProperty(c, "Add command").ShowDialog() == DialogResult.OK)
+                if (new MitaBex.Dialogs.FormObjectProperty(c, "Add command").ShowDialog() == DialogResult.OK)
                 {
                     if (c.Text != "")
                     {
@@ -915,23 +915,23 @@ namespace MitaBex.App.Tools
                     // cast straight to double unless it already is one.
                     if (y.Type == typeof(double))
                     {
-                        _chart_MinY = Math.Min(_chart_MinY, (double)vy);
-                        _chart_MaxY = Math.Max(_chart_MaxY, (double)vy);
+                        _chart_MinY = System.Math.Min(_chart_MinY, (double)vy);
+                        _chart_MaxY = System.Math.Max(_chart_MaxY, (double)vy);
                     }
                     else if (y.Type == typeof(float))
                     {
-                        _chart_MinY = Math.Min(_chart_MinY, (float)vy);
-                        _chart_MaxY = Math.Max(_chart_MaxY, (float)vy);
+                        _chart_MinY = System.Math.Min(_chart_MinY, (float)vy);
+                        _chart_MaxY = System.Math.Max(_chart_MaxY, (float)vy);
                     }
                     else if (y.Type == typeof(int))
                     {
-                        _chart_MinY = Math.Min(_chart_MinY, (int)vy);
-                        _chart_MaxY = Math.Max(_chart_MaxY, (int)vy);
+                        _chart_MinY = System.Math.Min(_chart_MinY, (int)vy);
+                        _chart_MaxY = System.Math.Max(_chart_MaxY, (int)vy);
                     }
                     else if (y.Type == typeof(long))
                     {
-                        _chart_MinY = Math.Min(_chart_MinY, (long)vy);
-                        _chart_MaxY = Math.Max(_chart_MaxY, (long)vy);
+                        _chart_MinY = System.Math.Min(_chart_MinY, (long)vy);
+                        _chart_MaxY = System.Math.Max(_chart_MaxY, (long)vy);
                     }
 
                     s.Points.AddXY(vx, vy);
