@@ -23,15 +23,28 @@ namespace MitaBex.Math
                 for (int i = 0; i < n; i++)
                     for (int j = 0; j < n; j++)
                         a[i, j] += (p[i] - mean[i]) * (p[j] - mean[j]);
+            axes = Eigen(a, out _);
+        }
+
+        /// <summary>
+        /// Eigenvectors of a symmetric matrix (Jacobi rotations; a is overwritten), ordered by
+        /// ascending eigenvalue, with the eigenvalues in the same order.
+        /// </summary>
+        internal static double[][] Eigen(double[,] a, out double[] values)
+        {
+            int n = a.GetLength(0);
             var v = new double[n, n];
             for (int i = 0; i < n; i++) v[i, i] = 1;
             for (int sweep = 0; sweep < 50; sweep++)
             {
-                double off = 0;
+                double off = 0, diag = 0;
                 for (int i = 0; i < n; i++)
+                {
+                    diag += a[i, i] * a[i, i];
                     for (int j = i + 1; j < n; j++)
                         off += a[i, j] * a[i, j];
-                if (off < 1e-30) break;
+                }
+                if (off < 1e-30 || off < diag * 1e-30) break;
                 for (int p = 0; p < n; p++)
                     for (int q = p + 1; q < n; q++)
                     {
@@ -61,8 +74,9 @@ namespace MitaBex.Math
             }
             var d = a;
             var vv = v;
-            axes = Enumerable.Range(0, n).OrderBy(k => d[k, k])
-                .Select(k => Enumerable.Range(0, n).Select(i => vv[i, k]).ToArray()).ToArray();
+            var order = Enumerable.Range(0, n).OrderBy(k => d[k, k]).ToArray();
+            values = order.Select(k => d[k, k]).ToArray();
+            return order.Select(k => Enumerable.Range(0, n).Select(i => vv[i, k]).ToArray()).ToArray();
         }
 
         internal static Point3f P3(double[] a) => new Point3f((float)a[0], (float)a[1], (float)a[2]);
