@@ -1,0 +1,84 @@
+using System;
+using System.Linq;
+using MitaBex.Math;
+using MitaBex.MV;
+using Xunit;
+
+namespace MitaBex.Tests
+{
+    public class VisionTests
+    {
+        [Fact]
+        public void PatternDrawnByTheBoardGeneratorIsFoundTurnedHalfRound()
+        {
+            var det = new CalibPatternDetector { DimX = 9, DimY = 7, Pitch = 5 };
+            var board = det.DrawPattern(4, 10);
+            // Turned by 180 degrees: the key dots must still give the origin and the axes.
+            int w = board.Width, h = board.Height;
+            var img = new MitaBex.MV.Image(new Size2i(w, h), PixelType.Gray8);
+            var src = board.GetBytePixelAccessor();
+            var dst = img.GetBytePixelAccessor();
+            for (int i = 0; i < w * h; i++) dst[w * h - 1 - i] = src[i];
+
+            var res = det.Detect(img);
+
+            Assert.Equal(63, res.Count);
+            // Object (0, 0) is drawn (10 + 4·5) mm · 4 px/mm = 120 px from the board's left edge, 100 px from its top.
+            var c = res.GetKeyPoint(new Point2f(0, 0));
+            Assert.True(c.IsKey);
+            Assert.Equal(w - 120 - 0.5, c.ImagePoint.X, 1);
+            Assert.Equal(h - 100 - 0.5, c.ImagePoint.Y, 1);
+            var x1 = res.GetKeyPoint(new Point2f(5, 0)).ImagePoint;
+            Assert.Equal(c.ImagePoint.X - 20, x1.X, 1);
+            Assert.Equal(4, res.GetKeyPoints().Count(k => k.IsKey));
+        }
+
+        /// <summary>The board as a pinhole camera (fx = fy = f, centre cx, cy) sees it at the pose, 3x3 samples per pixel.</summary>
+        static MitaBex.MV.Image RenderView(CalibPatternDetector det, double f, double cx, double cy, Matrix44d pose, int w, int h)
+        {
+            var dots = det.GetPatternDots();
+            var inv = pose.Inv().x;
+            var img = new MitaBex.MV.Image(new Size2i(w, h), PixelType.Gray8);
+            var a = img.GetBytePixelAccessor();
+            int hx = (det.DimX - 1) / 2, hy = (det.DimY - 1) / 2;
+            for (int y = 0; y < h; y++)
+                for (int x = 0; x < w; x++)
+                {
+                    int hit = 0;
+                    for (int s = 0; s < 9; s++)
+                    {
+                        double dx = (x - 1 / 3.0 + s % 3 / 3.0 - cx) / f, dy = (y - 1 / 3.0 + s / 3 / 3.0 - cy) / f;
+                        // Ray (dx, dy, 1)·t in the board frame: origin o + d·t, meet Z = 0.
+                        double ox = inv[3], oy = inv[7], oz = inv[11];
+                        double vx = inv[0] * dx + inv[1] * dy + inv[2], vy = inv[4] * dx + inv[5] * dy + inv[6], vz = inv[8] * dx + inv[9] * dy + inv[10];
+                        double t = -oz / vz, X = ox + vx * t, Y = oy + vy * t;
+                        int i = (int)System.Math.Round(X / det.Pitch), j = (int)System.Math.Round(Y / det.Pitch);
+                        if (i < -hx || i > hx || j < -hy || j > hy) continue;
+                        var d = dots[(j + hy) * det.DimX + i + hx];
+                        if ((X - d.Center.X) * (X - d.Center.X) + (Y - d.Center.Y) * (Y - d.Center.Y) <= d.Diameter * d.Diameter / 4) hit++;
+                    }
+                    a[y * w + x] = (byte)(250 - hit * 220 / 9);
+                }
+            return img;
+        }
+
+        [Fact]
+        public void CameraCalibratedFromSyntheticViewsGivesBackItsFocalLength()
+        {
+            var det = new CalibPatternDetector { DimX = 9, DimY = 7, Pitch = 10 };
+            double[][] turns = { new double[] { 0, 0, 0 }, new double[] { 25, 0, 10 }, new double[] { -25, 5, -5 }, new double[] { 0, 25, 30 }, new double[] { 5, -25, -20 }, new double[] { 20, 20, 0 } };
+            var images = turns.Select(r => RenderView(det, 800, 320, 240,
+                Math.Utils.CreateTransform(Math.Utils.RotXYZ_Deg(r[0], r[1], r[2]), new Vector3d(r[2] * 0.5, -r[0] * 0.3, 260)), 640, 480)).ToList();
+
+            var model = new CameraModel();
+            var data = new CameraCalibData();
+            double err = model.Calib(det, images, data);
+
+            Assert.True(err < 0.1, "reprojection error " + err);
+            Assert.InRange(model.CameraMatrix[0, 0], 798.5, 801.5);
+            Assert.InRange(model.CameraMatrix[1, 1], 798.5, 801.5);
+            Assert.InRange(model.CameraMatrix[0, 2], 318, 322);
+            Assert.Equal(260, data.GetPose(1).T3.Z, 0);
+        }
+    }
+}
