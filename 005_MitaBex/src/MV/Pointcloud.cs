@@ -266,32 +266,48 @@ namespace MitaBex.MV
         #endregion
     }
 
-    /// <summary>A hash of points in cubic cells for radius queries.</summary>
+    /// <summary>A hash of points in cubic cells for radius and nearest-point queries.</summary>
     internal class PointGrid
     {
-        readonly Dictionary<long, List<Point3f>> _cells = new Dictionary<long, List<Point3f>>();
+        readonly Dictionary<long, List<int>> _cells = new Dictionary<long, List<int>>();
         readonly float _cell;
 
-        public PointGrid(Pointcloud pc, float cell)
+        /// <summary>The valid points of the cloud, moved by its Matrix.</summary>
+        public PointGrid(Pointcloud pc, float cell) : this(ValidPoints(pc), cell)
+        {
+        }
+
+        public PointGrid(IList<Point3f> pts, float cell)
         {
             _cell = cell > 0 ? cell : 1;
+            Points = pts;
+            for (int i = 0; i < pts.Count; i++)
+            {
+                var p = pts[i];
+                long k = Key(Cell(p.X), Cell(p.Y), Cell(p.Z));
+                if (!_cells.TryGetValue(k, out var l)) _cells[k] = l = new List<int>();
+                l.Add(i);
+            }
+        }
+
+        public IList<Point3f> Points { get; }
+
+        static List<Point3f> ValidPoints(Pointcloud pc)
+        {
             var pv = pc.VertexMat.GetPoint3fPixelAccessor();
             var m = pc.Matrix.x;
+            var pts = new List<Point3f>();
             for (int i = 0; i < pv.Size; i++)
-            {
-                if (!Pointcloud.IsValid(pv[i])) continue;
-                var p = Pointcloud.Transform(m, pv[i], true);
-                long k = Key(Cell(p.X), Cell(p.Y), Cell(p.Z));
-                if (!_cells.TryGetValue(k, out var l)) _cells[k] = l = new List<Point3f>();
-                l.Add(p);
-            }
+                if (Pointcloud.IsValid(pv[i])) pts.Add(Pointcloud.Transform(m, pv[i], true));
+            return pts;
         }
 
         int Cell(float v) => (int)System.Math.Floor(v / _cell);
 
         static long Key(int x, int y, int z) => ((long)(x & 0x1FFFFF) << 42) | ((long)(y & 0x1FFFFF) << 21) | (long)(z & 0x1FFFFF);
 
-        public bool AnyWithin(Point3f p, float r)
+        /// <summary>Calls found(index, squared distance) for each point within r of p; stops when it returns true.</summary>
+        bool Search(Point3f p, float r, Func<int, double, bool> found)
         {
             double r2 = (double)r * r;
             int cx = Cell(p.X), cy = Cell(p.Y), cz = Cell(p.Z), d = (int)System.Math.Ceiling(r / _cell);
@@ -300,13 +316,33 @@ namespace MitaBex.MV
                     for (int z = cz - d; z <= cz + d; z++)
                     {
                         if (!_cells.TryGetValue(Key(x, y, z), out var l)) continue;
-                        foreach (var q in l)
+                        foreach (var i in l)
                         {
-                            double dx = q.X - p.X, dy = q.Y - p.Y, dz = q.Z - p.Z;
-                            if (dx * dx + dy * dy + dz * dz <= r2) return true;
+                            var q = Points[i];
+                            double dx = q.X - p.X, dy = q.Y - p.Y, dz = q.Z - p.Z, d2 = dx * dx + dy * dy + dz * dz;
+                            if (d2 <= r2 && found(i, d2)) return true;
                         }
                     }
             return false;
+        }
+
+        public bool AnyWithin(Point3f p, float r) => Search(p, r, (i, d2) => true);
+
+        /// <summary>Index of the point nearest to p within r, or -1.</summary>
+        public int Nearest(Point3f p, float r)
+        {
+            int best = -1;
+            double bd = double.MaxValue;
+            Search(p, r, (i, d2) => { if (d2 < bd) { bd = d2; best = i; } return false; });
+            return best;
+        }
+
+        /// <summary>Indices of the points within r of p.</summary>
+        public List<int> Within(Point3f p, float r)
+        {
+            var l = new List<int>();
+            Search(p, r, (i, d2) => { l.Add(i); return false; });
+            return l;
         }
     }
 }
