@@ -164,5 +164,30 @@ namespace MitaBex.Tests
             Assert.True(AngleDeg(m, truth) < 8, "rotation off by " + AngleDeg(m, truth));
             Assert.True((m.T3 - truth.T3).Length < 4, "translation off by " + (m.T3 - truth.T3).Length);
         }
+
+        [Fact]
+        public void ScannerDecoderTravelsInThePlyHeader()
+        {
+            var cam = Json.FromString("{\"Resolution\":[640,480],\"K\":[500,0,320,0,500,240,0,0,1],\"D\":[0,0,0,0,0]}");
+            var scan = GObject.CreatePointcloud(new[] { new Point3f(1, 2, 3) });
+            scan.ScannerDecoder = new SL3DDecoder();
+            scan.ScannerDecoder.Camera.Read(cam);
+            scan.ScannerDecoder.Projector.Read(cam);
+            scan.ScannerROI = new Rect2i(10, 20, 300, 200);
+            string path = System.IO.Path.GetTempFileName();
+            try
+            {
+                GObject.WritePLY(path, scan);
+                var back = GObject.ReadPLY(path);
+
+                Assert.True(back.ScannerDecoder.IsCalibrated);
+                Assert.Equal(new Rect2i(10, 20, 300, 200), back.ScannerROI);
+                // Pixel (370, 240) looks 50 px right of the axis: on the plane z = 100 that is x = 10.
+                var p = back.ScannerDecoder.ProjectToPlane(new Plane3f(new Point3f(0, 0, 100), new Vector3f(0, 0, 1)), new Point2f(370, 240));
+                Assert.Equal(10, p.X, 3);
+                Assert.Equal(100, p.Z, 3);
+            }
+            finally { System.IO.File.Delete(path); }
+        }
     }
 }

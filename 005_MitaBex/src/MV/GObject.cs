@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text;
 using MitaBex.Math;
 
@@ -43,6 +44,38 @@ namespace MitaBex.MV
         }
 
         internal Image GetLayer(string name) => Layers.Find(l => l.Name == name)?.Data;
+
+        /// <summary>
+        /// The calibration of the scanner that made this scan, or null. PLY files keep it in a
+        /// header line "comment ScannerDecoder {json}", ASD files after the layers.
+        /// </summary>
+        public SL3DDecoder ScannerDecoder { get; set; }
+
+        /// <summary>
+        /// The camera region the scan grid covers: grid pixel (x, y) is camera pixel
+        /// (X + x, Y + y). PLY: "comment ScannerROI x y w h".
+        /// </summary>
+        public Rect2i ScannerROI { get; set; }
+
+        /// <summary>The scanner data as one Json object ({"ScannerDecoder":..,"ScannerROI":[x,y,w,h]}), or null when there is none.</summary>
+        Json ScannerJson()
+        {
+            if (ScannerDecoder == null && ScannerROI.Area == 0) return null;
+            var j = new Json();
+            if (ScannerDecoder != null) ScannerDecoder.Write(j["ScannerDecoder"]);
+            if (ScannerROI.Area != 0) ScannerROI.Write(j["ScannerROI"]);
+            return j;
+        }
+
+        void ReadScannerJson(Json j)
+        {
+            if (j.Contains("ScannerDecoder"))
+            {
+                ScannerDecoder = new SL3DDecoder();
+                ScannerDecoder.Read(j["ScannerDecoder"]);
+            }
+            if (j.Contains("ScannerROI")) ScannerROI = j["ScannerROI"].To<Rect2i>();
+        }
 
         /// <summary>A cloud of the points, with one colour per point if colours are given.</summary>
         public static GObject CreatePointcloud(Point3f[] points, ColorRGBA[] colors = null)
@@ -90,7 +123,10 @@ namespace MitaBex.MV
         //   "ASD1", int32 layer count, then per layer: int32 name length, UTF-8 name,
         //   int32 PixelType number, int32 width, int32 height, and width·height·channels
         //   elements in row order (byte, float32 or int32 as the type has them).
+        // The scanner data (ScannerDecoder, ScannerROI) may follow: "ASDM", int32 byte count and
+        // that many bytes of UTF-8 Json (see ScannerJson).
         const string AsdMagic = "ASD1";
+        const string AsdMetaMagic = "ASDM";
 
         public static GObject ReadASD(string path)
         {
@@ -108,6 +144,8 @@ namespace MitaBex.MV
                     img.ReadElements(r);
                     obj.Add(new Layer(name, img));
                 }
+                if (r.BaseStream.Length - r.BaseStream.Position >= 8 && Encoding.ASCII.GetString(r.ReadBytes(4)) == AsdMetaMagic)
+                    obj.ReadScannerJson(Json.FromString(Encoding.UTF8.GetString(r.ReadBytes(r.ReadInt32()))));
                 return obj;
             }
         }
@@ -127,6 +165,14 @@ namespace MitaBex.MV
                     w.Write(l.Data.Width);
                     w.Write(l.Data.Height);
                     l.Data.WriteElements(w);
+                }
+                var meta = obj.ScannerJson();
+                if (meta != null)
+                {
+                    var bytes = Encoding.UTF8.GetBytes(meta.ToString());
+                    w.Write(Encoding.ASCII.GetBytes(AsdMetaMagic));
+                    w.Write(bytes.Length);
+                    w.Write(bytes);
                 }
             }
         }
@@ -190,7 +236,8 @@ namespace MitaBex.MV
         /// Reads a PLY file (ascii, binary_little_endian or binary_big_endian). The vertex
         /// properties x, y, z, nx, ny, nz and red, green, blue become the Vertex, Normal and Color
         /// layers; the face list vertex_indices (or vertex_index) becomes Face, polygons split into
-        /// fans of triangles. Other elements and properties are skipped.
+        /// fans of triangles. The header comments ScannerDecoder and ScannerROI set those
+        /// properties. Other elements, properties and comments are skipped.
         /// </summary>
         public static GObject ReadPLY(string path)
         {
@@ -198,6 +245,7 @@ namespace MitaBex.MV
             {
                 var elems = new List<PlyElement>();
                 string format = null;
+                var meta = new Json();
                 string line = ReadLine(s);
                 if (line != "ply") throw new InvalidDataException("Not a PLY file: " + path);
                 while ((line = ReadLine(s)) != null && line != "end_header")
@@ -205,6 +253,8 @@ namespace MitaBex.MV
                     var t = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
                     if (t.Length == 0) continue;
                     if (t[0] == "format") format = t[1];
+                    else if (t[0] == "comment" && t.Length > 2 && t[1] == "ScannerDecoder") meta["ScannerDecoder"] = Json.FromString(line.Substring(line.IndexOf("ScannerDecoder") + 14));
+                    else if (t[0] == "comment" && t.Length == 6 && t[1] == "ScannerROI") meta["ScannerROI"].Set(t.Skip(2).Select(int.Parse).ToArray());
                     else if (t[0] == "element") elems.Add(new PlyElement { Name = t[1], Count = int.Parse(t[2]) });
                     else if (t[0] == "property" && t[1] == "list") elems[elems.Count - 1].Props.Add(new PlyProp { Name = t[4], CountType = t[2], Type = t[3] });
                     else if (t[0] == "property") elems[elems.Count - 1].Props.Add(new PlyProp { Name = t[2], Type = t[1] });
@@ -261,6 +311,7 @@ namespace MitaBex.MV
                     obj.Add(new Layer("Color", img));
                 }
                 if (faces.Count > 0) obj.Add(new Layer("Face", FaceImage(faces)));
+                obj.ReadScannerJson(meta);
                 return obj;
             }
         }
@@ -282,6 +333,9 @@ namespace MitaBex.MV
 
             var h = new StringBuilder();
             h.Append("ply\n").Append(binary ? "format binary_little_endian 1.0\n" : "format ascii 1.0\n");
+            if (obj.ScannerDecoder != null) h.Append("comment ScannerDecoder ").Append(obj.ScannerJson()["ScannerDecoder"].ToString()).Append('\n');
+            var roi = obj.ScannerROI;
+            if (roi.Area != 0) h.Append($"comment ScannerROI {roi.X} {roi.Y} {roi.Width} {roi.Height}\n");
             h.Append($"element vertex {count}\nproperty float x\nproperty float y\nproperty float z\n");
             if (n != null) h.Append("property float nx\nproperty float ny\nproperty float nz\n");
             if (c != null) h.Append("property uchar red\nproperty uchar green\nproperty uchar blue\n");

@@ -20,6 +20,8 @@ namespace MitaBex.MV
         {
             foreach (var l in obj.Layers) Layers.Add(new Layer(l.Name, l.Data));
             if (obj is Pointcloud pc) Matrix = pc.Matrix.Clone();
+            ScannerDecoder = obj.ScannerDecoder;
+            ScannerROI = obj.ScannerROI;
         }
 
         public Pointcloud(Point3f[] points) : this(CreatePointcloud(points))
@@ -140,6 +142,8 @@ namespace MitaBex.MV
             foreach (var l in Layers) pc.Layers.Add(new Layer(l.Name, (Image)l.Data.Clone()));
             pc.Matrix = Matrix.Clone();
             pc.Center = Center;
+            pc.ScannerDecoder = ScannerDecoder;
+            pc.ScannerROI = ScannerROI;
             return pc;
         }
 
