@@ -28,7 +28,7 @@ namespace MitaBex.App
 		{
 			this.InitializeComponent();
 			this.cbb_Images.Items.Clear();
-			this.imgView.MouseClick += delegate(object o_, MouseEventArgs e_)
+			this.imgView.MouseClick += delegate(ImageView.MouseEventArgs e_)
 			{
 				// Two-click cycle: the first click sets both ends to the same point so the preview
 				// starts at zero length; the second fixes P2 and re-arms the cycle.
@@ -68,7 +68,7 @@ namespace MitaBex.App
 		{
 			try
 			{
-				string fileName = MitaBex.Controls.FileDialog.ShowOpenImageFileDialog();
+				string fileName = MitaBex.DialogUtils.ShowOpenImageFileDialog();
 				if (fileName != "")
 				{
 					string directoryName = Path.GetDirectoryName(fileName);
@@ -208,7 +208,7 @@ namespace MitaBex.App
 		{
 			try
 			{
-				string text = MitaBex.Controls.FileDialog.ShowOpenJsonFileDialog();
+				string text = MitaBex.DialogUtils.ShowOpenJsonFileDialog();
 				if (!(text == ""))
 				{
 					Json json = Json.ReadFromFile(text);
@@ -249,7 +249,7 @@ namespace MitaBex.App
 		{
 			try
 			{
-				string text = MitaBex.Controls.FileDialog.ShowSaveJsonFileDialog();
+				string text = MitaBex.DialogUtils.ShowSaveJsonFileDialog();
 				if (!(text == ""))
 				{
 					Json json = new Json();

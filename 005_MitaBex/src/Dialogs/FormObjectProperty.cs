@@ -38,12 +38,30 @@ namespace MitaBex.Dialogs
             this.ResumeLayout();
         }
 
-        public FormObjectProperty(object obj, string title, Image img = null, bool save_window_info = false)
+        public FormObjectProperty(object obj, string title = null, Image img = null, bool save_window_info = false, System.Action on_change = null)
         {
             InitializeComponent();
             InitSize(title, img, save_window_info);
-            this.Text = title;
+            this.Text = title ?? obj?.GetType().Name;
             this.Object = obj;
+            if (on_change != null) propertyGrid1.PropertyValueChanged += (s, e) => on_change();
+        }
+
+        /// <summary>
+        /// Edits obj in a modal dialog titled with its type name; on_change runs after each edit.
+        /// </summary>
+        public static DialogResult ShowDialog(object obj, System.Action on_change)
+        {
+            using (var form = new FormObjectProperty(obj, null, null, false, on_change))
+                return form.ShowDialog();
+        }
+
+        /// <summary>
+        /// Edits obj in a modeless window titled with its type name; on_change runs after each edit.
+        /// </summary>
+        public static void Show(object obj, System.Action on_change)
+        {
+            new FormObjectProperty(obj, null, null, false, on_change).Show();
         }
 
         #region Events

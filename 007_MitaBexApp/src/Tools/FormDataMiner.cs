@@ -393,7 +393,7 @@ namespace MitaBex.App.Tools
         {
             try
             {
-                string path = MitaBex.Controls.FileDialog.ShowOpenFileDialog("Open SQLExpressDB",
+                string path = MitaBex.DialogUtils.ShowOpenFileDialog("Open SQLExpressDB",
                                 "MDF File|*.mdf");
                 if (path == "") return;
                 FileInfo fi = new FileInfo(path);
@@ -418,7 +418,7 @@ namespace MitaBex.App.Tools
                 // if the dialog is cancelled.
                 Engine = DataBaseEngine.SQLite;
 
-                string path = MitaBex.Controls.FileDialog.ShowOpenFileDialog("Open SQLiteDB",
+                string path = MitaBex.DialogUtils.ShowOpenFileDialog("Open SQLiteDB",
                                 "SQLiteDB File|*.db");
                 if (path == "") return;
                 Logger.Log("Connecting to SQLite database file @" + path + "...");

@@ -129,7 +129,7 @@ namespace MitaBex.App.Tools
         {
             try
             {
-                string fileName = MitaBex.Controls.FileDialog.ShowOpenFileDialog("DoosanScript", "DRScript|*.*");
+                string fileName = MitaBex.DialogUtils.ShowOpenFileDialog("DoosanScript", "DRScript|*.*");
                 if (fileName == "") return;
                 System.IO.FileInfo finfo = new System.IO.FileInfo(fileName);
                 Logger.Debug("Openning Doosan script file @" + fileName + "...");
@@ -174,7 +174,7 @@ namespace MitaBex.App.Tools
                 Json testProgram = Json.FromString(fctb_Program.Text);
                 Logger.Debug("Success!");
 
-                string fileName = MitaBex.Controls.FileDialog.ShowSaveFileDialog("DoosanScript", "DRScript|*.*");
+                string fileName = MitaBex.DialogUtils.ShowSaveFileDialog("DoosanScript", "DRScript|*.*");
                 if (fileName == "") return;
 
                 System.IO.FileInfo finfo = new System.IO.FileInfo(fileName);

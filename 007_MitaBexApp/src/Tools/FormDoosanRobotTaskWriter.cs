@@ -138,7 +138,7 @@ namespace MitaBex.App.Tools
             try
             {
 
-                string fileName = MitaBex.Controls.FileDialog.ShowOpenFileDialog("DoosanScript", "DRScript|*.*");
+                string fileName = MitaBex.DialogUtils.ShowOpenFileDialog("DoosanScript", "DRScript|*.*");
                 if (fileName == "") return;
                 System.IO.FileInfo finfo = new System.IO.FileInfo(fileName);
                 Logger.Debug("Openning Doosan script file @" + fileName + "...");
@@ -192,7 +192,7 @@ namespace MitaBex.App.Tools
                 // included in the file.
                 if (m_crrNode != null) m_crrNode.Tag = m_editor.Text;
 
-                string fileName = MitaBex.Controls.FileDialog.ShowSaveFileDialog("DoosanScript", "DRScript|*.*");
+                string fileName = MitaBex.DialogUtils.ShowSaveFileDialog("DoosanScript", "DRScript|*.*");
                 if (fileName == "") return;
 
                 System.IO.FileInfo finfo = new System.IO.FileInfo(fileName);

@@ -430,7 +430,7 @@ namespace MitaBex.App.Tools
 		{
 			try
 			{
-				var path = MitaBex.Controls.FileDialog.ShowOpenJsonFileDialog();
+				var path = MitaBex.DialogUtils.ShowOpenJsonFileDialog();
 				// An empty path means the dialog was cancelled, and the current document is kept.
 				if (path == "") return;
 				this._path = path;
@@ -646,7 +646,7 @@ namespace MitaBex.App.Tools
 		{
 			try
 			{
-				var path = MitaBex.Controls.FileDialog.ShowSaveJsonFileDialog();
+				var path = MitaBex.DialogUtils.ShowSaveJsonFileDialog();
 				if (path == "") return;
 				this._path = path;
 				this.Text = _path;

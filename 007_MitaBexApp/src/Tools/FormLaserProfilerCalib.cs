@@ -16,6 +16,7 @@ using MitaBex.MV;
 using MitaBex.Utils;
 using WinFormsUI.Docking;
 using MitaBex.Controls;
+using MitaBex.Dialogs;
 
 using HW = MitaBex.HW;
 using SharpGL;
@@ -436,7 +437,7 @@ namespace MitaBex.App.Tools
                 // settings. It is then restored to its earlier state, not simply restarted.
                 bool timerEnabled = timer_Capture.Enabled;
                 timer_Capture.Enabled = false;
-                FormObjectEditor frm = new FormObjectEditor(_profiler, "Profiler settings");
+                FormObjectProperty frm = new FormObjectProperty(_profiler, "Profiler settings");
                 if (frm.ShowDialog() == DialogResult.OK)
                 {
                     WriteProfilerSetting();
@@ -454,7 +455,7 @@ namespace MitaBex.App.Tools
         {
             try
             {
-                FormObjectEditor frm = new FormObjectEditor(_profiler.Detector, "Laser detector settings");
+                FormObjectProperty frm = new FormObjectProperty(_profiler.Detector, "Laser detector settings");
                 if (frm.ShowDialog() == DialogResult.OK)
                 {
                     // Detector settings belong to the profiler's stored settings, so the profiler
@@ -482,7 +483,7 @@ namespace MitaBex.App.Tools
         {
             try
             {
-                FormObjectEditor frm = new FormObjectEditor(_calibPatternDetector, "Calib pattern detector settings");
+                FormObjectProperty frm = new FormObjectProperty(_calibPatternDetector, "Calib pattern detector settings");
                 if (frm.ShowDialog() == DialogResult.OK)
                 {
                     WriteCalibPatternDetectorSettings();
@@ -634,7 +635,7 @@ namespace MitaBex.App.Tools
                 var cirroi = new CirROI();
                 // The dialog result is not checked, so the ROI is added with whatever values it
                 // holds when closed.
-                new FormObjectEditor(cirroi, "Circle parameter").ShowDialog();
+                new FormObjectProperty(cirroi, "Circle parameter").ShowDialog();
                 cirroi.Rectangle = graph.CurrentROI;
                 _cir_rois.Add(cirroi);
             }

@@ -6,6 +6,7 @@ using MitaBex.Controls;
 using MitaBex.HW;
 using MitaBex.MV;
 using MitaBex.Math;
+using MitaBex.Dialogs;
 
 using System;
 using System.Collections.Generic;
@@ -318,7 +319,7 @@ namespace MitaBex.App.Tools
         {
             try
             {
-                FormObjectEditor fmoe = new FormObjectEditor(_profiler, "Profiler settings");
+                FormObjectProperty fmoe = new FormObjectProperty(_profiler, "Profiler settings");
                 if (fmoe.ShowDialog() == DialogResult.OK)
                 {
                     WriteProfilerSetting();
@@ -337,7 +338,7 @@ namespace MitaBex.App.Tools
         {
             try
             {
-                FormObjectEditor fmoe = new FormObjectEditor(_profiler.Detector, "Laser detector settings");
+                FormObjectProperty fmoe = new FormObjectProperty(_profiler.Detector, "Laser detector settings");
                 if (fmoe.ShowDialog() == DialogResult.OK)
                 {
                     WriteProfilerSetting();
@@ -509,7 +510,7 @@ namespace MitaBex.App.Tools
         {
             try
             {
-                FormObjectEditor fmoe = new FormObjectEditor(_scan_setting, "Laser scan settings");
+                FormObjectProperty fmoe = new FormObjectProperty(_scan_setting, "Laser scan settings");
                 if (fmoe.ShowDialog() == DialogResult.OK)
                 {
                     Logger.Debug("Waypoint count: " + _scan_setting.WayPoints.Count);

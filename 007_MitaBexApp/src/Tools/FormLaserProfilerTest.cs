@@ -14,6 +14,7 @@ using System.Drawing.Drawing2D;
 using Abeo.Controls;
 using MitaBex.Controls.Graph;
 using MitaBex.Robotics;
+using MitaBex.Dialogs;
 using Image = MitaBex.MV.Image;
 
 namespace MitaBex.App.Tools
@@ -226,7 +227,7 @@ namespace MitaBex.App.Tools
 		{
 			try
 			{
-				FormObjectEditor dlg = new FormObjectEditor(_profiler, "Profiler settings");
+				FormObjectProperty dlg = new FormObjectProperty(_profiler, "Profiler settings");
 				if (dlg.ShowDialog() == DialogResult.OK)
 				{
 					WriteProfilerSetting();
@@ -242,7 +243,7 @@ namespace MitaBex.App.Tools
 		{
 			try
 			{
-				FormObjectEditor dlg = new FormObjectEditor(_profiler.Detector, "Laser detector settings");
+				FormObjectProperty dlg = new FormObjectProperty(_profiler.Detector, "Laser detector settings");
 				if (dlg.ShowDialog() == DialogResult.OK)
 				{
 					// The detector settings are saved through the profiler's JSON, as part of the
@@ -278,7 +279,7 @@ namespace MitaBex.App.Tools
 		{
 			try
 			{
-				FormObjectEditor dlg = new FormObjectEditor(_calibPatternDetector, "Calib pattern detector settings");
+				FormObjectProperty dlg = new FormObjectProperty(_calibPatternDetector, "Calib pattern detector settings");
 				if (dlg.ShowDialog() == DialogResult.OK)
 				{
 					WriteCalibPatternDetectorSettings();

@@ -603,7 +603,7 @@ namespace MitaBex.App.Tools
         {
             try
             {
-                string filename = MitaBex.Controls.FileDialog.ShowOpenJsonFileDialog();
+                string filename = MitaBex.DialogUtils.ShowOpenJsonFileDialog();
 
                 if (filename == "")
                 {
@@ -830,7 +830,7 @@ namespace MitaBex.App.Tools
         {
             try
             {
-                string filename = MitaBex.Controls.FileDialog.ShowSavePlyFileDialog();
+                string filename = MitaBex.DialogUtils.ShowSavePlyFileDialog();
 
                 if (filename == "")
                 {

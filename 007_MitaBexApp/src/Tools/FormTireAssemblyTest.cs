@@ -20,6 +20,7 @@ using MitaBex.Data;
 using MitaBex.Settings;
 using Solvator.Controls;
 using MitaBex.Math;
+using MitaBex.Dialogs;
 using Solvator.Controls.ZeroCode;
 using Solvator.Controls.Common;
 
@@ -464,7 +465,7 @@ namespace MitaBex.App.Tools {
 
         private void btSettings_Click(object sender, EventArgs e) {
             try {
-                FormObjectEditor dlg = new FormObjectEditor(_settings);
+                FormObjectProperty dlg = new FormObjectProperty(_settings);
                 if (dlg.ShowDialog() == DialogResult.OK) {
                     Init();
                 }

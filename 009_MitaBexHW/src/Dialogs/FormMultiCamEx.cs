@@ -12,6 +12,7 @@ using MitaBex;
 using MitaBex.Controls;
 using MitaBex.MV;
 using MitaBex.Math;
+using MitaBex.Dialogs;
 
 using Abeo.Controls;
 using Abeo.Controls.Roundable;
@@ -487,7 +488,7 @@ namespace MitaBex.HW.Dialogs
                     _cap.Pause();
                 }
 
-                var frm = new FormObjectEditor(cam);
+                var frm = new FormObjectProperty(cam);
                 frm.ShowDialog();
                 cam.Invalidate();
 

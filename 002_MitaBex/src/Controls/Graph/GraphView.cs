@@ -10,6 +10,7 @@ using MitaBex.Math;
 using System.Drawing.Imaging;
 using System.Runtime.CompilerServices;
 using MitaBex.Controls.Editors;
+using FormProperty = MitaBex.Dialogs.FormObjectProperty;
 
 namespace MitaBex.Controls.Graph
 {
@@ -180,6 +181,15 @@ namespace MitaBex.Controls.Graph
             entity.LineColor = color;
             this.Add(entity);
         }
+        /// <summary>
+        /// Draws length units of the line, centred on its Point.
+        /// </summary>
+        public void DrawLine(Line2f line, Color color, float length, int line_width = 1)
+        {
+            PointF p1 = line.Point - line.Direction.ToPoint2f() * (length / 2);
+            PointF p2 = line.Point + line.Direction.ToPoint2f() * (length / 2);
+            DrawLine(p1, p2, color, line_width);
+        }
 
         Axis m_xAsis = Axis.CreateXAxis();
 
@@ -277,6 +287,17 @@ namespace MitaBex.Controls.Graph
         [Category("SOLVATOR")]
         public bool AxisEqual { get; set; } = true;
 
+        [Category("SOLVATOR")]
+        public Font AxisFont { get => Xaxis.Font; set => Xaxis.Font = Yaxis.Font = value; }
+        [Category("SOLVATOR")]
+        public Font AxisNumberFont { get => Xaxis.NumberFont; set => Xaxis.NumberFont = Yaxis.NumberFont = value; }
+        [Category("SOLVATOR")]
+        public string XText { get => Xaxis.Text; set => Xaxis.Text = value; }
+        [Category("SOLVATOR")]
+        public string YText { get => Yaxis.Text; set => Yaxis.Text = value; }
+        [Category("SOLVATOR")]
+        public bool ShowTitle { get; set; } = true;
+
         List<Series> m_series = new List<Series>();
 
         [Category("SOLVATOR"), Editor(typeof(System.ComponentModel.Design.CollectionEditor), typeof(System.Drawing.Design.UITypeEditor)), DesignerSerializationVisibilityAttribute(DesignerSerializationVisibility.Content)]
@@ -285,7 +306,7 @@ namespace MitaBex.Controls.Graph
         [Category("SOLVATOR")]
         int MarginLeft { get; set; } = 100;
         [Category("SOLVATOR")]
-        int MarginRight { get; set; } = 50;
+        public int MarginRight { get; set; } = 50;
         [Category("SOLVATOR")]
         int MarginTop { get; set; } = 80;
         [Category("SOLVATOR")]
@@ -583,6 +604,7 @@ namespace MitaBex.Controls.Graph
                         rangeY = targetX * r;
                         rangeX *= r;
                     }
+                    else rangeX = rangeY * aspect;
                 }
                 else
                 {
@@ -593,6 +615,7 @@ namespace MitaBex.Controls.Graph
                         rangeX = targetY * r;
                         rangeY *= r;
                     }
+                    else rangeX = targetY;
                 }
             }
 
@@ -749,7 +772,7 @@ namespace MitaBex.Controls.Graph
 
                 foreach (var s in m_series)
                 {
-                    if (s.ShowLine || s.Symbol != Series.SymbolStyle.None)
+                    if (s.ShowLine || s.Symbol != Symbol.None)
                         s.Draw(g, GraphArea, Xaxis, Yaxis);
                 }
 
@@ -891,7 +914,7 @@ namespace MitaBex.Controls.Graph
 
 
                 var size = g.MeasureString(Text, TitleFont);
-                g.DrawString(Text, TitleFont, new SolidBrush(ForeColor), new PointF((Width-size.Width)/2, TitleFont.Height/2));
+                if (ShowTitle) g.DrawString(Text, TitleFont, new SolidBrush(ForeColor), new PointF((Width-size.Width)/2, TitleFont.Height/2));
 
 
 
