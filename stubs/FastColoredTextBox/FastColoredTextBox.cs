@@ -72,6 +72,16 @@ namespace FastColoredTextBoxNS
         public Color BookmarkColor { get; set; } = Color.PowderBlue;
 
         /// <summary>
+        /// The original takes a transparent colour (it paints its own background); a RichTextBox
+        /// refuses one, so a transparent colour leaves the current one.
+        /// </summary>
+        public override Color BackColor
+        {
+            get => base.BackColor;
+            set { if (value.A == 255) base.BackColor = value; }
+        }
+
+        /// <summary>
         /// Set by every change of the text; the owner clears it after saving or loading.
         /// </summary>
         [Browsable(false)]

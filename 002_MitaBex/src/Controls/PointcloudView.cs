@@ -16,6 +16,17 @@ namespace MitaBex.Controls
             InitializeComponent();
         }
 
+        /// <summary>
+        /// The background a PointcloudViewer of this view starts with, until one is saved in
+        /// its settings.
+        /// </summary>
+        public Color GLBackgroundColor { get; set; } = Color.FromArgb(0, 43, 54);
+
+        /// <summary>
+        /// Passes a size change on (SizeChanged and Resize), so an attached viewer refits.
+        /// </summary>
+        public void OnSizeChanged() => OnSizeChanged(System.EventArgs.Empty);
+
         private void InitializeComponent()
         {
             ((System.ComponentModel.ISupportInitialize)(this)).BeginInit();

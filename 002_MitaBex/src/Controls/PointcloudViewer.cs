@@ -13,6 +13,7 @@ namespace MitaBex.Controls
     using System.Drawing.Design;
     using System.Windows.Forms;
     using Image = MitaBex.MV.Image;
+    using FormProperty = MitaBex.Dialogs.FormObjectProperty;
 
     /// <summary>
     /// 3D Viewer. using SharpGL.
@@ -660,7 +661,7 @@ namespace MitaBex.Controls
             {
                 EnableLightning = Registry.GetBoolValue(RegKey, RegEnum.EnableLightning, true);
                 Font = new System.Drawing.Font(Registry.GetStringValue(RegKey, RegEnum.FontName, "Consolas"), (float)Registry.GetDoubleValue(RegKey, RegEnum.FontSize, 18));
-                GLBackgroundColor = Color.FromArgb(Registry.GetIntValue(RegKey, RegEnum.BackgroundColor, Color.Black.ToArgb()));
+                GLBackgroundColor = Color.FromArgb(Registry.GetIntValue(RegKey, RegEnum.BackgroundColor, glview.GLBackgroundColor.ToArgb()));
                 PointSize = (float)Registry.GetDoubleValue(RegKey, RegEnum.PointSize, 2);
                 ZoomFactor = (float)Registry.GetDoubleValue(RegKey, RegEnum.ZoomFactor, 1);
                 WireFrame = Registry.GetBoolValue(RegKey, RegEnum.WireFrame, false);
@@ -1041,6 +1042,50 @@ namespace MitaBex.Controls
             Add(new Pointcloud(obj), color);
             ResetDisplayList();
         }
+
+        /// <summary>
+        /// Adds a square patch of the plane, reaching size units from its point on each side.
+        /// </summary>
+        public void AddPlane(Plane3f plane, float size, System.Drawing.Color color)
+        {
+            var n = plane.Normal.Unit;
+            // Any vector not along the normal gives the first in-plane axis.
+            var u = (System.Math.Abs(n.X) < 0.9f ? new Vector3f(1, 0, 0) : new Vector3f(0, 1, 0)).Cross(n).Unit * size;
+            var v = n.Cross(u);
+            Image vertex = new Image(new Size2i(4, 1), PixelType.POINT3f);
+            Image normal = new Image(new Size2i(4, 1), PixelType.POINT3f);
+            Image face = new Image(new Size2i(2, 1), PixelType.POINT3i);
+            var vptr = vertex.GetPoint3fPixelAccessor();
+            var nptr = normal.GetPoint3fPixelAccessor();
+            var fptr = face.GetPoint3iPixelAccessor();
+            float[,] corners = { { -1, -1 }, { 1, -1 }, { 1, 1 }, { -1, 1 } };
+            for (int i = 0; i < 4; i++)
+            {
+                vptr[i] = plane.Point + (u * corners[i, 0] + v * corners[i, 1]).ToPoint3f();
+                nptr[i] = n.ToPoint3f();
+            }
+            fptr[0] = new Point3i(0, 1, 2);
+            fptr[1] = new Point3i(0, 2, 3);
+
+            GObject obj = new GObject();
+            obj.Add(new GObject.Layer("Vertex", vertex));
+            obj.Add(new GObject.Layer("Normal", normal));
+            obj.Add(new GObject.Layer("Face", face));
+            Add(new Pointcloud(obj), color);
+        }
+
+        /// <summary>
+        /// Named poses of the parts of a shown model (a robot's BASE, J1.., TOOL), set as it moves.
+        /// </summary>
+        public class SceneGraph
+        {
+            public Dictionary<string, Matrix44d> Matrices { get; } = new Dictionary<string, Matrix44d>();
+
+            public void SetMatrix(string name, Matrix44d matrix) => Matrices[name] = matrix;
+        }
+
+        [Browsable(false)]
+        public SceneGraph Scene { get; } = new SceneGraph();
 
         /// <summary>
         /// 선분 추가.

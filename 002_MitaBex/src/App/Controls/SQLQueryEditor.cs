@@ -9,9 +9,9 @@ namespace MitaBex.App.Controls
     {
         public string CommandText
         {
-            // Trims the ends, then collapses each run of two or more spaces into one; tabs and
-            // line breaks stay. "SELECT   *  FROM t" reads as "SELECT * FROM t".
-            get => Regex.Replace(tbQuery.Text.Trim(), " {2,}", " ");
+            // Trims the ends, then collapses each run of two or more spaces outside quoted strings
+            // into one; tabs and line breaks stay. "SELECT   *  FROM t" reads as "SELECT * FROM t".
+            get => Regex.Replace(tbQuery.Text.Trim(), "('[^']*')| {2,}", m => m.Groups[1].Success ? m.Value : " ");
             set => tbQuery.Text = value;
         }
 
@@ -21,6 +21,11 @@ namespace MitaBex.App.Controls
         {
             InitializeComponent();
         }
+
+        /// <summary>
+        /// Runs the query as the Run button does.
+        /// </summary>
+        public void Execute() => btExecute_Click(this, EventArgs.Empty);
 
         private void btExecute_Click(object sender, EventArgs e)
         {
@@ -34,7 +39,7 @@ namespace MitaBex.App.Controls
             // The label is the first line, cut to 64 chars. "..." is added when the whole query
             // exceeds 64, even if that first line is shorter.
             txt = txt.Replace("\r\n", "\n").Split('\n')[0];
-            txt = txt.Substring(0, Math.Min(txt.Length, 64));
+            txt = txt.Substring(0, System.Math.Min(txt.Length, 64));
             if(CommandText.Length > 64)
             {
                 txt += "...";
