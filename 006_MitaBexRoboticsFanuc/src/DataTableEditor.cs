@@ -5,7 +5,7 @@ using System.Drawing.Design;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
-using Solvator.Controls.Common;
+using Abeo.Controls.Common;
 
 namespace MitaBex.Robotics.Fanuc
 {

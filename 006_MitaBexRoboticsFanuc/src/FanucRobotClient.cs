@@ -1,4 +1,4 @@
-using Solvator.Controls.Common;
+using Abeo.Controls.Common;
 using MitaBex;
 using MitaBex.HW;
 using MitaBex.Settings;

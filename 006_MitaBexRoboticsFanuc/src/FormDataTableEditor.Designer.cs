@@ -16,7 +16,7 @@ namespace MitaBex.Robotics.Fanuc
         private void InitializeComponent()
         {
             this.panelDialogResultButtons1 = new Solvator.Controls.ZeroCode.PanelDialogResultButtons();
-            this.objlist = new Solvator.Controls.Common.ObjectListControl();
+            this.objlist = new Abeo.Controls.Common.ObjectListControl();
             this.SuspendLayout();
             // 
             // panelDialogResultButtons1
@@ -67,6 +67,6 @@ namespace MitaBex.Robotics.Fanuc
         }
 
         private Solvator.Controls.ZeroCode.PanelDialogResultButtons panelDialogResultButtons1;
-        private Solvator.Controls.Common.ObjectListControl objlist;
+        private Abeo.Controls.Common.ObjectListControl objlist;
     }
 }

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 using MitaBex;
-using Solvator.Controls.Common;
+using Abeo.Controls.Common;
 
 namespace MitaBex.Robotics.Fanuc
 {

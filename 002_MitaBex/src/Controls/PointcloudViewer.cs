@@ -471,7 +471,7 @@ namespace MitaBex.Controls
         /// <summary>
         /// 포인트클라우드뷰어의 배경색.
         /// </summary>
-        [Category("Abeo"), Editor(typeof(Abeo.Controls.Design.ColorPaletteEditor_<Abeo.Controls.NiceColorPalette>), typeof(UITypeEditor))]
+        [Category("Abeo"), Editor(typeof(Solvator.Controls.Design.ColorPaletteEditor_<Solvator.Controls.NiceColor>), typeof(UITypeEditor))]
         public System.Drawing.Color GLBackgroundColor { get; set; } = Color.FromArgb(0, 43, 54);
 
         [Category("Abeo"), TypeConverter(typeof(ExpandableObjectConverter))]

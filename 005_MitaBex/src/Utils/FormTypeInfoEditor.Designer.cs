@@ -25,7 +25,7 @@ namespace MitaBex.Utils
             this.btRemove = new System.Windows.Forms.Button();
             this.label1 = new System.Windows.Forms.Label();
             this.splitContainer1 = new System.Windows.Forms.SplitContainer();
-            this.cbbProfiles = new Solvator.Controls.FlatComboBox();
+            this.cbbProfiles = new Abeo.Controls.FlatComboBox();
             this.panel1.SuspendLayout();
             this.panel2.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.splitContainer1)).BeginInit();
@@ -232,6 +232,6 @@ namespace MitaBex.Utils
         private System.Windows.Forms.Button btRemove;
         private System.Windows.Forms.Button btAdd;
         private System.Windows.Forms.SplitContainer splitContainer1;
-        private Solvator.Controls.FlatComboBox cbbProfiles;
+        private Abeo.Controls.FlatComboBox cbbProfiles;
     }
 }

@@ -185,7 +185,7 @@ namespace MitaBex.App.Tools
         {
             try
             {
-                lbl_Info.ForeColor = Abeo.Controls.SolarizedColor.Red;   btCONNECT.ForeColor = Abeo.Controls.SolarizedColor.Red;
+                lbl_Info.ForeColor = Abeo.Controls.SolarizedColorPalette.Red;   btCONNECT.ForeColor = Abeo.Controls.SolarizedColorPalette.Red;
 
                 // Pumps messages so the red colours are painted before the blocking Disconnect
                 // call.
@@ -207,7 +207,7 @@ namespace MitaBex.App.Tools
             {
                 try
                 {
-                    lbl_Info.ForeColor = Abeo.Controls.SolarizedColor.Green;   btCONNECT.ForeColor = Abeo.Controls.SolarizedColor.Green;
+                    lbl_Info.ForeColor = Abeo.Controls.SolarizedColorPalette.Green;   btCONNECT.ForeColor = Abeo.Controls.SolarizedColorPalette.Green;
 
                     btSCAN.Enabled = true;
                 }

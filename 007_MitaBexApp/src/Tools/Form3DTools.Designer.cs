@@ -16,10 +16,10 @@ namespace MitaBex.App.Tools
         private void InitializeComponent()
         {
             this.pointcloudView1 = new MitaBex.Controls.PointcloudView();
-            this.flatPanel1 = new Solvator.Controls.FlatPanel();
-            this.bt_Detector = new Solvator.Controls.FlatButton();
-            this.bt_Open = new Solvator.Controls.FlatButton();
-            this.cbbView = new Solvator.Controls.FlatComboBox();
+            this.flatPanel1 = new Abeo.Controls.FlatPanel();
+            this.bt_Detector = new Abeo.Controls.FlatButton();
+            this.bt_Open = new Abeo.Controls.FlatButton();
+            this.cbbView = new Abeo.Controls.FlatComboBox();
             this.iv = new MitaBex.Controls.FastImageView();
             ((System.ComponentModel.ISupportInitialize)(this.pointcloudView1)).BeginInit();
             this.flatPanel1.SuspendLayout();
@@ -168,10 +168,10 @@ namespace MitaBex.App.Tools
         }
 
         private MitaBex.Controls.PointcloudView pointcloudView1;
-        private Solvator.Controls.FlatPanel flatPanel1;
+        private Abeo.Controls.FlatPanel flatPanel1;
         private MitaBex.Controls.FastImageView iv;
-        private Solvator.Controls.FlatComboBox cbbView;
-        private Solvator.Controls.FlatButton bt_Open;
-        private Solvator.Controls.FlatButton bt_Detector;
+        private Abeo.Controls.FlatComboBox cbbView;
+        private Abeo.Controls.FlatButton bt_Open;
+        private Abeo.Controls.FlatButton bt_Detector;
     }
 }

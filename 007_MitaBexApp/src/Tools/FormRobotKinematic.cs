@@ -478,7 +478,7 @@ namespace MitaBex.App.Tools
                 {
                     // The button stays red unless a connection succeeds below, which turns it
                     // green.
-                    bt_ConnectRobot.BackColor = NiceColor.Alizarin;
+                    bt_ConnectRobot.BackColor = Solvator.Controls.NiceColor.Alizarin;
 
                     if (_robot_client.Connected)
                     {
@@ -493,7 +493,7 @@ namespace MitaBex.App.Tools
                         if (_robot_client.Connected)
                         {
                             Logger.Log("Robot client connected");
-                            bt_ConnectRobot.BackColor = NiceColor.Emerald;
+                            bt_ConnectRobot.BackColor = Solvator.Controls.NiceColor.Emerald;
 
                             var pose = RobotClient_GetPose();
                             if (pose != null) SetJoints(pose.JointAngles);

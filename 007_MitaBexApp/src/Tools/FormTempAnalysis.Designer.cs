@@ -18,9 +18,9 @@ namespace MitaBex.App.Tools
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FormTempAnalysis));
             this.gv = new MitaBex.Controls.Graph.GraphView();
-            this.flatPanel1 = new Solvator.Controls.FlatPanel();
-            this.bt_LoadCloud = new Solvator.Controls.Roundable.RoundButton();
-            this.bt_Load = new Solvator.Controls.Roundable.RoundButton();
+            this.flatPanel1 = new Abeo.Controls.FlatPanel();
+            this.bt_LoadCloud = new Abeo.Controls.Roundable.RoundButton();
+            this.bt_Load = new Abeo.Controls.Roundable.RoundButton();
             this.tb_CMD = new System.Windows.Forms.TextBox();
             this.flatPanel1.SuspendLayout();
             this.SuspendLayout();
@@ -102,7 +102,7 @@ namespace MitaBex.App.Tools
             // 
             this.bt_LoadCloud.BackColor = System.Drawing.Color.Transparent;
             this.bt_LoadCloud.BorderColor = System.Drawing.Color.FromArgb(85, 110, 118);
-            this.bt_LoadCloud.BorderCorners = Solvator.Controls.Roundable.Corners.All;
+            this.bt_LoadCloud.BorderCorners = Abeo.Controls.Roundable.Corners.All;
             this.bt_LoadCloud.BorderRadius = 3;
             this.bt_LoadCloud.BorderThickness = 0;
             this.bt_LoadCloud.Checked = false;
@@ -124,7 +124,7 @@ namespace MitaBex.App.Tools
             this.bt_LoadCloud.IconSize = 24;
             this.bt_LoadCloud.IconVisible = false;
             this.bt_LoadCloud.Image = null;
-            this.bt_LoadCloud.ImageSizeMode = Solvator.Controls.Roundable.SizeMode.Stretch;
+            this.bt_LoadCloud.ImageSizeMode = Abeo.Controls.Roundable.SizeMode.Stretch;
             this.bt_LoadCloud.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.High;
             this.bt_LoadCloud.IsExclusive = false;
             this.bt_LoadCloud.Location = new System.Drawing.Point(100, 3);
@@ -133,7 +133,7 @@ namespace MitaBex.App.Tools
             this.bt_LoadCloud.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
             this.bt_LoadCloud.TabIndex = 1;
             this.bt_LoadCloud.TagColor = System.Drawing.Color.FromArgb(218, 66, 129);
-            this.bt_LoadCloud.TagLocation = Solvator.Controls.Roundable.TagLocation.Left;
+            this.bt_LoadCloud.TagLocation = Abeo.Controls.Roundable.TagLocation.Left;
             this.bt_LoadCloud.TagOffset = 5;
             this.bt_LoadCloud.TagVisible = false;
             this.bt_LoadCloud.TagWidth = 5;
@@ -146,7 +146,7 @@ namespace MitaBex.App.Tools
             // 
             this.bt_Load.BackColor = System.Drawing.Color.Transparent;
             this.bt_Load.BorderColor = System.Drawing.Color.FromArgb(85, 110, 118);
-            this.bt_Load.BorderCorners = Solvator.Controls.Roundable.Corners.All;
+            this.bt_Load.BorderCorners = Abeo.Controls.Roundable.Corners.All;
             this.bt_Load.BorderRadius = 3;
             this.bt_Load.BorderThickness = 0;
             this.bt_Load.Checked = false;
@@ -168,7 +168,7 @@ namespace MitaBex.App.Tools
             this.bt_Load.IconSize = 24;
             this.bt_Load.IconVisible = false;
             this.bt_Load.Image = null;
-            this.bt_Load.ImageSizeMode = Solvator.Controls.Roundable.SizeMode.Stretch;
+            this.bt_Load.ImageSizeMode = Abeo.Controls.Roundable.SizeMode.Stretch;
             this.bt_Load.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.High;
             this.bt_Load.IsExclusive = false;
             this.bt_Load.Location = new System.Drawing.Point(3, 3);
@@ -177,7 +177,7 @@ namespace MitaBex.App.Tools
             this.bt_Load.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
             this.bt_Load.TabIndex = 0;
             this.bt_Load.TagColor = System.Drawing.Color.FromArgb(218, 66, 129);
-            this.bt_Load.TagLocation = Solvator.Controls.Roundable.TagLocation.Left;
+            this.bt_Load.TagLocation = Abeo.Controls.Roundable.TagLocation.Left;
             this.bt_Load.TagOffset = 5;
             this.bt_Load.TagVisible = false;
             this.bt_Load.TagWidth = 5;
@@ -216,9 +216,9 @@ namespace MitaBex.App.Tools
         }
 
         private MitaBex.Controls.Graph.GraphView gv;
-        private Solvator.Controls.FlatPanel flatPanel1;
-        private Solvator.Controls.Roundable.RoundButton bt_Load;
+        private Abeo.Controls.FlatPanel flatPanel1;
+        private Abeo.Controls.Roundable.RoundButton bt_Load;
         private System.Windows.Forms.TextBox tb_CMD;
-        private Solvator.Controls.Roundable.RoundButton bt_LoadCloud;
+        private Abeo.Controls.Roundable.RoundButton bt_LoadCloud;
     }
 }

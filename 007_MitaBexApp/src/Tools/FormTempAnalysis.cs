@@ -7,7 +7,7 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using Solvator.Controls;
-using Solvator.Controls.Roundable;
+using Abeo.Controls.Roundable;
 using MitaBex.Controls;
 using MitaBex.Controls.Graph;
 using MitaBex.Math;

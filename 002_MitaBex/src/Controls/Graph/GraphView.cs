@@ -240,13 +240,13 @@ namespace MitaBex.Controls.Graph
         public Font TitleFont { get; set; } = new Font("Arial", 16f, FontStyle.Bold);
         [Category("SOLVATOR")]
         public Font LegendFont { get; set; } = new Font("Arial", 12f);
-        [Category("SOLVATOR"), Editor(typeof(Solvator.Controls.Design.ColorPaletteEditor_<NiceColorPalette>), typeof(System.Drawing.Design.UITypeEditor))]
+        [Category("SOLVATOR"), Editor(typeof(Solvator.Controls.Design.ColorPaletteEditor_<NiceColor>), typeof(System.Drawing.Design.UITypeEditor))]
         public new Color ForeColor
         {
             get => base.ForeColor;
             set => base.ForeColor = value;
         }
-        [Category("SOLVATOR"), Editor(typeof(Solvator.Controls.Design.ColorPaletteEditor_<NiceColorPalette>), typeof(System.Drawing.Design.UITypeEditor))]
+        [Category("SOLVATOR"), Editor(typeof(Solvator.Controls.Design.ColorPaletteEditor_<NiceColor>), typeof(System.Drawing.Design.UITypeEditor))]
         public new Color BackColor
         {
             get => base.BackColor;
@@ -262,9 +262,9 @@ namespace MitaBex.Controls.Graph
         public bool ShowLegend { get; set; } = true;
         [Category("SOLVATOR")]
         public float BorderWidth { get; set; } = 1;
-        [Category("SOLVATOR"), Editor(typeof(Solvator.Controls.Design.ColorPaletteEditor_<NiceColorPalette>), typeof(System.Drawing.Design.UITypeEditor))]
+        [Category("SOLVATOR"), Editor(typeof(Solvator.Controls.Design.ColorPaletteEditor_<NiceColor>), typeof(System.Drawing.Design.UITypeEditor))]
         public Color Color { get; set; } = Color.FromArgb(239, 231, 212);
-        [Category("SOLVATOR"), Editor(typeof(Solvator.Controls.Design.ColorPaletteEditor_<NiceColorPalette>), typeof(System.Drawing.Design.UITypeEditor))]
+        [Category("SOLVATOR"), Editor(typeof(Solvator.Controls.Design.ColorPaletteEditor_<NiceColor>), typeof(System.Drawing.Design.UITypeEditor))]
         public Color AxisColor
         {
             // The getter reads only the X axis; the setter writes both axes.
@@ -274,7 +274,7 @@ namespace MitaBex.Controls.Graph
                 Xaxis.Color = Yaxis.Color = value;
             }
         }
-        [Category("SOLVATOR"), Editor(typeof(Solvator.Controls.Design.ColorPaletteEditor_<NiceColorPalette>), typeof(System.Drawing.Design.UITypeEditor))]
+        [Category("SOLVATOR"), Editor(typeof(Solvator.Controls.Design.ColorPaletteEditor_<NiceColor>), typeof(System.Drawing.Design.UITypeEditor))]
         public Color GridColor
         {
             get => Xaxis.GridColor;
