@@ -218,8 +218,12 @@ namespace System.Windows.Forms.DataVisualization.Charting
             bool xDate = all.Any(s => s.Points.XIsDate);
             var labels = all.SelectMany(s => s.Points).Where(p => p.AxisLabel != "").GroupBy(p => p.XValue).ToDictionary(k => k.Key, k => k.First().AxisLabel);
 
-            // Plot rectangle: room for the Y labels and title on the left and the X ones below.
+            // A Y limit taken from the data is widened to the next whole step.
             double ystep = NiceStep(ymax - ymin), xstep = NiceStep(xmax - xmin);
+            if (double.IsNaN(area.AxisY.Minimum)) ymin = System.Math.Floor(ymin / ystep) * ystep;
+            if (double.IsNaN(area.AxisY.Maximum)) ymax = System.Math.Ceiling(ymax / ystep) * ystep;
+
+            // Plot rectangle: room for the Y labels and title on the left and the X ones below.
             var yticks = Ticks(ymin, ymax, ystep);
             int lh = Font.Height;
             int lw = yticks.Select(v => TextRenderer.MeasureText(g, FormatLabel(v, area.AxisY.LabelStyle.Format, false), Font).Width).DefaultIfEmpty(0).Max();

@@ -53,7 +53,10 @@ namespace Abeo.Controls
         [Category("Behavior")] public bool ShowPixelColor { get; set; }
         [Category("Behavior")] public Keys ZoomPanModifierKey { get; set; } = Keys.None;
 
-        /// <summary>Shows bitmap, which the view then owns (null clears the view). Callable from any thread.</summary>
+        /// <summary>Shows a copy of img; null or an empty image clears the view. Callable from any thread.</summary>
+        public void SetImage(MitaBex.MV.Image img) => ShowBitmap(img?.ToBitmap());
+
+        /// <summary>Shows bitmap, which the view then owns (null clears the view).</summary>
         void ShowBitmap(Bitmap copy)
         {
             lock (_sync)

@@ -136,7 +136,7 @@ namespace Abeo.Controls.Common
         void EditSelected()
         {
             if (!ObjectEditOnDoubleClick || _list.SelectedItem == null) return;
-            using (var dlg = new FormObjectEditor(_list.SelectedItem, _list.SelectedItem.ToString()))
+            using (var dlg = new MitaBex.Dialogs.FormObjectProperty(_list.SelectedItem, _list.SelectedItem.ToString()))
                 dlg.ShowDialog(this);
             RefreshItemTexts();
         }
