@@ -310,7 +310,7 @@ namespace MitaBex.HW
                             elapsedms = ElapsedMs;
                             // The frame id comes from the clock, not from a counter. For example,
                             // 149 ms at 50 ms gives 3. A late frame can skip ids.
-                            frame_id = (int)Math.Round(elapsedms / DeltaT);
+                            frame_id = (int)System.Math.Round(elapsedms / DeltaT);
                             // A fresh list per frame, so subscribers may keep the images they
                             // receive.
                             List<Image> outimgs = new List<Image>();
@@ -512,12 +512,12 @@ namespace MitaBex.HW
                     }
                 });
 
+                Started.Set(true);
+                shouldStop.Set(false);
                 thread.Start();
                 thread.Priority = ThreadPriority.Highest;
-                Started.Set(true);
                 Paused.Set(false);
                 ThreadStartedEvent?.Invoke();
-                shouldStop.Set(false);
                 Logger.Info("Camera capture thread started.");
             }
             catch (Exception e)
