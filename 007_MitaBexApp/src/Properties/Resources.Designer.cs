@@ -634,5 +634,12 @@ namespace MitaBex.App.Properties {
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
+        
+        internal static System.Drawing.Bitmap weldefen_x0 {
+            get {
+                object obj = ResourceManager.GetObject("weldefen_x0", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
     }
 }
