@@ -4,6 +4,7 @@
 // captions that draw their texts in the VS2015 blue colours and let tabs be clicked, auto-hide strips, the panel's
 // own dock windows, splitters and auto-hide window, drag indicators made of plain squares, and a drag outline that
 // shows nothing.
+using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
@@ -65,7 +66,7 @@ namespace WeifenLuo.WinFormsUI.Docking
             DockPanelExtender.IDockOutlineFactory, DockPanelExtender.IPaneIndicatorFactory,
             DockPanelExtender.IPanelIndicatorFactory
         {
-            public DockPaneStripBase CreateDockPaneStrip(DockPane pane) => new PaneStrip(pane);
+            public DockPaneStripBase CreateDockPaneStrip(DockPane pane) { MonoActivation.Track(pane.DockPanel); return new PaneStrip(pane); }
             public DockPaneCaptionBase CreateDockPaneCaption(DockPane pane) => new PaneCaption(pane);
             public AutoHideStripBase CreateAutoHideStrip(DockPanel panel) => new AutoHideStrip(panel);
             public DockPanel.AutoHideWindowControl CreateAutoHideWindow(DockPanel panel) => new AutoHideWindow(panel);
@@ -133,7 +134,20 @@ namespace WeifenLuo.WinFormsUI.Docking
 
             protected override int MeasureHeight() => Font.Height + 8;
 
-            protected override void EnsureTabVisible(IDockContent content) => Invalidate();
+            /// <summary>
+            /// Called whenever the pane's active content changes (a tab clicked, a content shown or closed).
+            /// </summary>
+            protected override void EnsureTabVisible(IDockContent content)
+            {
+                Invalidate();
+                MonoActivation.Activate(DockPane);
+            }
+
+            protected override void OnMouseDown(MouseEventArgs e)
+            {
+                base.OnMouseDown(e);
+                MonoActivation.Activate(DockPane);
+            }
 
             protected override void OnRefreshChanges() => Invalidate();
 
@@ -170,6 +184,83 @@ namespace WeifenLuo.WinFormsUI.Docking
                     var back = active ? (DockPane.IsActivated ? ActiveBack : SelectedBack) : TabBack;
                     DrawTab(e.Graphics, Font, TabRect(i), content.DockHandler.TabText, back, active ? SelectedTextColor : TextColor);
                 }
+            }
+        }
+
+        /// <summary>
+        /// DockPanelSuite learns the active pane from the Win32 focus, which it does not ask for under Mono: there no
+        /// pane is ever active, DockPanel.ActiveContent stays null and no content's IsActivated is set. Here the pane
+        /// whose tab was clicked, whose active content changed or inside whose content a mouse button was pressed becomes the panel's
+        /// active pane, through the panel's own focus manager (its members are not public, so reflection reaches them),
+        /// and the panel raises its Active*Changed events as it does on Windows. When the panel drops the active pane
+        /// again (each of its layout passes asks for the focus once more), the last one activated here is restored.
+        /// </summary>
+        internal static class MonoActivation
+        {
+            private const System.Reflection.BindingFlags Any = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic;
+            private static readonly bool OnMono = Type.GetType("Mono.Runtime") != null;
+            private static readonly Dictionary<DockPanel, DockPane> Last = new Dictionary<DockPanel, DockPane>();
+            private static bool filtering;
+
+            private static object Call(object target, string name) => target.GetType().GetMethod(name, Any, null, Type.EmptyTypes, null).Invoke(target, null);
+
+            private static void Raise(DockPanel panel, string name) => typeof(DockPanel).GetMethod(name, Any).Invoke(panel, new object[] { EventArgs.Empty });
+
+            public static void Track(DockPanel panel)
+            {
+                if (!OnMono || panel == null || Last.ContainsKey(panel)) return;
+                Last[panel] = null;
+                panel.Disposed += (s, e) => Last.Remove(panel);
+                panel.ActivePaneChanged += (s, e) =>
+                {
+                    var pane = Last.TryGetValue(panel, out var p) ? p : null;
+                    if (panel.ActivePane == null && pane != null && !pane.IsDisposed && pane.DockPanel == panel && pane.DisplayingContents.Count > 0) Activate(pane);
+                };
+                if (!filtering) Application.AddMessageFilter(new ClickFilter());
+                filtering = true;
+            }
+
+            /// <summary>
+            /// A mouse button pressed anywhere inside a content activates the content's pane, as the focus it takes does
+            /// on Windows.
+            /// </summary>
+            private class ClickFilter : IMessageFilter
+            {
+                public bool PreFilterMessage(ref Message m)
+                {
+                    if (m.Msg != 0x201 && m.Msg != 0x204 && m.Msg != 0x207) return false; // WM_L/R/MBUTTONDOWN
+                    for (var c = Control.FromHandle(m.HWnd); c != null; c = c.Parent)
+                        if (c is IDockContent content)
+                        {
+                            Activate(content.DockHandler.Pane);
+                            break;
+                        }
+                    return false;
+                }
+            }
+
+            public static void Activate(DockPane pane)
+            {
+                if (!OnMono || pane == null || pane.IsDisposed || pane.DockPanel == null || pane.ActiveContent == null) return;
+                var panel = pane.DockPanel;
+                var focus = typeof(DockPanel).GetProperty("FocusManager", Any).GetValue(panel, null);
+                var activePane = focus.GetType().GetField("m_activePane", Any);
+                Last[panel] = pane;
+                var oldPane = panel.ActivePane;
+                var oldContent = panel.ActiveContent;
+                var oldDocument = panel.ActiveDocument;
+                if (oldPane != pane)
+                {
+                    if (oldPane != null) oldPane.GetType().GetMethod("SetIsActivated", Any).Invoke(oldPane, new object[] { false });
+                    activePane.SetValue(focus, pane);
+                    pane.GetType().GetMethod("SetIsActivated", Any).Invoke(pane, new object[] { true });
+                }
+                Call(focus, "SetActiveContent");
+                Call(focus, "SetActiveDocumentPane");
+                Call(focus, "SetActiveDocument");
+                if (oldContent != panel.ActiveContent) Raise(panel, "OnActiveContentChanged");
+                if (oldDocument != panel.ActiveDocument) Raise(panel, "OnActiveDocumentChanged");
+                if (oldPane != panel.ActivePane) Raise(panel, "OnActivePaneChanged");
             }
         }
 
