@@ -251,7 +251,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
                     if (labels.Count == 0) g.DrawLine(grid, PX(v), plot.Y, PX(v), plot.Bottom);
                     var text = labels.TryGetValue(v, out var l) ? l : FormatLabel(v, area.AxisX.LabelStyle.Format, xDate);
                     var ts = TextRenderer.MeasureText(g, text, Font);
-                    int x = (int)PX(v) - ts.Width / 2;
+                    int x = System.Math.Max(r.X, System.Math.Min((int)PX(v) - ts.Width / 2, r.Right - ts.Width));
                     if (x <= lastRight) continue;  // labels that would overlap the previous one are left out
                     TextRenderer.DrawText(g, text, Font, new Point(x, plot.Bottom + 3), ForeColor);
                     lastRight = x + ts.Width;
