@@ -92,6 +92,31 @@ namespace MitaBex.Tests
         }
 
         [Fact]
+        public void LocalizeKeepsSettingMetadataInTheTypeInfoProfile()
+        {
+            Registry.SetApplicationName("MitaBex.Tests");
+            var dir = Path.Combine(Path.GetTempPath(), "mitabex_typeinfo_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                TypeUtils.LoadTypeInfo(dir);
+                new TestSetting(null).Localize();
+                var file = TypeUtils.GetCurrentTypeInfoFilePath(typeof(TestSetting).FullName);
+                var meta = Json.ReadFromFile(file);
+                Assert.Equal("NETWORK", (string)meta["IP"]["Category"]);
+                meta["IP"]["DisplayName"] = "Address";
+                meta.Save(file);
+
+                var s = new TestSetting(null);
+                s.Localize();
+                Assert.Equal("Address", s.IP.DisplayName);
+                TypeUtils.LoadTypeInfo(dir);
+                Assert.Equal("Address", TypeUtils.TypeInfoDict[typeof(TestSetting).FullName]["IP"].DisplayName);
+            }
+            finally { Directory.Delete(dir, true); }
+        }
+
+        [Fact]
         public void AttributesAndNamedArgumentsReachTheProperties()
         {
             var s = new TestSetting(null);

@@ -113,6 +113,17 @@ namespace MitaBex.Settings
                 Logger.Error(e.Message);
             }
         }
+        /// <summary>
+        /// Localizes from the type-info file of this settings type in the current profile
+        /// (TypeUtils), e.g. ./TypeInfo/MitaBex.HW.PLC.PlcMelsec+MySetting.json; its entries have
+        /// the shape of the other type-info files, so the type editor lists and edits them.
+        /// </summary>
+        public void Localize()
+        {
+            if (TypeUtils.CurrentTypeInfoDir == "") TypeUtils.CurrentTypeInfoDir = "./TypeInfo";
+            System.IO.Directory.CreateDirectory(TypeUtils.CurrentProfileDir);
+            Localize(TypeUtils.GetCurrentTypeInfoFilePath(GetType().FullName));
+        }
         public Json ToJson()
         {
             var node = new Json();
