@@ -143,7 +143,7 @@ namespace MitaBex.App.Tools
         /// </summary>
         private MV.Image GetResultImage(HW.LaserProfiler.CalibSample sample)
         {
-            var calibpatternResult = _calibPatternDetector.Apply(sample.CalibImage);
+            var calibpatternResult = _calibPatternDetector.Detect(sample.CalibImage);
             var cimg = (sample.LaserImage + sample.CalibImage).ToBGR();
             if (!calibpatternResult.IsEmpty) { calibpatternResult.Draw(cimg, 10, System.Drawing.Color.Lime, System.Drawing.Color.Magenta); }
             else return null;
@@ -164,7 +164,7 @@ namespace MitaBex.App.Tools
             if (ckbShowCalib.Checked)
             {
                 cimg = (sample.LaserImage + sample.CalibImage).ToBGR();
-                var calibpatternResult = _calibPatternDetector.Apply(sample.CalibImage);
+                var calibpatternResult = _calibPatternDetector.Detect(sample.CalibImage);
                 if (!calibpatternResult.IsEmpty) { calibpatternResult.Draw(cimg, 10, System.Drawing.Color.Lime, System.Drawing.Color.Magenta); ret = true; }
             }
             else { cimg = sample.LaserImage.ToBGR(); }

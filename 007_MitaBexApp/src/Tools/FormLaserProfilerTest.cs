@@ -68,7 +68,7 @@ namespace MitaBex.App.Tools
 		private Image GetResultImage(LaserProfiler.CalibSample sample)
 		{
 			// Detect pattern
-			var result = _calibPatternDetector.Apply(sample.CalibImage);
+			var result = _calibPatternDetector.Detect(sample.CalibImage);
 
 			// Create RGB image with pattern color
 			var img = (sample.LaserImage + sample.CalibImage).ToBGR();
@@ -92,7 +92,7 @@ namespace MitaBex.App.Tools
 		private bool ProcessSample(LaserProfiler.CalibSample sample)
 		{
 			// Detect pattern
-			var result = _calibPatternDetector.Apply(sample.CalibImage);
+			var result = _calibPatternDetector.Detect(sample.CalibImage);
 
 			// Create RGB image with pattern color
 			var cimg = (sample.LaserImage + sample.CalibImage).ToBGR();
