@@ -16,7 +16,7 @@ namespace MitaBex.Utils
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FormTypeInfoEditor));
-            this.pgrid = new System.Windows.Forms.PropertyGrid();
+            this.pgrid = new MitaBex.Controls.PropertyGridEx();
             this.panel1 = new System.Windows.Forms.Panel();
             this.button1 = new System.Windows.Forms.Button();
             this.trv = new System.Windows.Forms.TreeView();
@@ -223,7 +223,7 @@ namespace MitaBex.Utils
             this.ResumeLayout(false);
         }
 
-        private System.Windows.Forms.PropertyGrid pgrid;
+        private MitaBex.Controls.PropertyGridEx pgrid;
         private System.Windows.Forms.Panel panel1;
         private System.Windows.Forms.Button button1;
         private System.Windows.Forms.TreeView trv;
