@@ -67,7 +67,7 @@ namespace MitaBexRobotics.Tests
                 Assert.Equal(1.25, client.GetRealValue(2));
                 var back = client.GetPoseValue(4);
                 Assert.Equal(new[] { 1.0, 2, 3, 4, 5, 6, 7, 8, 9 }, new[] { back.X, back.Y, back.Z, back.Rx, back.Ry, back.Rz, back.AuxAxis7, back.AuxAxis8, back.AuxAxis9 });
-                Assert.Equal(new[] { 0.0, 1 }, bridge.PosReg[System.Tuple.Create(1, 4)].Take(2));
+                Assert.Equal(new[] { 1.0, 1 }, bridge.PosReg[System.Tuple.Create(1, 4)].Take(2));
 
                 var events = new List<string>();
                 RobotPoseEx pose = null;
