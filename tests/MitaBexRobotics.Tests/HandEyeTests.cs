@@ -26,7 +26,7 @@ namespace MitaBexRobotics.Tests
 
             // A point 10 mm in front of the scanner (x = 1 in its frame), the tool at (500, 0, 0).
             var scan = new Pointcloud(new[] { new Point3f(1, 0, 10) });
-            var p = loaded.EyeToBase(scan, Utils.Trans4(500, 0, 0)).VertexMat.GetPoint3fPixelAccessor()[0];
+            var p = loaded.EyeToBase(scan, MitaBex.Math.Utils.Trans4(500, 0, 0)).VertexMat.GetPoint3fPixelAccessor()[0];
             Assert.Equal(new[] { 500f, 1, 110 }, new[] { (float)System.Math.Round(p.X, 4), (float)System.Math.Round(p.Y, 4), (float)System.Math.Round(p.Z, 4) });
             Assert.Equal(1, scan.VertexMat.GetPoint3fPixelAccessor()[0].X);
         }
