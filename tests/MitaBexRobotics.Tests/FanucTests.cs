@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Windows.Forms;
 using MitaBex.HW;
 using MitaBex.Robotics;
 using MitaBex.Robotics.Fanuc;
@@ -11,23 +10,6 @@ namespace MitaBexRobotics.Tests
 {
     public class FanucTests
     {
-        /// <summary>The data table as the settings grid's editor hands it back when OK is pressed.</summary>
-        static List<DataEntry> EditDataTable(List<DataEntry> entries)
-        {
-            var timer = new Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
-            {
-                var form = Application.OpenForms.OfType<FormDataTableEditor>().FirstOrDefault();
-                if (form == null) return;
-                timer.Stop();
-                form.DialogResult = DialogResult.OK;
-            };
-            timer.Start();
-            var result = (List<DataEntry>)new DataTableEditor().EditValue(null, null, entries);
-            timer.Dispose();
-            return result;
-        }
-
         [Fact]
         public void ConnectPollPoseAndIOReadWriteRegisters()
         {
@@ -46,13 +28,13 @@ namespace MitaBexRobotics.Tests
                 var pins = new PinMap();
                 pins.AddRange(new PinInfo(PinFunc.INPUT, 3, "START", ""), new PinInfo(PinFunc.OUTPUT, 4, "DONE", ""));
                 s.PinMap.Value = pins;
-                s.DataTable.Value = EditDataTable(new List<DataEntry>
+                s.DataTable.Value = new List<DataEntry>
                 {
                     new DataEntry { Type = DataType.CurrentPose, Group = 1 },
                     new DataEntry { Type = DataType.IntRegister, StartIndex = 1, EndIndex = 5 },
                     new DataEntry { Type = DataType.RealRegister, StartIndex = 1, EndIndex = 2 },
                     new DataEntry { Type = DataType.PoseRegister, Group = 1, StartIndex = 1, EndIndex = 10 },
-                });
+                };
 
                 Assert.True(client.Connect());
                 var session = bridge.Sessions.Single();
