@@ -97,7 +97,7 @@ namespace MitaBex.HW
 
             public MySetting(string path = "Fuji") : base()
             {
-
+                Serializer = new RegistrySerializer(path);
             }
         }
 
@@ -228,7 +228,7 @@ namespace MitaBex.HW
             //        FF 7B FE 00 11 00 00 00 00 00 00 00 00 01 06 00
             //    address
             //        02                      WM
-            PacketBuilder buf = new PacketBuilder(PacketBuilder.Endian.Big);
+            PacketBuilder buf = new PacketBuilder(PacketBuilder.Endian.Little);
             // PLC Header
             buf.AppendByte(0xFB);   //  761 WCB when setting remote IP
             buf.AppendByte(0x80);   //  762 WCC
@@ -302,7 +302,7 @@ namespace MitaBex.HW
         /// </summary>
         PacketBuilder CreateWriteCommand(string address_str, byte[] data)
         {
-            PacketBuilder buf = new PacketBuilder(PacketBuilder.Endian.Big);
+            PacketBuilder buf = new PacketBuilder(PacketBuilder.Endian.Little);
             // PLC Header
             buf.AppendByte(0xFB);   //  650  WCB when setting remote IP
             buf.AppendByte(0x80);   //  651  WCC
@@ -333,7 +333,7 @@ namespace MitaBex.HW
             // data, e.g. 3 words give 3*2+6 = 12.
             var sendLength = dataLen * 2 + 6;
 
-            // This length is written low byte first by hand, unlike the word count that follows.
+            // This length is written low byte first by hand, like the word count that follows.
             buf.AppendByte((byte)(sendLength & 0xFF));
             buf.AppendByte((byte)(sendLength >> 8 & 0xFF));
 
@@ -656,7 +656,7 @@ namespace MitaBex.HW
 
                     // Sleeps the rest of the period, e.g. interval 100 ms and a 30 ms read give 70
                     // ms; never less than 1 ms, so an overrun still yields.
-                    Thread.Sleep(Math.Max(1, (int)PollInterval - (int)sw.ElapsedMilliseconds));
+                    Thread.Sleep(System.Math.Max(1, (int)PollInterval - (int)sw.ElapsedMilliseconds));
                 }
                 // Cleared only when the thread leaves the loop; Stop waits on this flag.
                 Started.Set(false);

@@ -31,7 +31,7 @@ namespace MitaBex.HW
         /// For example, PollRate 100 gives 10 ms. The result is clamped to at least 1 ms, so rates
         /// above 1000 still give 1 ms.
         /// </summary>
-        int PollSleepMs => Math.Max(1, 1000 / PollRate);
+        int PollSleepMs => System.Math.Max(1, 1000 / PollRate);
 
         object locker = new object();
         Thread pollThread;

@@ -72,6 +72,7 @@ namespace MitaBex.HW
                 set => SetData(value);
             }
 
+            [JsonSkip]
             public byte this[int index]
             {
                 get => Data[index];
@@ -116,11 +117,11 @@ namespace MitaBex.HW
             }
 
             /// <summary>The bytes in hex, e.g. "01-A0-FF".</summary>
-            [Browsable(false)]
+            [JsonSkip, Browsable(false)]
             public string Contents => BitConverter.ToString(Data);
 
             /// <summary>The bytes as ASCII text, with '.' for bytes that don't print.</summary>
-            [Browsable(false)]
+            [JsonSkip, Browsable(false)]
             public string StringContents => new string(Data.Select(b => b >= 0x20 && b < 0x7F ? (char)b : '.').ToArray());
 
             public override string ToString() => $"{Name} [{BaseAddress}, {Length} bytes]";

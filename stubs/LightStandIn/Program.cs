@@ -27,7 +27,7 @@ namespace LightStandIn
 
         public void Start(string devicePath)
         {
-            _port = new FileStream(devicePath, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite, 1);
+            _port = new FileStream(devicePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite, 1);
             _thread = new Thread(ReadLoop) { IsBackground = true, Name = "NoatechStandIn" };
             _thread.Start();
         }

@@ -8,8 +8,7 @@ using MitaBex.Net;
 using System.Net.Sockets;
 using System.Threading;
 using MitaBex.Settings;
-using MitaBex.Extensions;
-using MitaBex.Utility;
+using static MitaBex.HW.IPLC;
 using System.Diagnostics;
 using System.IO;
 
@@ -52,6 +51,7 @@ namespace MitaBex.HW.PLC
             public Property_<bool> AutoReconnect { get; } = new Property_<bool>(true, writeProtection: WriteProtectionType.Protected);
             public MySetting(string path = "Melsec")
             {
+                Serializer = new RegistrySerializer(path);
             }
         }
 
@@ -448,7 +448,7 @@ namespace MitaBex.HW.PLC
                             }
                             // The wait between polls is at least 1 ms, so a poll interval of zero
                             // or a negative value cannot make the thread spin.
-                            Thread.Sleep(Math.Max(1, PollInterval));
+                            Thread.Sleep(System.Math.Max(1, PollInterval));
                         }
                         catch (IOException ex)
                         {

@@ -64,6 +64,7 @@ namespace MitaBex.HW.PLC
       #endregion
       public MySetting(string path = "Siemens")
       {
+        Serializer = new RegistrySerializer(path);
       }
     }
     private MySetting _p => Setting as MySetting;
@@ -90,7 +91,7 @@ namespace MitaBex.HW.PLC
     private ThreadSafeFlag shouldPause = new ThreadSafeFlag(false); //<! true if we should pause the poll thread
 
     /// <summary>
-    /// Separate from the PollInterval setting; the poll loop reads this field, clamped to at least
+    /// Copy of the PollInterval setting, taken by Invalidate; the poll loop reads this field, clamped to at least
     /// 1 ms.
     /// </summary>
     private ThreadSafeFlag PollInterval = new ThreadSafeFlag(100);
@@ -341,7 +342,7 @@ namespace MitaBex.HW.PLC
                 ReadBlock(block);
             // Errors are only logged, and the sleep is skipped on them, so repeated failures loop
             // with no delay.
-            Thread.Sleep(Math.Max(1, PollInterval)); // poll delay
+            Thread.Sleep(System.Math.Max(1, PollInterval)); // poll delay
           }
           catch (IOException e)
           {
@@ -435,6 +436,7 @@ namespace MitaBex.HW.PLC
         if (_p.OutputCount % 16 != 0)
           throw new Exception($"PLC[{Name}] OutputCount must be multiples of 16");
         DObits.ByteCount = _p.OutputCount / 8;
+        PollInterval.Set((int)_p.PollInterval);
         
         // Address errors are logged rather than thrown, so a bad address only fails on the first
         // read or write.
