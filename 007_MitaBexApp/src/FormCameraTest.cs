@@ -10,7 +10,7 @@ using MitaBex.Controls;
 using MitaBex.HW;
 using MitaBex.Math;
 using MitaBex.MV;
-using WinFormsUI.Docking;
+using WeifenLuo.WinFormsUI.Docking;
 
 namespace MitaBex.App
 {

@@ -104,9 +104,9 @@ namespace MitaBex.App
             this.bt_Open = new System.Windows.Forms.ToolStripButton();
             this.bt_Save = new System.Windows.Forms.ToolStripButton();
             this.bt_SaveAs = new System.Windows.Forms.ToolStripButton();
-            this.dockpanel = new WinFormsUI.Docking.DockPanel();
-            this.vS2015BlueTheme1 = new WinFormsUI.Docking.VS2015BlueTheme();
-            this.visualStudioToolStripExtender1 = new WinFormsUI.Docking.VisualStudioToolStripExtender(this.components);
+            this.dockpanel = new WeifenLuo.WinFormsUI.Docking.DockPanel();
+            this.vS2015BlueTheme1 = new WeifenLuo.WinFormsUI.Docking.VS2015BlueTheme();
+            this.visualStudioToolStripExtender1 = new WeifenLuo.WinFormsUI.Docking.VisualStudioToolStripExtender(this.components);
             this.toolbar_Doosan = new System.Windows.Forms.ToolStrip();
             this.bt_CalibTool = new System.Windows.Forms.ToolStripButton();
             this.bt_DoosanRobotController = new System.Windows.Forms.ToolStripButton();
@@ -780,8 +780,8 @@ namespace MitaBex.App
         private System.Windows.Forms.MenuStrip mainMenu;
         private System.Windows.Forms.StatusStrip statusBar;
         private System.Windows.Forms.ToolStrip toolBar;
-        private WinFormsUI.Docking.DockPanel dockpanel;
-        private WinFormsUI.Docking.VS2015BlueTheme vS2015BlueTheme1;
+        private WeifenLuo.WinFormsUI.Docking.DockPanel dockpanel;
+        private WeifenLuo.WinFormsUI.Docking.VS2015BlueTheme vS2015BlueTheme1;
         private System.Windows.Forms.ToolStripMenuItem fileToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem closeToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem editToolStripMenuItem;
@@ -793,7 +793,7 @@ namespace MitaBex.App
         private System.Windows.Forms.ToolStripStatusLabel lbl_StatusEx;
         private System.Windows.Forms.ToolStripProgressBar progressBar;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
-        private WinFormsUI.Docking.VisualStudioToolStripExtender visualStudioToolStripExtender1;
+        private WeifenLuo.WinFormsUI.Docking.VisualStudioToolStripExtender visualStudioToolStripExtender1;
         private System.Windows.Forms.ToolStripMenuItem doosanToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem scriptToolToolStripMenuItem;
         private System.Windows.Forms.ToolStrip toolbar_Doosan;

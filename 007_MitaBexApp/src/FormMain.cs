@@ -5,7 +5,7 @@ using System;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using WinFormsUI.Docking;
+using WeifenLuo.WinFormsUI.Docking;
 using MitaBex.HW;
 using System.IO;
 using MitaBex.DNN;

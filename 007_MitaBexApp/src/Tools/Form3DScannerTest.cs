@@ -12,7 +12,7 @@ using System.Windows.Forms;
 
 namespace MitaBex.App.Tools
 {
-    public partial class Form3DScannerTest : WinFormsUI.Docking.DockContent
+    public partial class Form3DScannerTest : WeifenLuo.WinFormsUI.Docking.DockContent
     {
         public Form3DScannerTest()
         {

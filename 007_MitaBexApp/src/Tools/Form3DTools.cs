@@ -8,7 +8,7 @@ using System.Windows.Forms;
 
 namespace MitaBex.App.Tools
 {
-    public partial class Form3DTools : WinFormsUI.Docking.DockContent
+    public partial class Form3DTools : WeifenLuo.WinFormsUI.Docking.DockContent
     {
         PointcloudViewer pcv = null;
         MitaBex.MV.Pointcloud pc = null;

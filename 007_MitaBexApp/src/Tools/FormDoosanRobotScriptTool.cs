@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 namespace MitaBex.App.Tools
 {
-    public partial class FormDoosanRobotScriptTool : WinFormsUI.Docking.DockContent
+    public partial class FormDoosanRobotScriptTool : WeifenLuo.WinFormsUI.Docking.DockContent
     {
         Style StyleNormal = new TextStyle(System.Drawing.Brushes.Black, null, System.Drawing.FontStyle.Regular);
         Style StyleComment = new TextStyle(System.Drawing.Brushes.Gray, null, System.Drawing.FontStyle.Italic);
@@ -25,7 +25,7 @@ namespace MitaBex.App.Tools
         {
             InitializeComponent();
 
-            DockAreas = WinFormsUI.Docking.DockAreas.Document | WinFormsUI.Docking.DockAreas.Float;
+            DockAreas = WeifenLuo.WinFormsUI.Docking.DockAreas.Document | WeifenLuo.WinFormsUI.Docking.DockAreas.Float;
             IsMdiContainer = false;
         }
 

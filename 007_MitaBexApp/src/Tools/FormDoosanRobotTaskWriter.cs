@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 namespace MitaBex.App.Tools
 {
-    public partial class FormDoosanRobotTaskWriter : WinFormsUI.Docking.DockContent
+    public partial class FormDoosanRobotTaskWriter : WeifenLuo.WinFormsUI.Docking.DockContent
     {
         SyntaxEditorPython m_editor = new SyntaxEditorPython();
 
@@ -15,7 +15,7 @@ namespace MitaBex.App.Tools
         public FormDoosanRobotTaskWriter()
         {
             InitializeComponent();
-            DockAreas = WinFormsUI.Docking.DockAreas.Document | WinFormsUI.Docking.DockAreas.Float;
+            DockAreas = WeifenLuo.WinFormsUI.Docking.DockAreas.Document | WeifenLuo.WinFormsUI.Docking.DockAreas.Float;
             IsMdiContainer = false;
 
             m_editor.Font = new System.Drawing.Font("Consolas", 12);

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 
 namespace MitaBex.App.Tools
 {
-	public partial class FormJsonEditor : WinFormsUI.Docking.DockContent
+	public partial class FormJsonEditor : WeifenLuo.WinFormsUI.Docking.DockContent
 	{
 		/// <summary>
 		/// Values double as image-list indices for the tree icons, so they must match the icon

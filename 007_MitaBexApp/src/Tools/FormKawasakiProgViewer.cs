@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using WinFormsUI.Docking;
+using WeifenLuo.WinFormsUI.Docking;
 using FastColoredTextBoxNS;
 using System.Text.RegularExpressions;
 namespace MitaBex.App.Tools

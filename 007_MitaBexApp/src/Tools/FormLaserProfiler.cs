@@ -16,7 +16,7 @@ using Color = System.Drawing.Color;
 
 namespace MitaBex.App.Tools
 {
-    public partial class FormLaserProfiler : WinFormsUI.Docking.DockContent
+    public partial class FormLaserProfiler : WeifenLuo.WinFormsUI.Docking.DockContent
     {
         internal enum Mode
         {

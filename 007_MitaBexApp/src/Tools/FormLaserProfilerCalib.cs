@@ -14,7 +14,7 @@ using MitaBex.Controls.Graph;
 using MitaBex.Math;
 using MitaBex.MV;
 using MitaBex.Utils;
-using WinFormsUI.Docking;
+using WeifenLuo.WinFormsUI.Docking;
 using MitaBex.Controls;
 using MitaBex.Dialogs;
 

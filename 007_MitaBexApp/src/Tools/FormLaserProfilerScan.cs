@@ -18,7 +18,7 @@ using System.Windows.Forms;
 
 namespace MitaBex.App.Tools
 {
-    public partial class FormLaserProfilerScan : WinFormsUI.Docking.DockContent
+    public partial class FormLaserProfilerScan : WeifenLuo.WinFormsUI.Docking.DockContent
     {
         private LaserProfiler _profiler = new LaserProfiler();
         private LaserStripeDetector _laserDetector = new LaserStripeDetector();

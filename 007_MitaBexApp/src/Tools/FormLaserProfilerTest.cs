@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Threading.Tasks;
-using WinFormsUI.Docking;
+using WeifenLuo.WinFormsUI.Docking;
 using MitaBex.MV;
 using MitaBex.HW;
 using MitaBex.Math;

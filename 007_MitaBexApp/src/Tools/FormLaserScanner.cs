@@ -15,7 +15,7 @@ using Image = MitaBex.MV.Image;
 
 namespace MitaBex.App.Tools
 {
-    public partial class FormLaserScanner : WinFormsUI.Docking.DockContent
+    public partial class FormLaserScanner : WeifenLuo.WinFormsUI.Docking.DockContent
     {
         public enum Mode
         {

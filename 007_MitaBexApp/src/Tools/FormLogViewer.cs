@@ -9,7 +9,7 @@ using Abeo.Controls;
 
 namespace MitaBex.App.Tools
 {
-    public partial class FormLogViewer : WinFormsUI.Docking.DockContent
+    public partial class FormLogViewer : WeifenLuo.WinFormsUI.Docking.DockContent
     {
         /// <summary>
         /// LogLine is a struct, so adding curline to _logs stores a copy. Later edits to curline do

@@ -8,7 +8,7 @@ namespace MitaBex.App.Tools
     using SharpGL;
     using System.Drawing;
     using System.Diagnostics;
-    using WinFormsUI.Docking;
+    using WeifenLuo.WinFormsUI.Docking;
 
     public class FormProjectorLightCalib: DockContent
     {

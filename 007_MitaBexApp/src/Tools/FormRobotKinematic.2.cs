@@ -15,7 +15,7 @@ using System.Runtime.CompilerServices;
 using System.Runtime.Versioning;
 using System.Text;
 using System.Windows.Forms;
-using WinFormsUI.Docking;
+using WeifenLuo.WinFormsUI.Docking;
 using static MitaBex.Math.Utils;
 
 namespace MitaBex.App.Tools

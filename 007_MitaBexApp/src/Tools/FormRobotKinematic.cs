@@ -14,7 +14,7 @@ using MitaBex.Controls;
 using MitaBex.Net;
 using MitaBex.Robotics;
 using MitaBex.MV;
-using WinFormsUI.Docking;
+using WeifenLuo.WinFormsUI.Docking;
 using System.Net.Sockets;
 
 namespace MitaBex.App.Tools

@@ -12,7 +12,7 @@ using MitaBex.Controls;
 using MitaBex.Controls.Graph;
 using MitaBex.Math;
 using MitaBex.MV;
-using WinFormsUI.Docking;
+using WeifenLuo.WinFormsUI.Docking;
 
 namespace MitaBex.App.Tools
 {

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using System.Data;
 
 using FastColoredTextBoxNS;
-using WinFormsUI.Docking;
+using WeifenLuo.WinFormsUI.Docking;
 
 using MitaBex.Controls;
 using MitaBex.Controls.Editors;
