@@ -7,6 +7,7 @@ using System.Windows.Forms;
 
 using Abeo.Controls.Roundable;
 using MitaBex.Controls;
+using MitaBex.Dialogs;
 using MitaBex.HW;
 using MitaBex.Math;
 using MitaBex.MV;

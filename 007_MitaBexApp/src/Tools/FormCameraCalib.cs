@@ -2,6 +2,7 @@ using Abeo.Controls;
 using Abeo.Controls.Common;
 using Abeo.Controls.Dialogs;
 using MitaBex.Controls;
+using MitaBex.Dialogs;
 using MitaBex.Math;
 using MitaBex.MV;
 using System;

@@ -39,9 +39,9 @@ namespace MitaBex.App.Tools
             TreeNode main = tree_Program.Nodes[1];
             TreeNode nd = main.Nodes.Add("CustomCode");
             nd.Tag = "#Doosan robot python script";
-            // The selection handler is called directly so the previous node's text is stored and
-            // the new node is shown in the editor. The node does not become selected in the tree.
-            tree_Program_AfterSelect(null, new System.Windows.Forms.TreeViewEventArgs(nd));
+            // Selecting the node runs the selection handler, so the previous node's text is stored
+            // and the new node is shown in the editor.
+            tree_Program.SelectedNode = nd;
         }
 
         /// <summary>

@@ -1,4 +1,5 @@
 using MitaBex.Controls;
+using MitaBex.Dialogs;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -91,7 +91,7 @@ namespace MitaBex.App.Tools
                             isOldStyle = hasD || hasT;
                             if (isOldStyle)
                             {
-                                if (curline.Text != "")
+                                if (!string.IsNullOrEmpty(curline.Text))
                                     _logs.Add(curline);
 
                                 curline = new LogLine()
@@ -194,8 +194,8 @@ namespace MitaBex.App.Tools
         {
             // Styles are reapplied only within 2000 lines on each side of the visible range. This
             // keeps large files responsive.
-            int rs = Math.Max(0, fctb.VisibleRange.Start.iLine - margin);
-            int re = Math.Min(fctb.LinesCount - 1, fctb.VisibleRange.End.iLine + margin);
+            int rs = System.Math.Max(0, fctb.VisibleRange.Start.iLine - margin);
+            int re = System.Math.Min(fctb.LinesCount - 1, fctb.VisibleRange.End.iLine + margin);
             Range r = new Range(fctb, 0, rs, 0, re);
             // Old styles are cleared first so they do not stack when the same lines are restyled.
             r.ClearStyle(StyleIndex.All);
@@ -216,7 +216,7 @@ namespace MitaBex.App.Tools
             try
             {
                 // The index is clamped at 0, so pressing back at the first entry stays there.
-                _erridx = Math.Max(--_erridx, 0);
+                _erridx = System.Math.Max(--_erridx, 0);
                 JumpToLine(_erridx);
             }
             catch (Exception ec)
@@ -246,7 +246,7 @@ namespace MitaBex.App.Tools
             {
                 // Starting from -1, the first press of next goes to entry 0. The index never moves
                 // past the last entry.
-                _erridx = Math.Min(++_erridx, (_errlogs.Count - 1));
+                _erridx = System.Math.Min(++_erridx, (_errlogs.Count - 1));
                 JumpToLine(_erridx);
             }
             catch (Exception ec)

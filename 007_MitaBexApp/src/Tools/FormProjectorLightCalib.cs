@@ -53,7 +53,7 @@ namespace MitaBex.App.Tools
             this.FormClosed += FormProjectorLightCalib_FormClosed;
             // The ADMIN group is shown only through this action. BeginInvoke posts the change to
             // this form's UI thread whichever thread runs the action.
-            Dialogs.DialogLogin.AddAction("ADMIN_UNLOCK_CODE", () =>
+            MitaBex.Dialogs.DialogLogin.AddAction("ADMIN_UNLOCK_CODE", () =>
             {
                 this.BeginInvoke(new Action(() => 
                 {

@@ -319,9 +319,7 @@ namespace MitaBex.App.Tools
             CameraModel cam = _decoder.Camera;
             CameraModel proj = _decoder.Projector;
 
-            // Starts at row 1, so the first data row is left out of the analysis file; all the
-            // other commands use every row.
-            for (int i = 1; i < _dt.Rows.Count; i++)
+            for (int i = 0; i < _dt.Rows.Count; i++)
             {
                 DataRow ri = _dt.Rows[i];
                 sb.Append(string.Format("{0},{1},", (float)ri["time_h"], (float)ri["temp"]));
