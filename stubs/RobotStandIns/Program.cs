@@ -5,6 +5,7 @@
 //   RobotStandIns.exe doosan [port=44001]      (connects to the PC's DoosanRobotServer)
 //   RobotStandIns.exe hyundai [port=7000]      (stdin lines are sent to the PC as commands)
 //   RobotStandIns.exe hi5 [device]             (no device: makes a socat pty pair, prints the PC's end)
+//   RobotStandIns.exe kinematic [port=44009]   (FormRobotKinematic's robot link: GET, MOVEL, MOVEJ)
 using System;
 using System.Linq;
 
@@ -28,8 +29,10 @@ namespace RobotStandIns
                 case "kawasaki":
                 case "fanuc":
                 case "hyundai":
+                case "kinematic":
                     TcpStandIn t = kind == "kawasaki" ? new KawasakiStandIn(Arg(1, 23))
-                        : kind == "fanuc" ? (TcpStandIn)new FanucBridgeStandIn(Arg(1, 44400)) : new HyundaiPeerStandIn(Arg(1, 7000));
+                        : kind == "fanuc" ? (TcpStandIn)new FanucBridgeStandIn(Arg(1, 44400))
+                        : kind == "kinematic" ? new KinematicRobotStandIn(Arg(1, 44009)) : new HyundaiPeerStandIn(Arg(1, 7000));
                     t.Start();
                     Console.WriteLine($"{kind}: listening on 127.0.0.1:{t.Port}");
                     standIn = t;
@@ -49,7 +52,7 @@ namespace RobotStandIns
                     standIn = new Both(h, pty);
                     break;
                 default:
-                    Console.Error.WriteLine("usage: RobotStandIns.exe yaskawa|kawasaki|fanuc|doosan|hyundai|hi5 [port|device]");
+                    Console.Error.WriteLine("usage: RobotStandIns.exe yaskawa|kawasaki|fanuc|doosan|hyundai|hi5|kinematic [port|device]");
                     return 2;
             }
             string line;
