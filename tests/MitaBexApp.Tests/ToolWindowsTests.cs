@@ -1,0 +1,251 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using System.Windows.Forms;
+using MitaBex;
+using MitaBex.App.Tools;
+using MitaBex.Controls.Dialogs;
+using MitaBex.Math;
+using MitaBex.MV;
+using MitaBex.Robotics;
+using RobotStandIns;
+using Xunit;
+using Image = MitaBex.MV.Image;
+
+namespace MitaBexApp.Tests
+{
+    /// <summary>
+    /// The tool windows FormMain opens that join existing code, each doing its job through its own methods.
+    /// </summary>
+    public class ToolWindowsTests
+    {
+        static string TempFile(string name) => Path.Combine(Ui.TempDir(), name);
+
+        static int FreePort()
+        {
+            var l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return port;
+        }
+
+        /// <summary>Waits (pumping the window messages) until condition holds without throwing.</summary>
+        static void WaitFor(Func<bool> condition, int timeoutMs = 10000)
+        {
+            var end = DateTime.Now.AddMilliseconds(timeoutMs);
+            while (true)
+            {
+                try { if (condition()) return; } catch (Exception) { }
+                if (DateTime.Now > end) throw new TimeoutException();
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        [Fact]
+        public void CalibrationToolFindsTheScannerInTheFlangeFromStationsAndSavesIt()
+        {
+            var X = new RobotPose(30, -20, 150, 10, -5, 90).Matrix;
+            var target = new RobotPose(800, 100, 0, 0, 0, 30).Matrix;
+            var data = new Json();
+            var robot = new[] { new RobotPose(600, 0, 400, 180, 0, 0), new RobotPose(650, 50, 420, 160, 10, 20),
+                new RobotPose(580, -40, 380, -170, -15, 45), new RobotPose(620, 20, 450, 175, 20, -30) };
+            for (int i = 0; i < robot.Length; i++)
+            {
+                robot[i].Write(data[i]["Robot"]);
+                new RobotPose(X.Inv() * robot[i].Matrix.Inv() * target).Write(data[i]["Target"]);
+            }
+            var input = TempFile("stations.json");
+            data.Save(input);
+            var output = Path.Combine(Path.GetDirectoryName(input), "robot_scanner.json");
+
+            using (var form = new FormCalibrationTool())
+            {
+                form.LoadCalibData(input);
+                Assert.True(form.Calib());
+                form.SaveCalibrationData(output);
+            }
+            var saved = JsonUtils.Read<Matrix44d>(Json.ReadFromFile(output)["X"]);
+            for (int k = 0; k < 16; k++) Assert.InRange(saved.x[k] - X.x[k], -1e-6, 1e-6);
+        }
+
+        [Fact]
+        public void DoosanControllerKeepsPosesAndMovesTheRobotBackToOne()
+        {
+            int port = FreePort();
+            using (var form = new FormDoosanRobotController())
+            using (var robot = new DoosanRobotStandIn(port))
+            {
+                form.StartServer(port);
+                robot.Start();
+                robot.Posx = new double[] { 400, -120.5, 650, 90, 170, -45 };
+                WaitFor(() => form.ReadPose() != null);
+                form.AddCurrentPose();
+                var path = TempFile("poses.json");
+                form.SavePoses(path);
+                form.LoadPoses(path);
+                Assert.Single(form.Poses);
+                Assert.InRange(form.Poses[0].X, 399.999, 400.001);
+
+                robot.Posx = new double[6];
+                Ui.Get<ListBox>(form, "lb_Poses").SelectedIndex = 0;
+                form.MoveToSelected();
+                Assert.Equal(new[] { 400, -120.5, 650, 90, 170, -45 }, robot.Posx.Select(v => Math.Round(v, 6)));
+            }
+        }
+
+        static string WriteCloud()
+        {
+            var pts = Enumerable.Range(0, 50).Select(i => new Point3f(i, i * 2, i % 7)).ToArray();
+            var path = TempFile("cloud.ply");
+            GObject.WritePLY(path, GObject.CreatePointcloud(pts));
+            return path;
+        }
+
+
+        [Fact]
+        public void ConverterWritesAPlyAsAsd()
+        {
+            var ply = WriteCloud();
+            var asd = Path.ChangeExtension(ply, ".asd");
+            using (var form = new PointcloudConverter())
+                form.Convert(ply, asd);
+            var cloud = new Pointcloud(GObject.ReadASD(asd));
+            Assert.Equal(50u, cloud.Count);
+            Assert.Equal(new Point3f(49, 98, 0), cloud.VertexMat.GetPoint3fPixelAccessor()[49]);
+        }
+
+        /// <summary>A grey image with an L of bars and a dot at (x, y), and a ring at (rx, ry).</summary>
+        static Image Scene(int x, int y, int rx, int ry)
+        {
+            var img = new Image(new Size(240, 180), PixelType.Gray8);
+            img.Clear(Color.FromArgb(60, 60, 60));
+            img.DrawRectangle(new Rectangle(x, y, 30, 8), Color.White, -1);
+            img.DrawRectangle(new Rectangle(x, y, 8, 24), Color.White, -1);
+            img.DrawCircle(new PointF(x + 22, y + 18), 4, Color.White, -1);
+            img.DrawCircle(new PointF(rx, ry), 10, Color.White, 3);
+            return img;
+        }
+
+        [Fact]
+        public void PatternEditorTrainsARegionAndFindsItMoved()
+        {
+            using (var form = new FormPatternSearch2DEditor())
+            {
+                form.SetImage(Scene(40, 30, 180, 140));
+                form.Train(new RectangleF(35, 25, 40, 34));
+                form.SetImage(Scene(120, 100, 40, 140));
+                var found = form.Find();
+                Assert.Single(found);
+                Assert.InRange(found[0].Position.X, 134, 136);
+                Assert.InRange(found[0].Position.Y, 111, 113);
+            }
+        }
+
+        [Fact]
+        public void MultiPatternEditorFindsEachPattern()
+        {
+            using (var form = new FormMultiPatternSearch2DEditor())
+            {
+                form.SetImage(Scene(40, 30, 180, 140));
+                form.AddPattern(new RectangleF(35, 25, 40, 34));
+                form.AddPattern(new RectangleF(165, 125, 30, 30));
+                form.SetImage(Scene(120, 100, 50, 40));
+                var found = form.Find();
+                Assert.InRange(found[0].Single().Position.X, 134, 136);
+                Assert.InRange(found[1].Single().Position.X, 49, 51);
+                Assert.InRange(found[1].Single().Position.Y, 39, 41);
+            }
+        }
+
+        [Fact]
+        public void MaskEditorPaintsErasesAndSavesTheMask()
+        {
+            using (var form = new FormMaskEditor())
+            {
+                form.SetImage(Scene(40, 30, 180, 140));
+                form.PaintAt(new PointF(100, 80), false);
+                form.PaintAt(new PointF(108, 80), true);
+                var path = TempFile("mask.png");
+                form.SaveMask(path);
+                var mask = Image.FromFile(path).GetBytePixelAccessor();
+                Assert.Equal(255, mask[80 * 240 + 93]);
+                Assert.Equal(0, mask[80 * 240 + 103]);
+                Assert.Equal(0, mask[10 * 240 + 10]);
+            }
+        }
+
+        [Fact]
+        public void CalibBoardDrawnIsFoundByTheDetector()
+        {
+            using (var form = new FormCreateCalibBoard())
+            {
+                var board = form.DrawBoard(9, 7, 5, 10);
+                var path = TempFile("board.png");
+                form.Save(path);
+                var found = new CalibPatternDetector { DimX = 9, DimY = 7, Pitch = 5 }.Detect(Image.FromFile(path));
+                Assert.Equal(63, found.Count);
+            }
+        }
+
+        [Fact]
+        public void KawasakiShiftMovesTheRobotFromItsPose()
+        {
+            using (var robot = new KawasakiStandIn(0))
+            {
+                robot.Start();
+                robot.Here = new[] { 100, 200, 300, 10, 20, 30, 0, 0, 0.0 };
+                using (var form = new FormTestKawasakiShift())
+                {
+                    Assert.True(form.Connect("127.0.0.1", robot.Port));
+                    form.SendShift(new RobotPose(10, -5, 2, 0, 0, 15));
+                }
+                Assert.Equal(new[] { 110, 195, 302, 25, 20, 30.0 }, robot.Here.Take(6).Select(v => Math.Round(v, 3)));
+            }
+        }
+
+        [Fact]
+        public void NetworkToolPingsThisMachine()
+        {
+            using (var form = new FormNetworkTool())
+                Assert.True(form.Ping("127.0.0.1"));
+        }
+
+        [Fact]
+        public void JsonHttpClientGetsItsBodyBackFromTheServerWindow()
+        {
+            int port = FreePort();
+            using (var server = new FormJsonHttpServerTest())
+            using (var client = new FormJsonHttpClientTest())
+            {
+                server.StartServer(port);
+                var body = "{\"name\":\"probe\",\"values\":[1,2.5,\"x\"],\"ok\":true}";
+                Assert.Equal(body, client.Post($"http://127.0.0.1:{port}/", Json.FromString(body)).ToString());
+                Assert.Throws<WebException>(() => new WebClient().UploadString($"http://127.0.0.1:{port}/", "not json"));
+                server.StopServer();
+            }
+        }
+
+        [Fact]
+        public void ImageAnalyzerGivesThePixelUnderTheCursor()
+        {
+            var path = TempFile("pixels.png");
+            using (var bmp = new Bitmap(8, 6))
+            {
+                bmp.SetPixel(3, 2, Color.FromArgb(10, 20, 30));
+                bmp.Save(path);
+            }
+            using (var form = new FormImageAnalyzer())
+            {
+                form.OpenFile(path);
+                Assert.Equal("(3, 2) R10 G20 B30", form.PixelInfo(3, 2));
+                Assert.Equal("", form.PixelInfo(8, 0));
+            }
+        }
+    }
+}
