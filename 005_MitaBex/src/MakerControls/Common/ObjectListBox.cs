@@ -12,9 +12,14 @@ namespace Abeo.Controls.Common
     {
         public new delegate void ItemAddedEventHandler(ObjectListBox sender, object obj);
         public new delegate void ItemSelectedEventHandler(ObjectListBox sender, object obj);
+        public delegate void ItemClearedEventHandler(ObjectListBox sender);
 
         public new event ItemAddedEventHandler ItemAddedEvent;
         public new event ItemSelectedEventHandler ItemSelectedEvent;
+        public event ItemSelectedEventHandler ItemDoubleClickEvent;
+        public event ItemSelectedEventHandler ItemRemovedEvent;
+        /// <summary>Raised when removing leaves the list empty.</summary>
+        public event ItemClearedEventHandler ItemClearedEvent;
 
         public ObjectListBox()
         {
@@ -38,5 +43,13 @@ namespace Abeo.Controls.Common
         protected override void OnItemAdded(object obj) => ItemAddedEvent?.Invoke(this, obj);
 
         protected override void OnItemSelected(object obj) => ItemSelectedEvent?.Invoke(this, obj);
+
+        protected override void OnItemDoubleClick(object obj) => ItemDoubleClickEvent?.Invoke(this, obj);
+
+        protected override void OnItemRemoved(object obj)
+        {
+            ItemRemovedEvent?.Invoke(this, obj);
+            if (Count == 0) ItemClearedEvent?.Invoke(this);
+        }
     }
 }

@@ -43,7 +43,7 @@ namespace Abeo.Controls.Common
             _btAdd.Click += (s, e) => AddNewItem();
             _btRemove.Click += (s, e) => { if (_list.SelectedItem != null) RemoveItem(_list.SelectedItem); };
             _list.SelectedIndexChanged += (s, e) => OnSelectionChanged();
-            _list.DoubleClick += (s, e) => EditSelected();
+            _list.DoubleClick += (s, e) => { EditSelected(); if (_list.SelectedItem != null) OnItemDoubleClick(_list.SelectedItem); };
             _grid.PropertyValueChanged += (s, e) => RefreshItemTexts();
         }
 
@@ -101,6 +101,7 @@ namespace Abeo.Controls.Common
             _list.Items.RemoveAt(i);
             if (_list.Items.Count > 0) _list.SelectedIndex = System.Math.Min(i, _list.Items.Count - 1);
             else OnSelectionChanged();
+            OnItemRemoved(obj);
         }
 
         /// <summary>Creates and appends a new object, selects it, then raises ItemAddedEvent.</summary>
@@ -144,6 +145,10 @@ namespace Abeo.Controls.Common
         protected virtual void OnItemAdded(object obj) => ItemAddedEvent?.Invoke(this, obj);
 
         protected virtual void OnItemSelected(object obj) => ItemSelectedEvent?.Invoke(this, obj);
+
+        protected virtual void OnItemDoubleClick(object obj) { }
+
+        protected virtual void OnItemRemoved(object obj) { }
 
         protected override void OnBackColorChanged(EventArgs e)
         {
