@@ -86,6 +86,9 @@ namespace MitaBex.Math
 
         public double Distance(Point3f p) => Distance(this, p);
 
+        /// <summary>Distance from the origin.</summary>
+        public double Norm() => Distance(this, new Point3f());
+
         public static double Distance(Point3f a, Point3f b)
         {
             double dx = a.X - b.X, dy = a.Y - b.Y, dz = a.Z - b.Z;

@@ -99,6 +99,7 @@ namespace MitaBex.Math
         public double this[int i] { get => v[i]; set => v[i] = value; }
 
         public double Length => System.Math.Sqrt(Dot(this));
+        public double Norm() => Length;
         public Vector3d Unit => this / Length;
 
         public double Dot(Vector3d b) => v[0] * b.v[0] + v[1] * b.v[1] + v[2] * b.v[2];
