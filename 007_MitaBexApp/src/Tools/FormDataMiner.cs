@@ -192,7 +192,7 @@ namespace MitaBex.App.Tools
         /// Chooses the axis label format from the column's .NET type. Types that match no branch
         /// keep the format the axis already had.
         /// </summary>
-        void FormatAxis(Axis axis, Type type)
+        void FormatAxis(System.Windows.Forms.DataVisualization.Charting.Axis axis, Type type)
         {
             if (type == typeof(DateTime))
             {
@@ -622,7 +622,7 @@ namespace MitaBex.App.Tools
                 {
                     // A missing or unreadable cache file is replaced by an empty list, so the
                     // first command added creates the file.
-                    json = Json.ReadFromFile(SQLCmdCacheFile);
+                    json = Json.ReadFromFile(SQLCmdCacheFile) ?? new Json();
                 }
                 catch (Exception ex)
                 {
