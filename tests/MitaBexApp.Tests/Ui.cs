@@ -15,7 +15,12 @@ namespace MitaBexApp.Tests
     {
         const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
 
-        public static T Get<T>(object obj, string name) => (T)obj.GetType().GetField(name, Any).GetValue(obj);
+        public static T Get<T>(object obj, string name)
+        {
+            for (var t = obj.GetType(); t != null; t = t.BaseType)
+                if (t.GetField(name, Any) is FieldInfo f) return (T)f.GetValue(obj);
+            throw new MissingFieldException(obj.GetType().Name, name);
+        }
 
         public static object Call(object obj, string name, params object[] args) => obj.GetType().GetMethod(name, Any).Invoke(obj, args);
 

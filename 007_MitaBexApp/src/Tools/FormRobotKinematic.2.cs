@@ -1,7 +1,5 @@
 using Abeo.Controls;
 using MitaBex.Data;
-using MitaBex.DNN;
-using MitaBex.Extensions;
 using MitaBex.Math;
 using MitaBex.Robotics;
 using MitaBex.Utils;

@@ -21,6 +21,146 @@ namespace MitaBex.App.Tools
 {
     public partial class FormRobotKinematic : DockContent
     {
+        private RobotModel _robot;
+        private PointcloudViewer _pcv;
+        private TextBox[] _pos, _jnts;
+        private TrackBar[] _trbs;
+        /// <summary>
+        /// Set while forward kinematics, inverse kinematics or a paste writes the joint and pose controls, so that
+        /// their change handlers do not start another update.
+        /// </summary>
+        private bool _fkine, _ikine, _copy;
+        /// <summary>
+        /// The jog button held down ("X+", "RZ-", ...), or "NONE".
+        /// </summary>
+        private string _jogMode = "NONE";
+        /// <summary>
+        /// The angle boxes hold ZYZ Euler angles instead of Rx, Ry, Rz.
+        /// </summary>
+        private bool _isZYZ = false;
+        private TcpClient _robot_client = new TcpClient();
+        private SimpleTcpServer _tcpserver;
+        private Matrix44d _Hshift = Matrix44d.Eye();
+        private HandEyeSystem _handeye = new HandEyeSystem();
+        private HW.SolvatorScan _scanner;
+        private Pointcloud _cloud;
+        private Point3f _last_p = new Point3f();
+        private double[][] _calib_tool_poses;
+
+        public FormRobotKinematic()
+        {
+            InitializeComponent();
+            _pos = new[] { tb_X, tb_Y, tb_Z, tb_Rx, tb_Ry, tb_Rz };
+            _jnts = new[] { tb_J0, tb_J1, tb_J2, tb_J3, tb_J4, tb_J5 };
+            _trbs = new[] { trb_J0, trb_J1, trb_J2, trb_J3, trb_J4, trb_J5 };
+            _pcv = new PointcloudViewer(pointcloudView1);
+            objlist_Poses.SetObjectList_(new List<RobotPoseEx>());
+
+            // A sample six-axis arm with a spherical wrist; the Model tab edits it.
+            _robot = new RobotModel("KAWASAKI", new[] {
+                new RobotLink("J1", 0, -90, 400, 0, -160, 160), new RobotLink("J2", 450, 0, 0, -90, -135, 135),
+                new RobotLink("J3", 0, -90, 0, 0, -160, 160), new RobotLink("J4", 0, 90, 450, 0, -270, 270),
+                new RobotLink("J5", 0, -90, 0, 0, -145, 145), new RobotLink("J6", 0, 0, 100, 0, -360, 360) });
+            UpdateDHTable();
+            bt_MakeRobot_Click(null, null);
+        }
+
+        /// <summary>
+        /// Joint angles [deg] in the joint boxes.
+        /// </summary>
+        private double[] GetCrrJoints()
+        {
+            return _jnts.Select(x => double.Parse(x.Text)).ToArray();
+        }
+
+        /// <summary>
+        /// Shows the joint angles and the pose they give.
+        /// </summary>
+        private void SetJoints(double[] q)
+        {
+            for (int i = 0; i < 6; i++) _jnts[i].Text = q[i].ToString("F6");
+            bt_Fkine_Click(null, null);
+        }
+
+        private void SetPoseText(RobotPose pose)
+        {
+            var r = _isZYZ ? pose.RzRyRzDeg : pose.RxRyRzDeg;
+            var v = new[] { pose.X, pose.Y, pose.Z, r.X, r.Y, r.Z };
+            for (int i = 0; i < 6; i++) _pos[i].Text = v[i].ToString("F3");
+        }
+
+        /// <summary>
+        /// Forward kinematics: the pose of the joint angles in the boxes, and the trackbars set to them.
+        /// </summary>
+        private void bt_Fkine_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                _fkine = true;
+                double[] j = GetCrrJoints();
+                for (int i = 0; i < 6; i++)
+                    _trbs[i].Value = System.Math.Max(_trbs[i].Minimum, System.Math.Min(_trbs[i].Maximum, (int)(1000 * j[i])));
+                SetPoseText(new RobotPose(_robot.Forward(j)));
+                RenderRobot();
+            }
+            catch (Exception ex)
+            {
+                Logger.Error(ex.Message);
+                Logger.Trace(ex.StackTrace);
+            }
+            _fkine = false;
+        }
+
+        /// <summary>
+        /// The DH table of the Model tab shows the robot: one row per link (name, a, alpha, d, theta, min, max).
+        /// </summary>
+        private void UpdateDHTable()
+        {
+            cbb_Robot.Text = _robot.Name;
+            dgv_DH.Rows.Clear();
+            foreach (var l in _robot) dgv_DH.Rows.Add(l.Name, l.A, l.Alpha, l.D, l.Theta, l.Min, l.Max);
+        }
+
+        /// <summary>
+        /// Builds the robot from the DH table and the name box; the base and tool frames are kept.
+        /// </summary>
+        private void bt_MakeRobot_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                var links = dgv_DH.Rows.Cast<DataGridViewRow>().Select(r => new RobotLink(Convert.ToString(r.Cells[0].Value),
+                    Convert.ToDouble(r.Cells[1].Value), Convert.ToDouble(r.Cells[2].Value), Convert.ToDouble(r.Cells[3].Value),
+                    Convert.ToDouble(r.Cells[4].Value), Convert.ToDouble(r.Cells[5].Value), Convert.ToDouble(r.Cells[6].Value)));
+                _robot = new RobotModel(cbb_Robot.Text, links) { BaseMatrix = _robot.BaseMatrix, ToolMatrix = _robot.ToolMatrix };
+                for (int i = 0; i < _robot.Count && i < 6; i++)
+                {
+                    _trbs[i].Minimum = (int)(1000 * _robot[i].Min);
+                    _trbs[i].Maximum = (int)(1000 * _robot[i].Max);
+                }
+                bt_Fkine_Click(null, null);
+            }
+            catch (Exception ex)
+            {
+                Logger.Error(ex.Message);
+                Logger.Trace(ex.StackTrace);
+            }
+        }
+
+        /// <summary>
+        /// A jog button held down moves the pose one step per timer tick (see tmr_JOG_Tick).
+        /// </summary>
+        private void bt_JOG_MouseDown(object sender, MouseEventArgs e)
+        {
+            _jogMode = (string)((Control)sender).Tag;
+            tmr_JOG.Start();
+        }
+
+        private void bt_JOG_MouseUp(object sender, MouseEventArgs e)
+        {
+            tmr_JOG.Stop();
+            _jogMode = "NONE";
+        }
+
         private void RenderRobot()
         {
             try
@@ -168,7 +308,7 @@ namespace MitaBex.App.Tools
                 double rx = double.Parse(_pos[3].Text);
                 double ry = double.Parse(_pos[4].Text);
                 double rz = double.Parse(_pos[5].Text);
-                var zyx = Utils.EuleurZYX_Deg(Utils.RotZYZ_Deg(rx, ry, rz));
+                var zyx = Math.Utils.EuleurZYX_Deg(Math.Utils.RotZYZ_Deg(rx, ry, rz));
                 pose.Rx = zyx[2];
                 pose.Ry = zyx[1];
                 pose.Rz = zyx[0];
@@ -357,21 +497,21 @@ namespace MitaBex.App.Tools
 
                 switch (_jogMode)
                 {
-                    case "X+": trmat = Utils.Trans4(new Vector3d(dt, 0, 0)); break;
-                    case "X-": trmat = Utils.Trans4(new Vector3d(-dt, 0, 0)); break;
-                    case "Y+": trmat = Utils.Trans4(new Vector3d(0, dt, 0)); break;
-                    case "Y-": trmat = Utils.Trans4(new Vector3d(0, -dt, 0)); break;
-                    case "Z+": trmat = Utils.Trans4(new Vector3d(0, 0, dt)); break;
-                    case "Z-": trmat = Utils.Trans4(new Vector3d(0, 0, -dt)); break;
+                    case "X+": trmat = Math.Utils.Trans4(new Vector3d(dt, 0, 0)); break;
+                    case "X-": trmat = Math.Utils.Trans4(new Vector3d(-dt, 0, 0)); break;
+                    case "Y+": trmat = Math.Utils.Trans4(new Vector3d(0, dt, 0)); break;
+                    case "Y-": trmat = Math.Utils.Trans4(new Vector3d(0, -dt, 0)); break;
+                    case "Z+": trmat = Math.Utils.Trans4(new Vector3d(0, 0, dt)); break;
+                    case "Z-": trmat = Math.Utils.Trans4(new Vector3d(0, 0, -dt)); break;
 
-                    case "RX+": trmat = Utils.RotX_Deg(dr).Homogeneous(); break;
-                    case "RX-": trmat = Utils.RotX_Deg(-dr).Homogeneous(); break;
+                    case "RX+": trmat = Math.Utils.RotX_Deg(dr).Homogeneous(); break;
+                    case "RX-": trmat = Math.Utils.RotX_Deg(-dr).Homogeneous(); break;
 
-                    case "RY+": trmat = Utils.RotY_Deg(dr).Homogeneous(); break;
-                    case "RY-": trmat = Utils.RotY_Deg(-dr).Homogeneous(); break;
+                    case "RY+": trmat = Math.Utils.RotY_Deg(dr).Homogeneous(); break;
+                    case "RY-": trmat = Math.Utils.RotY_Deg(-dr).Homogeneous(); break;
 
-                    case "RZ+": trmat = Utils.RotZ_Deg(dr).Homogeneous(); break;
-                    case "RZ-": trmat = Utils.RotZ_Deg(-dr).Homogeneous(); break;
+                    case "RZ+": trmat = Math.Utils.RotZ_Deg(dr).Homogeneous(); break;
+                    case "RZ-": trmat = Math.Utils.RotZ_Deg(-dr).Homogeneous(); break;
                 }
 
                 // Base jog conjugates the step with the tool's own position, so rotations turn
@@ -379,7 +519,7 @@ namespace MitaBex.App.Tools
                 // along tool axes.
                 if (ckb_BaseJOG.Checked)
                 {
-                    Matrix44d H0 = Utils.Trans4(pose.T);
+                    Matrix44d H0 = Math.Utils.Trans4(pose.T);
                     // With neither box checked the pose stays unchanged; an unknown mode leaves
                     // trmat null.
                     pose.Matrix = H0 * trmat * H0.Inv() * pose.Matrix;
