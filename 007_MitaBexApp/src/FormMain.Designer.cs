@@ -395,6 +395,7 @@ namespace MitaBex.App
             this.laserProfilerScanToolStripMenuItem});
             this.laserProfilerToolStripMenuItem.Name = "laserProfilerToolStripMenuItem";
             resources.ApplyResources(this.laserProfilerToolStripMenuItem, "laserProfilerToolStripMenuItem");
+            this.laserProfilerToolStripMenuItem.Click += new System.EventHandler(this.laserProfilerToolStripMenuItem_Click);
             // 
             // laserProfilerTestToolStripMenuItem
             // 

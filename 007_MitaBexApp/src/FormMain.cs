@@ -19,7 +19,7 @@ namespace MitaBex.App
         /// Read from the registry on every access, so the layout path can change between reloads;
         /// when no value is stored, the default file name is used.
         /// </summary>
-        private string LayoutConfigFile { get => Utils.Registry.GetStringValue("LayoutConfigFile", "MitaBex.App.Layout.cfg"); }
+        private string LayoutConfigFile { get => Registry.GetStringValue("LayoutConfigFile", "MitaBex.App.Layout.cfg"); }
         private FormLogView m_logView = new FormLogView();
         /// <summary>
         /// A single static instance shared by every FormMain; the type editor handler reads its
@@ -29,6 +29,7 @@ namespace MitaBex.App
 
         public FormMain()
         {
+            Registry.SetApplicationName("MitaBex.App");
             // The language is applied before InitializeComponent, so the designer's resource
             // lookups pick up the chosen culture.
             Global.Init();
@@ -39,10 +40,6 @@ namespace MitaBex.App
             // Library.Initialize runs once for the whole program, and it is paired with
             // Library.Terminate in FormClosed.
             Library.Initialize();
-
-            // Registry.SetApplicationName runs after Global.Init, so anything Global.Init reads
-            // from Registry happens before the application name is set.
-            Registry.SetApplicationName("MitaBex.App");
 
             // IsMdiContainer and m_ddc are set before ReloadLayout, which depends on them when it
             // calls LoadFromXml.
