@@ -151,5 +151,44 @@ namespace MitaBexApp.Tests
                 Assert.Null(Node(f, "Results"));
             }
         }
+        [Fact]
+        public void SavedCommandsAreAddedLoadedAndRemoved()
+        {
+            var cwd = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = Ui.TempDir();
+            try
+            {
+                using (var f = Open(NewDb()))
+                {
+                    var editor = Ui.Get<SQLQueryEditor>(f, "sqlQuery");
+                    foreach (var (name, sql) in new[] { ("ng", "SELECT * FROM v_ng"), ("one", "SELECT 1") })
+                    {
+                        editor.CommandText = sql;
+                        Answer<MitaBex.Dialogs.FormObjectProperty>(d =>
+                        {
+                            ((FormDataMiner.SQLCommand)AllControls(d).OfType<PropertyGrid>().First().SelectedObject).Text = name;
+                            d.DialogResult = DialogResult.OK;
+                        });
+                        Ui.Click(f, "btAdd_Click");
+                    }
+                    var combo = Ui.Get<ComboBox>(f, "cbbCommands");
+                    Assert.Equal(new[] { "ng", "one" }, combo.Items.Cast<object>().Select(x => x.ToString()));
+                    combo.SelectedIndex = 0;
+                    Ui.Click(f, "btLoad_Click");
+                    Assert.Equal("SELECT * FROM v_ng", editor.CommandText);
+
+                    AnswerYes();
+                    Ui.Click(f, "btRemove_Click");
+                }
+                using (var f = new FormDataMiner(FormDataMiner.DataBaseEngine.None))
+                    Assert.Equal(new[] { "one" }, Ui.Get<ComboBox>(f, "cbbCommands").Items.Cast<object>().Select(x => x.ToString()));
+            }
+            finally
+            {
+                Environment.CurrentDirectory = cwd;
+            }
+        }
+
+        static IEnumerable<Control> AllControls(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(AllControls(x)));
     }
 }
