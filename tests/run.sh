@@ -10,11 +10,13 @@ dlls=$(ls tests/*/bin/Debug/*.Tests.dll)
 for d in $dlls; do  # the SQLite provider's native part, next to each test assembly
   cp -n ~/.nuget/packages/system.data.sqlite.core/1.0.111/runtimes/linux-x64/native/netstandard2.0/SQLite.Interop.dll "$(dirname $d)/" 2>/dev/null
 done
+# Serial ports on ptys need stubs/PtySerial preloaded into Mono (see its ptyserial.c).
+pty=$PWD/stubs/PtySerial/bin/Debug/libptyserial.so
 out=$(mktemp -d)
 status=0
 for d in $dlls; do
   name=$(basename "$d" .dll)
-  (cd "$(dirname "$d")" && timeout 1200 xvfb-run -a mono "$runner" "$(basename "$d")" -noshadow -parallel none -xml "$out/$name.xml") || status=1
+  (cd "$(dirname "$d")" && timeout 1200 xvfb-run -a env LD_PRELOAD="$pty" mono "$runner" "$(basename "$d")" -noshadow -parallel none -xml "$out/$name.xml") || status=1
 done
 python3 - "$out" "$status" <<'PY'
 import sys, glob, xml.etree.ElementTree as ET

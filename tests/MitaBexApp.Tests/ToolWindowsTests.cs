@@ -193,6 +193,41 @@ namespace MitaBexApp.Tests
             }
         }
 
+        // Serial ports on ptys run under tests/run.sh, which preloads stubs/PtySerial into Mono.
+        [Fact]
+        public void LightTesterSwitchesAndSetsAChannelOnAPty()
+        {
+            using (var pty = new PtyPair())
+            using (var light = new LightStandIn.NoatechStandIn())
+            using (var form = new FormLightConTester())
+            {
+                light.Start(pty.Device2);
+                Assert.True(form.Connect(pty.Device1));
+                form.SetChannel(1, true, 50);
+                WaitFor(() => light.Commands.Count == 2);
+                Assert.Equal(new[] { "CCH11", "WCH1127" }, light.Commands);
+            }
+        }
+
+        [Fact]
+        public void SerialToolShowsWhatComesBack()
+        {
+            using (var pty = new PtyPair())
+            using (var rx = new FileStream(pty.Device2, FileMode.Open, FileAccess.Read, FileShare.ReadWrite, 1))
+            using (var tx = new FileStream(pty.Device2, FileMode.Open, FileAccess.Write, FileShare.ReadWrite, 1))
+            using (var form = new SerialTestTool())
+            {
+                // The device echoes each byte.
+                new Thread(() => { int b; try { while ((b = rx.ReadByte()) >= 0) { tx.WriteByte((byte)b); tx.Flush(); } } catch (Exception) { } }) { IsBackground = true }.Start();
+                form.Open(pty.Device1, 9600);
+                form.SendLine("hello 42");
+                string got = "";
+                WaitFor(() => (got += form.ReadReceived()).EndsWith("\n"));
+                Assert.Equal("hello 42\n", got);
+                form.ClosePort();
+            }
+        }
+
         [Fact]
         public void KawasakiShiftMovesTheRobotFromItsPose()
         {
