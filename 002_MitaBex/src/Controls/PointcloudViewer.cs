@@ -14,6 +14,7 @@ namespace MitaBex.Controls
     using System.Windows.Forms;
     using Image = MitaBex.MV.Image;
     using FormProperty = MitaBex.Dialogs.FormObjectProperty;
+    using Utils = MitaBex.Math.Utils;
 
     /// <summary>
     /// 3D Viewer. using SharpGL.
