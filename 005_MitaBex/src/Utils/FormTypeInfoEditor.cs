@@ -148,7 +148,7 @@ namespace MitaBex.Utils
 
                 var name = dialog.ProfileName;
 
-                if (Directory.Exists(TypeUtils.CurrentTypeInfoDir + "/" + name))
+                if (Directory.Exists(TypeUtils.CurrentTypeInfoDir + "/Profiles/" + name))
                 {
                     throw new Exception("Profile name exists!");
                 }
