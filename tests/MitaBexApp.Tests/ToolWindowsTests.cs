@@ -8,6 +8,7 @@ using System.Threading;
 using System.Windows.Forms;
 using MitaBex;
 using MitaBex.App.Tools;
+using MitaBex.Controls;
 using MitaBex.Controls.Dialogs;
 using MitaBex.Math;
 using MitaBex.MV;
@@ -107,6 +108,19 @@ namespace MitaBexApp.Tests
             return path;
         }
 
+
+        [Fact]
+        public void VisualiserShowsAPly()
+        {
+            var path = WriteCloud();
+            using (var form = new Form3DVisualiser())
+            {
+                form.Show();
+                form.OpenFile(path);
+                Assert.Equal(50u, form.Cloud.Count);
+                Assert.Single(Ui.Get<PointcloudViewer>(form, "_pcv").Items);
+            }
+        }
 
         [Fact]
         public void ConverterWritesAPlyAsAsd()
