@@ -7,6 +7,7 @@ using MitaBex;
 using MitaBex.Controls;
 using MitaBex.Math;
 using MitaBex.MV;
+using Mat = MitaBex.MV.Image;
 
 namespace MitaBex.App
 {

@@ -38,7 +38,7 @@ namespace MitaBex.App.Tools
 			this.clearAllToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.icons = new System.Windows.Forms.ImageList(this.components);
 			this.splitContainer1 = new System.Windows.Forms.SplitContainer();
-			this.pgrid = new System.Windows.Forms.PropertyGrid();
+			this.pgrid = new MitaBex.Controls.PropertyGridEx();
 			this.ctxMenu.SuspendLayout();
 			((System.ComponentModel.ISupportInitialize)(this.splitContainer1)).BeginInit();
 			this.splitContainer1.Panel1.SuspendLayout();
@@ -304,6 +304,6 @@ namespace MitaBex.App.Tools
 		private System.Windows.Forms.ToolStripMenuItem colapseAllToolStripMenuItem;
 		private System.Windows.Forms.ToolStripSeparator toolStripSeparator3;
 		private System.Windows.Forms.SplitContainer splitContainer1;
-		private System.Windows.Forms.PropertyGrid pgrid;
+		private MitaBex.Controls.PropertyGridEx pgrid;
 	}
 }
