@@ -610,9 +610,9 @@ namespace MitaBex.Robotics.Yaskawa
             }
             else
             {
-                // A coordinate with enum value 0 maps to type 5 and Robot maps to 4. Every other
-                // coordinate is rejected, even though the UDP path accepts them.
-                var type = (int)pose.Coordinate == 0 ? 5 : (pose.Coordinate == RobotCoordinate.Robot ? 4 : 0);
+                // A coordinate with enum value 0 maps to type 5, Robot and the user frames to 4;
+                // the frame itself goes with the pose string.
+                var type = (int)pose.Coordinate == 0 ? 5 : (pose.Coordinate == RobotCoordinate.Robot || pose.Coordinate >= RobotCoordinate.U1 && pose.Coordinate <= RobotCoordinate.U24 ? 4 : 0);
 
                 if (type == 0)
                 {
