@@ -10,7 +10,7 @@ namespace MitaBex.Data
         public List<Column> Columns { get; } = new List<Column>();
         internal Dictionary<string, Column> ColumnDict = new Dictionary<string, Column>();
 
-        public Table(string table_name, Column[] columns = null)
+        public Table(string table_name, params Column[] columns)
         {
             Name = table_name;
             if (columns != null)
