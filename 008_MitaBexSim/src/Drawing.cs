@@ -1,6 +1,5 @@
 using System.Drawing;
 using MitaBex;
-using MitaBex.Drawing;
 
 namespace MitaBex.Sim
 {

@@ -312,10 +312,10 @@ namespace MitaBex.Sim.Controls
 
             foreach (var bb in m_selectedBlocks)
             {
-                l = Math.Min(l, bb.BoundingBox.Left);
-                t = Math.Min(t, bb.BoundingBox.Top);
-                r = Math.Max(r, bb.BoundingBox.Right);
-                b = Math.Max(b, bb.BoundingBox.Bottom);
+                l = System.Math.Min(l, bb.BoundingBox.Left);
+                t = System.Math.Min(t, bb.BoundingBox.Top);
+                r = System.Math.Max(r, bb.BoundingBox.Right);
+                b = System.Math.Max(b, bb.BoundingBox.Bottom);
             }
 
             return (wp.X >= l && wp.X <= r && wp.Y >= t && wp.Y <= b);
@@ -373,7 +373,7 @@ namespace MitaBex.Sim.Controls
         void CalcWorldSelectionBox()
         {
             // Normalised with Min and Abs, so dragging in any direction gives a non-negative size.
-            m_selRect = ToWorldRect(new RectangleF(Math.Min(m_lmp.X, m_mp.X), Math.Min(m_lmp.Y, m_mp.Y), Math.Abs(m_lmp.X - m_mp.X), Math.Abs(m_lmp.Y - m_mp.Y)));
+            m_selRect = ToWorldRect(new RectangleF(System.Math.Min(m_lmp.X, m_mp.X), System.Math.Min(m_lmp.Y, m_mp.Y), System.Math.Abs(m_lmp.X - m_mp.X), System.Math.Abs(m_lmp.Y - m_mp.Y)));
         }
 
         /// <summary>
@@ -776,7 +776,7 @@ namespace MitaBex.Sim.Controls
             
             if (Simulation.IsRunning)
             {
-                g.DrawString(string.Format("Time: {0} ms", Math.Round(Simulation.Elapsed, 2)), GlobalSetting.Setting.Font,
+                g.DrawString(string.Format("Time: {0} ms", System.Math.Round(Simulation.Elapsed, 2)), GlobalSetting.Setting.Font,
                     new SolidBrush(Color.Green), 1.0f, 1 + (k++) * GlobalSetting.Setting.Font.Height);
                 g.DrawString(string.Format("Cycle elapsed: {0} ms", m_cycletime), GlobalSetting.Setting.Font,
                     new SolidBrush(Color.Green), 1.0f, 1 + (k++) * GlobalSetting.Setting.Font.Height);

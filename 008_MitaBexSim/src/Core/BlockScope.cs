@@ -7,7 +7,7 @@ using System.Linq;
 using MitaBex.Controls.Graph;
 using MitaBex.Sim.Controls;
 using MitaBex.Sim.Core;
-using WinFormsUI.Docking;
+using WeifenLuo.WinFormsUI.Docking;
 
 namespace MitaBex.Sim.Core
 {

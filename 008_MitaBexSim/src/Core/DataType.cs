@@ -3,5 +3,5 @@ namespace MitaBex.Sim.Core
     /// <summary>
     /// Any, Image and Pointcloud inputs get no auto-added source.
     /// </summary>
-    public enum DataType { Any, Bool, Int, Float, Number, String, Image, Pointcloud }
+    public enum DataType { Any, Bool, Int, Float, Number, String, Image, Pointcloud, Mat }
 }

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using WinFormsUI.Docking;
+using WeifenLuo.WinFormsUI.Docking;
 using MitaBex.Sim.Controls;
 using MitaBex.Sim.Core;
 using System.ComponentModel;

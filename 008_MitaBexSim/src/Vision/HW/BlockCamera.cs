@@ -1,4 +1,5 @@
 using MitaBex.Controls;
+using MitaBex.Dialogs;
 using MitaBex.HW;
 using MitaBex.Sim.Core;
 using MitaBex.Sim.Math.Comparison;

@@ -6,7 +6,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Runtime.InteropServices;
-using WinFormsUI.Docking;
+using WeifenLuo.WinFormsUI.Docking;
 
 namespace MitaBex.Sim.Vision.HW
 {
@@ -39,7 +39,7 @@ namespace MitaBex.Sim.Vision.HW
             if (!Ready) return;
 
             // Every execution replaces the viewer contents with the current cloud, drawn in lime.
-            scope.SetPointcloud(In.Data.Pointcloud, Color.Lime);
+            scope.SetPointcloud(In.Data.Pointcloud, System.Drawing.Color.Lime);
         }
         protected override void CalcBodyGeometry()
         {
