@@ -199,8 +199,8 @@ namespace MitaBex.Sim.Controls
                     return;
 
                 // ##ADD-BLOCK
-                b.Label = port.Name;
                 Simulation.AddBlock(b);
+                b.Label = port.Name;
 
                 // ##CONNECT
                 Simulation.Connect(b.Outputs[0], port);
@@ -219,8 +219,8 @@ namespace MitaBex.Sim.Controls
                 }
 
                 // ##ADD-BLOCK
-                b.Label = port.Name;
                 Simulation.AddBlock(b);
+                b.Label = port.Name;
 
                 // ##CONNECT
                 Simulation.Connect(b.Inputs[0], port);

@@ -13,7 +13,7 @@ namespace MitaBex.Sim.Custom
     /// </summary>
     public class BlockSubSystem : Block
     {
-        public BlockType Type { get; set; } = BlockType.Sink;
+        public new BlockType Type { get => base.Type; set => base.Type = value; }
         private FormSimulation simForm = new FormSimulation();
 
         int incnt = 0;
@@ -134,9 +134,28 @@ namespace MitaBex.Sim.Custom
             CalcGeometry();
         }
 
+        // The inner blocks start, reset and stop with this block.
+        public override void Start()
+        {
+            base.Start();
+            foreach (var b in simForm.Simulation.Blocks) b.Start();
+        }
+
+        public override void Reset()
+        {
+            base.Reset();
+            foreach (var b in simForm.Simulation.Blocks) b.Reset();
+        }
+
+        public override void Stop()
+        {
+            base.Stop();
+            foreach (var b in simForm.Simulation.Blocks) b.Stop();
+        }
+
         /// <summary>
-        /// Only the inner input port blocks are run here. Values then flow into the inner diagram
-        /// from them.
+        /// The inner input port blocks run first, then the inner sources. Values then flow into the
+        /// inner diagram from them.
         /// </summary>
         public override void Execute()
         {
@@ -145,6 +164,9 @@ namespace MitaBex.Sim.Custom
             // execute all input ports
             foreach (var ip in InputPorts)
                 ip.Execute();
+
+            foreach (var b in simForm.Simulation.Blocks)
+                if (b.Type == BlockType.Source) b.Execute();
 
             // refresh UI if visible
             if (simForm.Visible)

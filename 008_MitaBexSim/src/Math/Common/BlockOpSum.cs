@@ -112,9 +112,8 @@ namespace MitaBex.Sim.Math.Common
         public override void Read(Json node)
         {
             base.Read(node);
-            // This writes the field directly, so no ports are rebuilt and the saved signs are not
-            // applied to the ports' labels.
-            inputDesc = node["InputDescription"].GetString("++");
+            // The setter rebuilds the ports with the saved signs.
+            InputDescription = node["InputDescription"].GetString("++");
         }
     }
 }

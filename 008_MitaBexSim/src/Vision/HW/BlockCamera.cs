@@ -172,6 +172,7 @@ namespace MitaBex.Sim.Vision.HW
         public override void Read(Json node)
         {
             base.Read(node);
+            if (!node.Contains("DeviceInfo")) return;
             try
             {
                 // A missing CameraType falls back to the name of the enum's default member.

@@ -137,6 +137,7 @@ namespace MitaBex.Sim.Vision.HW
         public override void Read(Json node)
         {
             base.Read(node);
+            if (!node.Contains("DeviceInfo")) return;
             try
             {
                 Device = new IntelRealsenseDevice();

@@ -1,0 +1,72 @@
+using System;
+using System.IO;
+using MitaBex.Sim.Core;
+using MitaBex.Sim.Math.Common;
+using Xunit;
+
+namespace MitaBex.Sim.Tests
+{
+    public class SimulationTests
+    {
+        // 5 and 2 into a "+-" sum, shown by a ToString block.
+        static Simulation SumDiagram(out BlockOpSum sum, out BlockToString shown)
+        {
+            var sim = new Simulation();
+            var a = new BlockFloatValue { Value = 5 };
+            var b = new BlockFloatValue { Value = 2 };
+            sum = new BlockOpSum { InputDescription = "+-" };
+            shown = new BlockToString();
+            foreach (Block blk in new Block[] { a, b, sum, shown }) sim.AddBlock(blk);
+            sim.Connect(a.Out, sum.Inputs[0]);
+            sim.Connect(b.Out, sum.Inputs[1]);
+            sim.Connect(sum.Out, shown.In);
+            return sim;
+        }
+
+        [Fact]
+        public void OneCycleSubtractsTheMinusInput()
+        {
+            var sim = SumDiagram(out _, out var shown);
+            sim.DoCycle();
+            Assert.Equal("3", shown.Text);
+        }
+
+        [Fact]
+        public void SavedDiagramReadsBackWithBlocksConnectionsAndSigns()
+        {
+            var sim = SumDiagram(out var sum, out var shown);
+            string file = Path.GetTempFileName();
+            try
+            {
+                sim.Save(file);
+                Core.Utils.GetBlockTypes(); // the palette does this before any diagram is opened
+                var back = new Simulation();
+                back.Read(file);
+
+                Assert.Equal(4, back.Blocks.Count);
+                var sum2 = (BlockOpSum)back.GetBlock(sum.Name);
+                Assert.Equal("+-", sum2.InputDescription);
+                Assert.Equal("-", sum2.Inputs[1].Text);
+                Assert.Equal(sum.Name, ((BlockToString)back.GetBlock(shown.Name)).In.Input.Parent.Name);
+                back.DoCycle();
+                Assert.Equal("3", back.GetBlock(shown.Name).Text);
+            }
+            finally { File.Delete(file); }
+        }
+
+        [Fact]
+        public void FunctionWithAsinCompilesAndComputes()
+        {
+            var sim = new Simulation();
+            var x = new BlockFloatValue { Value = 0.5 };
+            var f = new BlockFunction();
+            f.Text = "f(x)=asin(x)";
+            var shown = new BlockToString();
+            foreach (Block blk in new Block[] { x, f, shown }) sim.AddBlock(blk);
+            sim.Connect(x.Out, f.Inputs[0]);
+            sim.Connect(f.Outputs[0], shown.In);
+            sim.DoCycle();
+            Assert.Equal(System.Math.PI / 6, double.Parse(shown.Text, System.Globalization.CultureInfo.CurrentCulture), 9);
+        }
+    }
+}
