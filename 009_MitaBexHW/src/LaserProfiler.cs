@@ -9,6 +9,7 @@ using MitaBex.MV;
 using Abeo.Controls.Common;
 using MitaBex.Controls;
 using MitaBex.Controls.TypeConverter;
+using MitaBex.Controls.Editors;
 using MitaBex.Math;
 using Image = MitaBex.MV.Image;
 
@@ -99,7 +100,7 @@ namespace MitaBex.HW
         [JsonSkip]
         public CameraCaptureThread CapThread { get; internal set; } = new CameraCaptureThread();
 
-        public event ProfileReceivedEventHandler ProfileReivedEvent;
+        public event ProfileReceivedEventHandler ProfileReceivedEvent;
 
         public LaserProfiler(string name = "LZ")
         {
@@ -185,6 +186,7 @@ namespace MitaBex.HW
             {
                 Camera = new CameraDevice(CameraType.Basler);
                 Camera.Connect(CameraInfo);
+                Camera.Read(device["Camera"]);
             }
 
             PostConnect_();
@@ -434,18 +436,18 @@ namespace MitaBex.HW
                             var cpnts = Triangulate(cipnts);
                             if (SmoothLevel > 0)
                             {
-                                cpnts = Utils.Smooth(cpnts, SmoothLevel);
+                                cpnts = Math.Utils.Smooth(cpnts, SmoothLevel);
                             }
-                            segments.Add(new Segment { ImgPnts = chain, Pnts = Utils.TransformPoints(cpnts, LaserMatrix) });
+                            segments.Add(new Segment { ImgPnts = chain, Pnts = Math.Utils.TransformPoints(cpnts, LaserMatrix) });
                         }
                         return new Profile { Image = pimg, Segments = segments };
                     }
                     else
                     {
-                        var pnts3d = Utils.TransformPoints(Triangulate(ipnts), LaserMatrix); // to 3d points
+                        var pnts3d = Math.Utils.TransformPoints(Triangulate(ipnts), LaserMatrix); // to 3d points
                         if (SmoothLevel > 0)
                         {
-                            pnts3d = Utils.Smooth(pnts3d, SmoothLevel);
+                            pnts3d = Math.Utils.Smooth(pnts3d, SmoothLevel);
                         }
                         return new Profile { Image = pimg, Segments = new List<Segment>() { new Segment { ImgPnts = pnts, Pnts = pnts3d } } };
                     }
@@ -462,6 +464,9 @@ namespace MitaBex.HW
                 throw x;
             }
         }
+
+        /// <summary>Binning goes with the ROI (see ApplyROI), so this applies both.</summary>
+        public void ApplyBinning() => ApplyROI();
 
         public void ApplyROI()
         {
@@ -491,6 +496,14 @@ namespace MitaBex.HW
             ComputeLaserMatrix_();
         }
 
+        /// <summary>Captures a profile: img gets the image the stripe was found in, the result is the profile's points.</summary>
+        public Point3f[] Capture(ref Image img)
+        {
+            var profile = Capture(false);
+            img = profile.Image;
+            return profile.Segments[0].Pnts;
+        }
+
         public void InitCaptureThread()
         {
             SetHardwareTrigger();
@@ -502,7 +515,7 @@ namespace MitaBex.HW
         {
             // The thread is started only when there is a subscriber and the profiler is both
             // connected and calibrated. Otherwise this returns silently.
-            if (ProfileReivedEvent == null || !IsValid)
+            if (ProfileReceivedEvent == null || !IsValid)
                 return;
 
             LaserOn();
@@ -542,7 +555,7 @@ namespace MitaBex.HW
             Point2f[] pnts = Detector.Apply(img);
             // Unlike Capture, smoothing here is done on the 2D image points before triangulation,
             // and it runs even when SmoothLevel is 0.
-            pnts = Utils.Smooth(pnts, SmoothLevel);
+            pnts = Math.Utils.Smooth(pnts, SmoothLevel);
 
             // transform
             var cimg = img.ToBGR();
@@ -559,8 +572,8 @@ namespace MitaBex.HW
                 pnts[i] = (pnts[i] + offset) * ratio;
 
             var pnts3d = Triangulate(pnts);
-            pnts3d = Utils.TransformPoints(pnts3d, LaserMatrix); // to 3d points
-            ProfileReivedEvent?.Invoke(new Point3f[][] { pnts3d }, time, cimg);
+            pnts3d = Math.Utils.TransformPoints(pnts3d, LaserMatrix); // to 3d points
+            ProfileReceivedEvent?.Invoke(new ProfileData { Segments = new Point3f[][] { pnts3d }, TimeMs = time, Image = cimg });
         }
 
         public void StopCapptureThread()
@@ -678,7 +691,7 @@ namespace MitaBex.HW
         {
             var pm = new Matrix44d();
             var x = new Vector3d(-1.0, 0.0, 0.0);
-            var z = Utils.ToVector3d(LaserPlane.Normal);
+            var z = Math.Utils.ToVector3d(LaserPlane.Normal);
             // Flips the plane normal so its Y component is never positive. A plane estimate can
             // return either sign, and this keeps the frame orientation the same from one
             // calibration to the next.
@@ -698,7 +711,7 @@ namespace MitaBex.HW
             // offset along y. This fails when m0 is singular, that is, when the plane normal has
             // no Y or Z component.
             var m0 = new Matrix22d(y.v[1], y.v[2], z.v[1], z.v[2]);
-            var m1 = new Matrix21d(0.0, Utils.ToVector3d(LaserPlane.Point).Dot(z));
+            var m1 = new Matrix21d(0.0, Math.Utils.ToVector3d(LaserPlane.Point).Dot(z));
 
             var oyz = m0.Inv() * m1;
             Logger.Info("O=" + oyz);
@@ -713,7 +726,7 @@ namespace MitaBex.HW
             pm = pm.Inv();
             // Shifts the result by RefDistance along Y, so a point at the frame origin comes out
             // at Y = RefDistance (200 by default).
-            LaserMatrix = Utils.Trans4(0, RefDistance, 0) * pm;
+            LaserMatrix = Math.Utils.Trans4(0, RefDistance, 0) * pm;
             Logger.Info("LaserMatrix=\n" + LaserMatrix);
         }
 
@@ -731,6 +744,15 @@ namespace MitaBex.HW
             public List<Segment> Segments { get; internal set; }
         }
 
-        public delegate void ProfileReceivedEventHandler(Point3f[][] segments, double time_ms, Image cimg);
+        /// <summary>One profile from the capture thread: its segments in the laser frame, the frame time and the
+        /// image with the detected stripe drawn on it.</summary>
+        public class ProfileData
+        {
+            public Point3f[][] Segments { get; internal set; }
+            public double TimeMs { get; internal set; }
+            public Image Image { get; internal set; }
+        }
+
+        public delegate void ProfileReceivedEventHandler(ProfileData data);
     }
 }

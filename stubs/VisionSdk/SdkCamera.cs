@@ -3,7 +3,7 @@
 // them (Mono8 or a Bayer mosaic), and delivers frames free-running, on software trigger, on the action command
 // "group_trigger", or on line trigger pulses (LINE_TRIGGER_HZ pulses per second, default 10, stand for the encoder
 // or trigger generator wired to the line). ExecuteCommand texts are logged; "pulse <a> <b> <c> ..." with c != 1
-// switches the output line (the laser) on, with c == 1 off.
+// switches the output line (the laser) on, with c == 1 off; the user output (Output1) lights it too.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -50,7 +50,10 @@ namespace VisionSdk
         public int InterPacketDelay { get; set; }
         public int FrameTransmissionDelay { get; set; }
         public int BandwidthReserve { get; set; } = 10;
+        /// <summary>The user output of the line (Output1).</summary>
         public bool OutputLine { get; set; }
+        /// <summary>The line as the pulse program drives it.</summary>
+        bool _pulseOutput;
 
         public bool IsGrabbing { get; private set; }
         public List<string> CommandLog { get; } = new List<string>();
@@ -160,7 +163,7 @@ namespace VisionSdk
             Console.WriteLine($"[camera {Device.Serial}] {command}");
             var w = command.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
             if (w.Length >= 4 && w[0] == "pulse")
-                OutputLine = w[3] != "1";
+                _pulseOutput = w[3] != "1";
             else if (command == "group_trigger")
                 lock (_open)
                     foreach (var c in _open)
@@ -202,7 +205,7 @@ namespace VisionSdk
         /// <summary>The current scene as this camera sees it with its binning, decimation, ROI and pixel format.</summary>
         Frame Render()
         {
-            var src = LoadCached(SceneFile(Device, Scene(Device.Serial), OutputLine));
+            var src = LoadCached(SceneFile(Device, Scene(Device.Serial), OutputLine || _pulseOutput));
             int bh = Math.Max(1, BinningHorizontal), bv = Math.Max(1, BinningVertical);
             int dh = Math.Max(1, DecimationHorizontal), dv = Math.Max(1, DecimationVertical);
             int w = Math.Min(Width, WidthMax), h = Math.Min(Height, HeightMax);

@@ -26,7 +26,7 @@ namespace MitaBex.App.Tools
         #region Events
 
         PointcloudViewer _pcv = null;
-        AbeoScan _scanner = null;
+        HW.SolvatorScan _scanner = null;
         SemaphoreSlim _sem = new SemaphoreSlim(1);
         bool _shouldStopRecon = false;
         SemaphoreSlim _semRecon = new SemaphoreSlim(1);
@@ -172,7 +172,7 @@ namespace MitaBex.App.Tools
             }
         }
 
-        private void _scanner_DeviceDisconnectedEvent(AbeoScan sender)
+        private void _scanner_DeviceDisconnectedEvent(HW.SolvatorScan sender)
         {
             BeginInvoke(new Action(HandleScannerDisconnected));
         }
@@ -201,7 +201,7 @@ namespace MitaBex.App.Tools
             catch (Exception ex) { Logger.Error(ex.Message); }
         }
 
-        private void _scanner_DeviceConnectedEvent(AbeoScan sender)
+        private void _scanner_DeviceConnectedEvent(HW.SolvatorScan sender)
         {
             BeginInvoke(new Action(() =>
             {
@@ -236,7 +236,7 @@ namespace MitaBex.App.Tools
                     {
                         // Preview mode is set on every tick because a scan in between switches the
                         // device to Default mode.
-                        _scanner.SetMode(AbeoScan_Mode.Preview);
+                        _scanner.SetMode(HW.SolvatorScan_Mode.Preview);
                         _scanner.Camera.StartAcquisition();
                         _scanner.Camera.Trigger();
                         var image = _scanner.Camera.Capture();
@@ -279,7 +279,7 @@ namespace MitaBex.App.Tools
                 {
                     try
                     {
-                        _scanner.SetMode(AbeoScan_Mode.Default);
+                        _scanner.SetMode(HW.SolvatorScan_Mode.Default);
 
                         var pc = _scanner.Scan();
 

@@ -78,7 +78,7 @@ namespace MitaBex.App.Tools
         private Label lblL4;
         private AdvancedImageView iv4;
 
-        private AbeoScan _scanner = new AbeoScan();
+        private SolvatorScan _scanner = new SolvatorScan();
         private PatternSearch3D _matcher3D = new PatternSearch3D();
         private ICPAligner _icp = new ICPAligner();
         private Matrix44d _X = new Matrix44d();
@@ -240,7 +240,7 @@ namespace MitaBex.App.Tools
                     Json setting = Json.ReadFromFile((string)_settings.ScannerSettingFile);
                     string signature = form.Scanner.Signature;
                     form.Scanner.Disconnect();
-                    _scanner = MitaBex.HW.Utils.ConnectScanner(setting, signature, (string)_settings.ScannerProfile) ?? new AbeoScan();
+                    _scanner = MitaBex.HW.Utils.ConnectScanner(setting, signature, (string)_settings.ScannerProfile) ?? new SolvatorScan();
                     btScanner.BackColor = _scanner.IsConnected ? SolarizedColorPalette.Green : SolarizedColorPalette.Red;
                     btScan1.Visible = btScan2.Visible = _scanner.IsConnected;
                     btScanner.ForeColor = _scanner.IsConnected ? SolarizedColorPalette.Base03 : SolarizedColorPalette.Base3;

@@ -1,0 +1,71 @@
+using MitaBex;
+using MitaBex.Controls;
+using MitaBex.HW;
+using MitaBex.HW.Dialogs;
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace MitaBexHW.Tests
+{
+    public class MultiCamTests
+    {
+        static T Find<T>(Form f, string name) where T : Control => (T)f.Controls.Find(name, true)[0];
+
+        static void Pump(Func<bool> until, int ms = 5000)
+        {
+            var sw = Stopwatch.StartNew();
+            while (!until() && sw.ElapsedMilliseconds < ms) Application.DoEvents();
+        }
+
+        [Fact]
+        public void MultiCamListsPreviewsSavesAndLoadsACameraSet()
+        {
+            using (var dev = new Devices())
+            {
+                dev.Scene(Path.Combine(dev.Dir("cameras", "MC1"), "a.png"), 64, 48, (x, y) => x * 4);
+                dev.Scene(Path.Combine(dev.Dir("cameras", "MC2"), "a.png"), 64, 48, (x, y) => y * 5);
+                var file = Path.Combine(dev.Root, "cameras.json");
+                // The save and load messages are modal boxes: close them as a user would.
+                var closer = new Timer { Interval = 100 };
+                closer.Tick += (s, e) =>
+                {
+                    foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !(f is FormMultiCamEx)).ToArray()) f.Close();
+                };
+                closer.Start();
+
+                var form = new FormMultiCamEx(file);
+                form.Show();
+                var tree = Find<TreeView>(form, "tv_CamList");
+                Pump(() => tree.Nodes.Count > 0);
+                Assert.Equal(2, tree.Nodes[0].Nodes.Count);
+
+                tree.Nodes[0].Checked = true;
+                var view = Find<ImageView>(form, "imgview");
+                Find<Button>(form, "bt_Play").PerformClick();
+                Pump(() => view.Image != null);
+                Assert.NotNull(view.Image);
+                Assert.Equal(2, form.Cameras.Count);
+
+                Find<Button>(form, "bt_Save").PerformClick();
+                var saved = Json.ReadFromFile(file);
+                Assert.Equal(new[] { "MC1", "MC2" }, new[] { (string)saved[0]["DeviceInfo"]["Serial"], (string)saved[1]["DeviceInfo"]["Serial"] });
+
+                saved[1]["ExposureTime"] = 1234;
+                saved.Save(file);
+                Find<Button>(form, "bt_Load").PerformClick();
+                Pump(() => form.Cameras.Count == 2);
+                Assert.Equal(2, form.Cameras.Count);
+                Assert.True(form.Cameras.All(c => c.IsConnected));
+                Assert.Equal(1234, form.Cameras.Single(c => c.DeviceInfo.Serial == "MC2").ExposureTime);
+
+                form.Close();
+                closer.Stop();
+                foreach (var c in form.Cameras) c.Disconnect();
+            }
+        }
+    }
+}
