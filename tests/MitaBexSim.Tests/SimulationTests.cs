@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using MitaBex.Sim.Core;
+using MitaBex.Sim.Custom;
 using MitaBex.Sim.Math.Common;
 using Xunit;
 
@@ -67,6 +68,34 @@ namespace MitaBex.Sim.Tests
             sim.Connect(f.Outputs[0], shown.In);
             sim.DoCycle();
             Assert.Equal(System.Math.PI / 6, double.Parse(shown.Text, System.Globalization.CultureInfo.CurrentCulture), 9);
+        }
+
+        [Fact]
+        public void SubsystemSetAsSourceRunsItsInnerSource()
+        {
+            // The inner diagram, a value into an output port, loaded as a library subsystem is.
+            var inner = new Simulation();
+            inner.SetIsSubSystem(true);
+            var v = new BlockFloatValue { Value = 7 };
+            var port = new BlockOutputPort();
+            inner.AddBlock(v);
+            inner.AddBlock(port);
+            inner.Connect(v.Out, port.In);
+            var node = new Json();
+            new BlockSubSystem().Write(node);
+            inner.Write(node["SubSystem"]);
+            Core.Utils.GetBlockTypes();
+            var sub = new BlockSubSystem();
+            sub.Read(node);
+            sub.Type = BlockType.Source;
+
+            var sim = new Simulation();
+            var shown = new BlockToString();
+            sim.AddBlock(sub);
+            sim.AddBlock(shown);
+            sim.Connect(sub.Outputs[0], shown.In);
+            sim.DoCycle();
+            Assert.Equal("7", shown.Text);
         }
     }
 }
