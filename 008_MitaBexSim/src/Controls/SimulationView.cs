@@ -833,8 +833,8 @@ namespace MitaBex.Sim.Controls
             // before the control loads.
             Simulation.CycleCompleted += new Simulation.CycleCompletedEventHandler(() =>
             {
-                Invalidate();
-                Application.DoEvents(); // allow other operation to proceed generously
+                // Raised on the worker thread: the repaint is handed to the UI thread.
+                if (IsHandleCreated) BeginInvoke(new Action(Invalidate));
             });
 
             Simulation.CycleTimeReport += new Simulation.CycleTimeReportEventHandler((double elapsed) =>

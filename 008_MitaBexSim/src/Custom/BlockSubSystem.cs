@@ -170,7 +170,7 @@ namespace MitaBex.Sim.Custom
 
             // refresh UI if visible
             if (simForm.Visible)
-                simForm.SimulationView.Invalidate();
+                simForm.SimulationView.BeginInvoke(new Action(simForm.SimulationView.Invalidate));
         }
 
         public override void Write(Json node)
