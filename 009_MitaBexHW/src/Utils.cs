@@ -69,7 +69,7 @@ namespace MitaBex.HW
             return group;
         }
 
-        public static void OptimizeBandwidth(CameraDevice[] cams)
+        public static void OptimizeBandwidth(params CameraDevice[] cams)
         {
             OptimizeBandwidth(cams, Registry.GetIntValue("NetworkOptimizer", "PacketSize", 9000), Registry.GetIntValue("NetworkOptimizer", "ReservePecent", 10));
         }
