@@ -45,6 +45,7 @@ namespace VisionSdk
         public string TriggerSource { get; set; } = "Software";
         public double AcquisitionFrameRate { get; set; } = 30;
         public bool AcquisitionFrameRateEnable { get; set; }
+        public const double MaxFrameRate = 30;
         public int BufferCount { get; set; } = 4;
         public int PacketSize { get; set; } = 1500;
         public int InterPacketDelay { get; set; }
@@ -176,8 +177,10 @@ namespace VisionSdk
             if (!IsGrabbing) throw new InvalidOperationException("Camera is not grabbing");
             if (!TriggerMode || (TriggerSource != "Software" && TriggerSource != "Action"))
             {
-                // Free run, or line pulses: the next frame comes at the next tick of the frame or pulse clock.
-                double hz = TriggerMode ? LineHz : AcquisitionFrameRateEnable ? AcquisitionFrameRate : 0;
+                // Free run, or line pulses: the next frame comes at the next tick of the frame or pulse clock. Free
+                // running, the sensor gives at most MaxFrameRate frames a second, and no more than its exposure allows.
+                double hz = TriggerMode ? LineHz : System.Math.Min(AcquisitionFrameRateEnable ? AcquisitionFrameRate : MaxFrameRate,
+                    1e6 / System.Math.Max(1, ExposureTime));
                 if (hz > 0)
                 {
                     long next = (long)Math.Floor(_clock.Elapsed.TotalSeconds * hz) + 1;
