@@ -121,7 +121,6 @@ namespace MitaBex.App
             this.mainMenu.SuspendLayout();
             this.statusBar.SuspendLayout();
             this.toolBar.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.dockpanel)).BeginInit();
             this.toolbar_Doosan.SuspendLayout();
             this.flowLayoutPanel_toolbar.SuspendLayout();
             this.toolbar_Calib.SuspendLayout();
@@ -762,7 +761,6 @@ namespace MitaBex.App
             this.statusBar.PerformLayout();
             this.toolBar.ResumeLayout(false);
             this.toolBar.PerformLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.dockpanel)).EndInit();
             this.toolbar_Doosan.ResumeLayout(false);
             this.toolbar_Doosan.PerformLayout();
             this.flowLayoutPanel_toolbar.ResumeLayout(false);
