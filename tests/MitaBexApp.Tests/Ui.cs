@@ -32,13 +32,16 @@ namespace MitaBexApp.Tests
         public static void AnswerFileDialog(string path)
         {
             var timer = new Timer { Interval = 50 };
+            int seen = 0;
             timer.Tick += (s, e) =>
             {
                 foreach (var name in new[] { "m_openFileDialog", "m_saveFileDialog" })
                 {
                     var dlg = (FileDialog)typeof(DialogUtils).GetField(name, Any).GetValue(null);
                     var form = (Form)typeof(FileDialog).GetField("form", Any).GetValue(dlg);
-                    if (form == null || !form.Visible) continue;
+                    // Answered once the dialog has stood for a while: closing it while it still lists its folder
+                    // can deadlock Mono's file view.
+                    if (form == null || !form.Visible || ++seen < 8) continue;
                     timer.Stop();
                     timer.Dispose();
                     ((Control)typeof(FileDialog).GetField("fileNameComboBox", Any).GetValue(dlg)).Text = path;

@@ -1,0 +1,110 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using FastColoredTextBoxNS;
+using MitaBex;
+using MitaBex.App;
+using MitaBex.App.Forms;
+using MitaBex.App.Tools;
+using WeifenLuo.WinFormsUI.Docking;
+using Xunit;
+
+namespace MitaBexApp.Tests
+{
+    public class MainWindowTests
+    {
+        static void Wait(int ms)
+        {
+            var end = DateTime.Now.AddMilliseconds(ms);
+            while (DateTime.Now < end) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
+        }
+
+        static void Menu(FormMain form, string item) => Ui.Get<ToolStripMenuItem>(form, item + "ToolStripMenuItem").PerformClick();
+
+        [Fact]
+        public void MainWindowShowsItsMenusToolbarsAndLogPaneWhichClearsAndComesBack()
+        {
+            using (var form = new FormMain())
+            {
+                form.Show();
+                Assert.Equal(new[] { "File", "Edit", "View", "Data", "Tools", "Help" }, Ui.Get<MenuStrip>(form, "mainMenu").Items.Cast<ToolStripItem>().Select(i => i.Text));
+                Assert.Equal(4, Ui.Get<FlowLayoutPanel>(form, "flowLayoutPanel_toolbar").Controls.OfType<ToolStrip>().Count(t => t.Visible));
+                var log = Ui.Get<FormLogView>(form, "m_logView");
+                Assert.Equal(DockState.DockBottom, log.DockState);
+
+                Logger.Info("to be cleared");
+                Wait(300);
+                var text = Ui.Get<FastColoredTextBox>(Ui.Get<Control>(log, "lv"), "fctb");
+                Assert.Contains("to be cleared", text.Text);
+                Menu(form, "clearLog");
+                Wait(300);
+                Assert.DoesNotContain("to be cleared", text.Text);
+
+                log.Close();
+                Assert.True(log.IsHidden);
+                Menu(form, "log");
+                Assert.False(log.IsHidden);
+                Assert.Equal(DockState.DockBottom, log.DockState);
+            }
+        }
+
+        [Fact]
+        public void FileOpenAndSaveActOnTheToolWhoseTabWasChosen()
+        {
+            var dir = Ui.TempDir();
+            var task = Path.Combine(dir, "task.json");
+            File.WriteAllText(task, "{\"robotModel\":\"M1013\"}");
+            using (var form = new FormMain())
+            {
+                form.Show();
+                Menu(form, "scriptTool");
+                Menu(form, "scriptTool");
+                var docs = Ui.Get<DockPanel>(form, "dockpanel").Documents.Cast<FormDoosanRobotScriptTool>().ToArray();
+                Assert.Equal(new[] { "DoosanScript_1", "DoosanScript_2" }, docs.Select(d => d.Text));
+
+                docs[0].Pane.ActiveContent = docs[0];    // what a click on its tab does
+                Ui.WithFile(task, () => Menu(form, "open"));
+                var first = Ui.Get<FastColoredTextBox>(docs[0], "fctb_Program");
+                Assert.Contains("M1013", first.Text);
+                Assert.Equal("", Ui.Get<FastColoredTextBox>(docs[1], "fctb_Program").Text);
+
+                var saved = Path.Combine(dir, "saved.json");
+                Ui.WithFile(saved, () => Menu(form, "save"));
+                Assert.Equal(first.Text, File.ReadAllText(saved));
+            }
+        }
+
+        [Fact]
+        public void TypeEditorRegistersAndSavesTypeInfoThenEditsIt()
+        {
+            // the editor's folder as a run before this one left it (the very first run reports it missing)
+            Directory.CreateDirectory("./TypeEditorTest");
+            File.Delete("./TypeEditorTest/MitaBex.HW.PinInfo.json");
+            using (var form = new FormMain())
+            {
+                form.Show();
+                TypeUtils.CurrentProfile = "Default";
+                bool savedBeforeEdit = false;
+                var timer = new Timer { Interval = 50 };
+                timer.Tick += (s, e) =>
+                {
+                    var editor = Application.OpenForms.OfType<MitaBex.Utils.FormTypeInfoEditor>().FirstOrDefault();
+                    if (editor == null || !editor.Visible) return;
+                    timer.Stop();
+                    savedBeforeEdit = File.Exists("./TypeEditorTest/MitaBex.HW.PinInfo.json");
+                    var trv = Ui.Get<TreeView>(editor, "trv");
+                    trv.SelectedNode = trv.Nodes.Cast<TreeNode>().Single(n => n.Text == "MitaBex.HW.PinInfo").Nodes[0];
+                    var info = Ui.Get<PropertyGrid>(editor, "pgrid").SelectedObject;
+                    info.GetType().GetProperty("DisplayName").SetValue(info, "Edited name");
+                    Ui.Get<Button>(editor, "button1").PerformClick();
+                };
+                timer.Start();
+                Menu(form, "typeEditor");
+                Assert.True(savedBeforeEdit);
+                Assert.Contains("Edited name", File.ReadAllText("./TypeEditorTest/MitaBex.HW.PinInfo.json"));
+            }
+        }
+    }
+}
