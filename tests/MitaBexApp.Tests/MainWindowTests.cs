@@ -106,5 +106,42 @@ namespace MitaBexApp.Tests
                 Assert.Contains("Edited name", File.ReadAllText("./TypeEditorTest/MitaBex.HW.PinInfo.json"));
             }
         }
+
+        [Fact]
+        public void EveryToolWindowOpensFromItsMenuItem()
+        {
+            // A window that throws while it is made is only logged by FormMain, and then nothing opens.
+            var items = new[] { "scriptTool", "taskWriter", "kinematic", "kawasakiProgViewer", "testKawasakiShift", "robotScanner", "miner",
+                "multicamTool", "cameraCalibrationTool", "cameraTest", "tCTest", "photoneo", "laserProfiler", "laserProfilerTest",
+                "laserProfilerScan", "tireAssemblyTest", "oCRTest", "maskEditor", "lightCon", "serialTool", "tempAnalysis",
+                "generateCalibBoard", "imageAnalyzer", "dNNTest", "visualiser3D", "pointcloudConverter", "handeyeConfigurator",
+                "singlePattern", "multiPattern", "dTools", "dScannerTest", "projectorLightCalib", "networkTool", "networkConfigurator",
+                "jsonHttp", "jsonHttpClientTest", "logViewer" };
+            using (var form = new FormMain())
+            {
+                form.Show();
+                var panel = Ui.Get<DockPanel>(form, "dockpanel");
+                foreach (var item in items)
+                {
+                    int docs = panel.Documents.Count(), forms = Application.OpenForms.Count;
+                    bool dialog = false;
+                    var timer = new Timer { Interval = 100 };
+                    timer.Tick += (s, e) =>
+                    {
+                        var modal = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+                        if (modal == null) return;
+                        timer.Stop();
+                        dialog = true;
+                        modal.Close();
+                    };
+                    timer.Start();
+                    Menu(form, item);
+                    Wait(200);
+                    timer.Stop();
+                    Assert.True(dialog || panel.Documents.Count() > docs || Application.OpenForms.Count > forms, item + " opened nothing");
+                }
+                foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f != form).ToArray()) f.Dispose();
+            }
+        }
     }
 }
