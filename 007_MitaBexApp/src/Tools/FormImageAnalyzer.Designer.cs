@@ -68,7 +68,6 @@ namespace MitaBex.App.Tools
             // 
             this.iv.Location = new System.Drawing.Point(0, 0);
             this.iv.Name = "iv";
-            this.iv.SizeMode = System.Windows.Forms.PictureBoxSizeMode.AutoSize;
             this.iv.TabStop = false;
             this.iv.MouseMove += new System.Windows.Forms.MouseEventHandler(this.iv_MouseMove);
             // 

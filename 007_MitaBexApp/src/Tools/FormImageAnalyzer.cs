@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Windows.Forms;
 using MitaBex.MV;
 using WeifenLuo.WinFormsUI.Docking;
@@ -24,6 +25,9 @@ namespace MitaBex.App.Tools
         {
             Source = MV.Image.FromFile(path);
             iv.SetImage(Source);
+            // Full size from the top-left corner, in a view one pixel larger than the image: Mono's
+            // PictureBox draws nothing of a 24-bit image that fills it exactly (so AutoSize fails too).
+            iv.Size = Source.Resolution + new Size(1, 1);
             lbl_File.Text = $"{path}  {Source.Width} x {Source.Height} {Source.PixelFormat}";
         }
 

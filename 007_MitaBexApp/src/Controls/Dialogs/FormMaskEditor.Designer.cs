@@ -82,7 +82,6 @@ namespace MitaBex.Controls.Dialogs
             // 
             this.iv.Location = new System.Drawing.Point(0, 0);
             this.iv.Name = "iv";
-            this.iv.SizeMode = System.Windows.Forms.PictureBoxSizeMode.AutoSize;
             this.iv.TabStop = false;
             this.iv.MouseDown += new System.Windows.Forms.MouseEventHandler(this.iv_MouseDownOrMove);
             this.iv.MouseMove += new System.Windows.Forms.MouseEventHandler(this.iv_MouseDownOrMove);

@@ -32,6 +32,9 @@ namespace MitaBex.Controls.Dialogs
             _image = img.ToBGR();
             Mask = new MV.Image(img.Resolution, PixelType.Gray8);
             Mask.Clear(Color.Black);
+            // Full size from the top-left corner, in a view one pixel larger than the image: Mono's
+            // PictureBox draws nothing of a 24-bit image that fills it exactly (so AutoSize fails too).
+            iv.Size = img.Resolution + new Size(1, 1);
             Redraw();
         }
 
