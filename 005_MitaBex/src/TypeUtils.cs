@@ -119,11 +119,10 @@ namespace MitaBex
             CurrentTypeInfoDir = dir;
             try
             {
-                // Reads from the active profile only; a missing profile folder throws and ends in
-                // the error dialog.
+                // Reads from the active profile only; a profile folder not yet saved holds nothing.
                 var dirinfo = new DirectoryInfo(CurrentProfileDir);
 
-                foreach (FileInfo file in dirinfo.GetFiles("*.json"))
+                foreach (FileInfo file in dirinfo.Exists ? dirinfo.GetFiles("*.json") : new FileInfo[0])
                 {
                     var key = Path.GetFileNameWithoutExtension(file.FullName);
                     // Entries are overwritten per file, so types with no file keep whatever is
