@@ -79,9 +79,8 @@ namespace MitaBexApp.Tests
         [Fact]
         public void TypeEditorRegistersAndSavesTypeInfoThenEditsIt()
         {
-            // the editor's folder as a run before this one left it (the very first run reports it missing)
-            Directory.CreateDirectory("./TypeEditorTest");
-            File.Delete("./TypeEditorTest/MitaBex.HW.PinInfo.json");
+            // a first run: no type info saved yet
+            if (Directory.Exists("./TypeEditorTest")) Directory.Delete("./TypeEditorTest", true);
             using (var form = new FormMain())
             {
                 form.Show();
