@@ -83,8 +83,8 @@ namespace MitaBex.Controls.Dialogs
             this.iv.Location = new System.Drawing.Point(0, 0);
             this.iv.Name = "iv";
             this.iv.TabStop = false;
-            this.iv.MouseDown += new System.Windows.Forms.MouseEventHandler(this.iv_MouseDownOrMove);
-            this.iv.MouseMove += new System.Windows.Forms.MouseEventHandler(this.iv_MouseDownOrMove);
+            this.iv.MouseDown += new System.Windows.Forms.MouseEventHandler(this.iv_MouseDown);
+            this.iv.MouseMove += new System.Windows.Forms.MouseEventHandler(this.iv_MouseMove);
             // 
             // FormMaskEditor
             // 

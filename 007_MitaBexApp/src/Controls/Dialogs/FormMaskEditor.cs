@@ -13,6 +13,7 @@ namespace MitaBex.Controls.Dialogs
     public partial class FormMaskEditor : Form
     {
         MV.Image _image;
+        PointF _last;
 
         /// <summary>
         /// The mask, or null before an image is set.
@@ -60,11 +61,21 @@ namespace MitaBex.Controls.Dialogs
             iv.SetImage(MV.Image.Blend(_image, 0.5, red, 0.5));
         }
 
-        private void iv_MouseDownOrMove(object sender, MouseEventArgs e)
+        private void iv_MouseDown(object sender, MouseEventArgs e)
+        {
+            _last = e.Location;
+            iv_MouseMove(sender, e);
+        }
+
+        private void iv_MouseMove(object sender, MouseEventArgs e)
         {
             // The view shows the image at full size from its top-left corner.
             if (Mask == null || (e.Button != MouseButtons.Left && e.Button != MouseButtons.Right)) return;
-            PaintAt(e.Location, e.Button == MouseButtons.Right);
+            bool erase = e.Button == MouseButtons.Right;
+            // A drag paints the whole way from its last point, however far the mouse jumped.
+            Mask.DrawLine(_last, e.Location, erase ? Color.Black : Color.White, 2 * (int)nud_Brush.Value);
+            _last = e.Location;
+            PaintAt(e.Location, erase);
         }
 
         private void bt_Open_Click(object sender, EventArgs e)
