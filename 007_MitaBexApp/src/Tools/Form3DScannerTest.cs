@@ -75,6 +75,7 @@ namespace MitaBex.App.Tools
                 {
                     lbl_Info.Text ="NoDevice";
                     _scanner = frm.Scanner;
+                    _shouldStopRecon = false;
 
                     if(_scanner != null)
                     {

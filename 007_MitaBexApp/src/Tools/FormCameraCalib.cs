@@ -463,15 +463,15 @@ namespace MitaBex.App.Tools
                 string path = DialogUtils.ShowSaveJsonFileDialog("Save camera model");
                 if (path == "") return;
                 Json.WriteToFile(path, JsonUtils.ToJson(_camModel, BindingFlags.Instance | BindingFlags.Public));
-                // Raw images go next to the model file as img000.png, img001.png and so on, in
-                // list order.
+                // Raw images go next to the model file as raw_00000.png, raw_00001.png and so on, in
+                // list order, the names Load reads.
                 string dir = Path.GetDirectoryName(path) + "/calib_imgs";
                 Directory.CreateDirectory(dir);
                 var imgs = objlist.GetObjectList_<CalibSample>().Select(x => x.RawImg).ToList();
                 int idx = 0;
                 imgs.ForEach(x => 
                 {
-                    string file = dir + "/img" + (idx++).ToString("000") + ".png";
+                    string file = dir + "/raw_" + (idx++).ToString("00000") + ".png";
                     x.Save(file);
                 });
             }

@@ -25,6 +25,7 @@ using Solvator.Controls.ZeroCode;
 using Abeo.Controls.Common;
 
 namespace MitaBex.App.Tools {
+    using Utils = MitaBex.Math.Utils;
     public class FormTireAssemblyTest : DockContent {
         static bool _started = false;
 
@@ -596,8 +597,8 @@ namespace MitaBex.App.Tools {
 
                 //search best angle
                 Logger.Info("Searching best angle...");
-                // Integer division. 5 angles give 72, but 7 angles give 51, not 51.43.
-                int delta_angle = 360 / num_angles;
+                // 5 angles give 72, 7 angles give 51.43.
+                double delta_angle = 360.0 / num_angles;
                 // Overlap is the percentage of ICP sample points that lie within overlap_radius of
                 // the scene. The division is in double, so an empty sample set gives NaN rather
                 // than an exception.
@@ -638,9 +639,9 @@ namespace MitaBex.App.Tools {
 
                 res.Hs.Clear();
                 for (int i = 0; i < num_angles; i++) {
-                    // Integer arithmetic here too. For 5 angles the copies sit at 0, 72, 144, 216
+                    // For 5 angles the copies sit at 0, 72, 144, 216
                     // and 288 degrees about the same axis.
-                    Matrix33d Ri = Utils.Rot3_Deg(a, i * 360 / num_angles);
+                    Matrix33d Ri = Utils.Rot3_Deg(a, i * 360.0 / num_angles);
                     var Hi = (Matrix44d)Utils.CreateTransform(Ri, p - Ri * p) * Hm;
                     Logger.Info($"H[{i}]=\n" + Hi );
                     res.Hs.Add(Hi);
@@ -667,6 +668,7 @@ namespace MitaBex.App.Tools {
                 _robot.SetPoseValue(shift_var, shifted_pose);
             } catch (Exception e) {
                 Logger.Error(e.Message);
+                throw;
             }
         }
 
@@ -818,7 +820,7 @@ namespace MitaBex.App.Tools {
                 UF_xx.Rx = UF_xx.Ry = UF_xx.Rz = 0;
                 UF_xx.Coordinate = coord;
 
-                var UF_xy = _RefUFPoses[1].Clone();
+                var UF_xy = _RefUFPoses[2].Clone();
                 UF_xy.Matrix = newUF_xy;
                 UF_xy.Rx = UF_xy.Ry = UF_xy.Rz = 0;
                 UF_xy.Coordinate = coord;
