@@ -120,12 +120,12 @@ namespace MitaBexApp.Tests
         /// The next modal dialog of type T that opens is handed to answer (on the UI thread), e.g. to press its
         /// connect button.
         /// </summary>
-        public static void Answer<T>(Action<T> answer) where T : Form
+        public static void Answer<T>(Action<T> answer, string typeName = null) where T : Form
         {
             var timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
-                var dlg = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                var dlg = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && (typeName == null || f.GetType().Name == typeName));
                 if (dlg == null) return;
                 timer.Stop();
                 timer.Dispose();
@@ -156,6 +156,17 @@ namespace MitaBexApp.Tests
         /// <summary>Presses the add button of an object list (a new item of its type, then ItemAddedEvent).</summary>
         public static void AddItem(Abeo.Controls.Common.ObjectListControl list) =>
             ((Button)typeof(Abeo.Controls.Common.ObjectListControl).GetField("_btAdd", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(list)).PerformClick();
+
+        /// <summary>Runs action with the modifier key (Shift or Control) held, as Control.ModifierKeys reads it under Mono's X11 driver.</summary>
+        public static void WithModifier(Keys key, Action action)
+        {
+            const System.Reflection.BindingFlags any = System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+            var kb = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUIX11").GetField("Keyboard", any).GetValue(null);
+            var state = (byte[])kb.GetType().GetField("key_state_table", any).GetValue(kb);
+            state[(int)key] = 0x80;
+            try { action(); }
+            finally { state[(int)key] = 0; }
+        }
 
         /// <summary>Lets the UI thread run (timers, BeginInvoke) until done() holds or the time is up.</summary>
         public static bool Pump(Func<bool> done, int ms = 10000)

@@ -702,15 +702,17 @@ namespace MitaBex.App.Tools
                 {
                     Invoke(new Action(() =>
                     {
-
+                        DisableMoveButton();
                     }));
 
                     await Task.Run(() =>
                     {
+                        RunPoseSequence();
                     });
 
                     Invoke(new Action(() =>
                     {
+                        EnableMoveButton();
                         RenderRobot();
                     }));
 
@@ -733,14 +735,14 @@ namespace MitaBex.App.Tools
                     {
                         if (DialogUtils.AskForConfirmation("MOVEL - Do you want to move the robot?"))
                         {
-                            RobotClient_SendCmd("MOVEL [" + pose_str + "]");
+                            RobotClient_SendCmd("MOVEL " + pose_str);
                         }
                     }
                     else if (ModifierKeys == Keys.Control)
                     {
                         if (DialogUtils.AskForConfirmation("MOVEJ - Do you want to move the robot?"))
                         {
-                            RobotClient_SendCmd("MOVEJ [" + pose_str + "]");
+                            RobotClient_SendCmd("MOVEJ " + pose_str);
                         }
                     }
                     else DialogUtils.ShowInfoMsg("Shift + Click = MOVEL, Ctrl + Click = MOVEJ");
