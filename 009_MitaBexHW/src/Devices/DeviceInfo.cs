@@ -29,11 +29,11 @@ namespace MitaBex.HW
         /// <summary>The field's text, or "" when the device has no such field.</summary>
         public string GetString(string key) => _fields.TryGetValue(key, out var v) ? v : "";
 
-        /// <summary>Replaces all fields with those of the node; a null node leaves no fields.</summary>
+        /// <summary>Replaces all fields with those of the node; a missing node leaves them as they are.</summary>
         public void Read(Json node)
         {
-            _fields.Clear();
             if (node == null || !node.IsObject) return;
+            _fields.Clear();
             foreach (var k in node.GetKeys())
                 _fields[k] = (string)node[k];
         }
