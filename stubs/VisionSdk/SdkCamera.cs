@@ -96,9 +96,13 @@ namespace VisionSdk
             lock (_scenes) _scenes[serial] = n;
         }
 
-        static int Scene(string serial)
+        /// <summary>The scene SetScene put there; else the number in the file "scene" of the camera's folder (a program
+        /// run has the user write it), else 0.</summary>
+        static int Scene(DeviceEntry dev)
         {
-            lock (_scenes) return _scenes.TryGetValue(serial, out var n) ? n : 0;
+            lock (_scenes) if (_scenes.TryGetValue(dev.Serial, out var n)) return n;
+            var f = Path.Combine(dev.Path, "scene");
+            return File.Exists(f) && int.TryParse(File.ReadAllText(f).Trim(), out var k) ? k : 0;
         }
 
         static string SceneFile(DeviceEntry dev, int n, bool laser)
@@ -208,7 +212,7 @@ namespace VisionSdk
         /// <summary>The current scene as this camera sees it with its binning, decimation, ROI and pixel format.</summary>
         Frame Render()
         {
-            var src = LoadCached(SceneFile(Device, Scene(Device.Serial), OutputLine || _pulseOutput));
+            var src = LoadCached(SceneFile(Device, Scene(Device), OutputLine || _pulseOutput));
             int bh = Math.Max(1, BinningHorizontal), bv = Math.Max(1, BinningVertical);
             int dh = Math.Max(1, DecimationHorizontal), dv = Math.Max(1, DecimationVertical);
             int w = Math.Min(Width, WidthMax), h = Math.Min(Height, HeightMax);
