@@ -6,7 +6,7 @@ using System;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
-using Utils = MitaBex.Utils.Utils;
+using Utils = MitaBex.Math.Utils;
 
 namespace MitaBex.App {
     [JsonSerializable]

@@ -65,6 +65,7 @@ namespace MitaBexApp.Tests
                 ConnectCamera(form, "roundButton1_Click");
                 Assert.NotSame(cam, Ui.Get<CameraDevice>(form, "_cam"));
                 Assert.Equal(1234, Ui.Get<CameraDevice>(form, "_cam").ExposureTime);
+                form.Close();
             }
         }
 
@@ -81,7 +82,7 @@ namespace MitaBexApp.Tests
         public void CameraCalibTakesBoardSamplesCalibratesAndSavesTheModelToLoadBack()
         {
             var root = DeviceScenes.NewRoot();
-            var cams = DeviceScenes.Folder(root, "cameras", "CAM1");
+            var cams = DeviceScenes.Folder(root, "cameras", "CAM2");
             var board = new FormCreateCalibBoard().DrawBoard(9, 7, 10, 8);
             double[][] turns = { new double[] { 0, 0, 0 }, new double[] { 25, 0, 10 }, new double[] { -25, 5, -5 }, new double[] { 0, 25, 30 }, new double[] { 5, -25, -20 }, new double[] { 20, 20, 0 } };
             var views = new Image[turns.Length];
@@ -101,7 +102,7 @@ namespace MitaBexApp.Tests
                 var list = Ui.Get<Abeo.Controls.Common.ObjectListBox>(form, "objlist");
                 for (int i = 0; i < views.Length; i++)
                 {
-                    VisionSdk.SdkCamera.SetScene("CAM1", i);
+                    VisionSdk.SdkCamera.SetScene("CAM2", i);
                     object sample() => Ui.Get<object>(form, "_crrSample");
                     Image raw() => (Image)sample()?.GetType().GetProperty("RawImg").GetValue(sample());
                     Assert.True(DeviceScenes.Pump(() => raw() != null && SameImage(raw(), views[i])), "view " + i);
@@ -117,6 +118,7 @@ namespace MitaBexApp.Tests
                 var file = Path.Combine(dir, "camera_model.json");
                 Ui.WithFile(file, () => Ui.Click(form, "roundButton1_Click"));
                 Assert.Equal(model.CameraMatrix[0, 0], JsonUtils.ReadFromFile_<CameraModel>(file, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public).CameraMatrix[0, 0], 6);
+                form.Close();
             }
             using (var form = new FormCameraCalib())
             {

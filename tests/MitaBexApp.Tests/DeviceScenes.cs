@@ -38,9 +38,10 @@ namespace MitaBexApp.Tests
 
         /// <summary>
         /// The board image (as FormCreateCalibBoard draws it: pxPerMm, a margin of one pitch, the object origin at
-        /// the centre dot) seen at pose (board -> camera), 2x2 samples per pixel, on a mid-grey background.
+        /// the centre dot) seen at pose (board -> camera), 2x2 samples per pixel, on a grey background; white is the
+        /// grey level of the board's white.
         /// </summary>
-        public static Image ViewOfBoard(Image board, int dimX, int dimY, double pitch, double pxPerMm, Matrix44d pose)
+        public static Image ViewOfBoard(Image board, int dimX, int dimY, double pitch, double pxPerMm, Matrix44d pose, int white = 230)
         {
             var inv = pose.Inv().x;
             var src = board.ToGray().GetBytePixelAccessor();
@@ -57,12 +58,87 @@ namespace MitaBexApp.Tests
                         double vz = inv[8] * dx + inv[9] * dy + inv[10], t = -inv[11] / vz;
                         double X = inv[3] + (inv[0] * dx + inv[1] * dy + inv[2]) * t, Y = inv[7] + (inv[4] * dx + inv[5] * dy + inv[6]) * t;
                         int u = (int)System.Math.Floor(u0 + X * pxPerMm), v = (int)System.Math.Floor(v0 + Y * pxPerMm);
-                        sum += u < 0 || v < 0 || u >= board.Width || v >= board.Height ? 90 : 30 + src[v * board.Width + u] * 200 / 255;
+                        sum += u < 0 || v < 0 || u >= board.Width || v >= board.Height ? white * 9 / 23 : 30 + src[v * board.Width + u] * (white - 30) / 255;
                     }
                     dst[y * W + x] = (byte)(sum / 4);
                 }
             return img;
         }
+
+        /// <summary>The laser sheet of the profilers: through (0, 0, 260) in the camera frame, tilted towards the camera.</summary>
+        public static readonly Vector3d LaserNormal = new Vector3d(0, 0.9, 0.3).Unit;
+        public const double LaserDepth = 260;
+
+        static double Dot(Vector3d a, Vector3d b) => a[0] * b[0] + a[1] * b[1] + a[2] * b[2];
+
+        /// <summary>Points 0.02 mm apart along the line where the laser sheet meets the plane (n, n·p = h), within reach of the centre c.</summary>
+        static IEnumerable<Point3d> SheetMeets(Vector3d n, double h, Vector3d c, double reach)
+        {
+            double h2 = LaserNormal[2] * LaserDepth, k = Dot(n, LaserNormal);
+            double a = (h - h2 * k) / (1 - k * k), b = (h2 - h * k) / (1 - k * k);
+            var d = n.Cross(LaserNormal).Unit;
+            var p0 = new Vector3d(a * n[0] + b * LaserNormal[0], a * n[1] + b * LaserNormal[1], a * n[2] + b * LaserNormal[2]);
+            double t0 = Dot(new Vector3d(c[0] - p0[0], c[1] - p0[1], c[2] - p0[2]), d);
+            for (double t = t0 - reach; t <= t0 + reach; t += 0.02)
+                yield return new Point3d(p0[0] + t * d[0], p0[1] + t * d[1], p0[2] + t * d[2]);
+        }
+
+        /// <summary>
+        /// A laser profiler's camera under root: the scenes "a0".."a5" are the board (FormCreateCalibBoard's, 9 x 7 dots
+        /// 10 mm apart) at six poses about 260 mm away, and laser/ holds each as the profiler's short laser exposure
+        /// sees it: the board at a third of its brightness, with the stripe the sheet draws on it. Further scenes
+        /// "b..." are the surfaces given (height toward the camera over camera x, on the plane 260 mm away; NaN where
+        /// there is none): a flat grey frame, and with the laser the stripe over that profile.
+        /// </summary>
+        public static void LaserProfilerRig(string root, string serial, params Func<double, double>[] surfaces)
+        {
+            var dir = Folder(root, "cameras", serial);
+            Folder(dir, "laser");
+            var board = new CalibPatternDetector { DimX = 9, DimY = 7, Pitch = 10 }.DrawPattern(8, 10);
+            double[][] turns = { new double[] { 0, 0, 0 }, new double[] { 25, 0, 10 }, new double[] { -25, 5, -5 }, new double[] { 0, 25, 30 }, new double[] { 5, -25, -20 }, new double[] { 20, 20, 0 } };
+            for (int i = 0; i < turns.Length; i++)
+            {
+                var r = turns[i];
+                var pose = Pose(r[0], r[1], r[2], r[2] * 0.5, -r[0] * 0.3, LaserDepth);
+                var view = ViewOfBoard(board, 9, 7, 10, 8, pose, 130);
+                view.Save(Path.Combine(dir, $"a{i}.png"));
+                var n = new Vector3d(pose[0, 2], pose[1, 2], pose[2, 2]);
+                var c = pose.T3;
+                var inv = pose.Inv();
+                // on the board only: within the dot grid's area plus its margin
+                Dim(view);
+                DrawStripe(view, SheetMeets(n, n[0] * c[0] + n[1] * c[1] + n[2] * c[2], new Vector3d(c[0], c[1], c[2]), 60).Where(p =>
+                {
+                    double bx = inv[0, 0] * p.X + inv[0, 1] * p.Y + inv[0, 2] * p.Z + inv[0, 3], by = inv[1, 0] * p.X + inv[1, 1] * p.Y + inv[1, 2] * p.Z + inv[1, 3];
+                    return System.Math.Abs(bx) < 50 && System.Math.Abs(by) < 40;
+                }));
+                view.Save(Path.Combine(dir, "laser", $"a{i}.png"));
+            }
+            for (int i = 0; i < surfaces.Length; i++)
+            {
+                var flat = new Image(new Size2i(W, H), PixelType.Gray8);
+                var a = flat.GetBytePixelAccessor();
+                for (int k = 0; k < a.Size; k++) a[k] = 60;
+                flat.Save(Path.Combine(dir, $"b{i}.png"));
+                Dim(flat);
+                // the sheet meets the surface z = 260 - h(x) where y = (n·(0,0,260) - n_z z) / n_y
+                DrawStripe(flat, Enumerable.Range(0, 9000).Select(k =>
+                {
+                    double x = -90 + k * 0.02, z = LaserDepth - surfaces[i](x);
+                    return new Point3d(x, (LaserNormal[2] * LaserDepth - LaserNormal[2] * z) / LaserNormal[1], z);
+                }).Where(p => !double.IsNaN(p.Z)));
+                flat.Save(Path.Combine(dir, "laser", $"b{i}.png"));
+            }
+        }
+
+        static void Dim(Image img)
+        {
+            var a = img.GetBytePixelAccessor();
+            for (int k = 0; k < a.Size; k++) a[k] = (byte)(a[k] * 3 / 10);
+        }
+
+        /// <summary>A sealer bead 12 mm high and about 10.6 mm wide at 5 mm height, across camera x = 0.</summary>
+        public static double Bead(double x) => 12 * System.Math.Exp(-x * x / 32);
 
         /// <summary>
         /// A scanner head under root: camera cameraSerial (seeing image), projector PRJ1, and the scan engine that
@@ -95,12 +171,13 @@ namespace MitaBexApp.Tests
         public static Point2f Project(Point3d p) => new Point2f((float)(CX + F * p.X / p.Z), (float)(CY + F * p.Y / p.Z));
 
         /// <summary>
-        /// A bright laser stripe (Gaussian across rows, sigma 1.2 px) drawn into a grey image along the points, which
-        /// are given in the camera frame densely enough to cover every column they cross.
+        /// A laser stripe (Gaussian across rows, sigma 1.2 px, adding up to 160 grey levels) drawn into a grey image
+        /// along the points, which are given in the camera frame densely enough to cover every column they cross.
         /// </summary>
         public static void DrawStripe(Image img, IEnumerable<Point3d> pts)
         {
             var a = img.GetBytePixelAccessor();
+            var stripe = new int[a.Size];
             foreach (var p in pts)
             {
                 var q = Project(p);
@@ -110,10 +187,11 @@ namespace MitaBexApp.Tests
                 {
                     if (y < 0 || y >= img.Height) continue;
                     double d = y + 0.5 - q.Y;
-                    int v = (int)(250 * System.Math.Exp(-d * d / 2.88));
-                    if (v > a[y * img.Width + x]) a[y * img.Width + x] = (byte)v;
+                    int v = (int)(160 * System.Math.Exp(-d * d / 2.88));
+                    if (v > stripe[y * img.Width + x]) stripe[y * img.Width + x] = v;
                 }
             }
+            for (int i = 0; i < a.Size; i++) a[i] = (byte)System.Math.Min(255, a[i] + stripe[i]);
         }
 
         /// <summary>

@@ -92,6 +92,7 @@ namespace MitaBexApp.Tests
                 // the playback ends where it began: the first pose, shifted by the client's shift
                 Assert.Equal(first.X + 10, double.Parse(Ui.Get<TextBox>(form, "tb_X").Text, CultureInfo.InvariantCulture), 1);
                 Assert.Equal(first.Z, double.Parse(Ui.Get<TextBox>(form, "tb_Z").Text, CultureInfo.InvariantCulture), 1);
+                form.Close();
             }
         }
     }

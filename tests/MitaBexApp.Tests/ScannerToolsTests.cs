@@ -78,6 +78,7 @@ namespace MitaBexApp.Tests
                 Assert.False(head.ProjectorServerRunning);
                 Ui.Click(form, "bt_EnableSSH_Click");
                 Assert.True(head.SshEnabled);
+                form.Close();
             }
         }
 
@@ -131,6 +132,7 @@ namespace MitaBexApp.Tests
                 connect();
                 scanner().Disconnect();
                 Assert.True(DeviceScenes.Pump(() => scanner().IsConnected));
+                form.Close();
             }
         }
 

@@ -12,6 +12,7 @@ using Abeo.Controls;
 using Abeo.Controls.Common;
 using MitaBex.Controls;
 using MitaBex.Controls.Editors;
+using MitaBex.Dialogs;
 using MitaBex.HW;
 using MitaBex.Math;
 using MitaBex.MV;

@@ -1,6 +1,7 @@
 using MitaBex.App;
 using MitaBex.Controls;
 using MitaBex.Data;
+using MitaBex.Dialogs;
 using MitaBex.HW;
 using MitaBex.MV;
 using MitaBex.Settings;
@@ -474,7 +475,7 @@ namespace MitaBex.App.Tools
                 case ControlSignal.PulsingData:
                     // The top bit of the pulse data turns the laser on and the low bits carry the
                     // laser power.
-                    PulseData(128 | _profiler.LaserPower);
+                    PulseData(128 | (int)_profiler.LaserPower);
                     break;
 
                 case ControlSignal.SimpleDO:
@@ -1346,6 +1347,8 @@ namespace MitaBex.App.Tools
         {
             ivLive.Visible = false;
             _scanState = ScanState.Stop;
+            // The frames since the last redraw belong to the scan too, so the cloud to save is built from all of them.
+            _crr_cloud = new Pointcloud(GObject.CreatePointcloud(_scanData.ToArray(), _pnt_colors.ToArray()));
         }
 
         private void btLive_Click(object sender, EventArgs e)

@@ -253,7 +253,7 @@ namespace MitaBex.App.Tools
                     for (int i = 0; i < seg0.ImgPnts.Length; i++)
                     {
                         Point2f p0 = seg0.ImgPnts[i];
-                        Point2f p = p0;
+                        Point2f p = (p0 + new Point2f(_profiler.Camera.ROI.X, _profiler.Camera.ROI.Y)) * _profiler.Camera.BinningHorizontal;
                         if (!_profiler.ROI.Contains((int)p.X, (int)p.Y)) continue;
                         Point3f p3 = seg0.Pnts[i];
                         _crrProfilePnts.Add(new Point2f(p3.X, p3.Y));
@@ -262,7 +262,7 @@ namespace MitaBex.App.Tools
                         cnt++;
 
                         _linepnts.Add(new Point2f(p3.X, p3.Y));
-                        _box_pnts.Add(p);
+                        _box_pnts.Add(p0);
                     }
                     // Example: heights 0.2, 0.4 and 0.6 give an offset of 0.4.
                     if (cnt > 0) _crr_level_offset = sumy / cnt; else _crr_level_offset = 0;
@@ -724,11 +724,8 @@ namespace MitaBex.App.Tools
         {
             try
             {
-                // After the ROI is applied, the stored ROI keeps its size but moves to the origin.
-                // Example: (100, 40, 800, 200) becomes (0, 0, 800, 200), and the capture filter
-                // and overlay then use that rectangle.
+                // The stored ROI stays in sensor pixels, where ApplyROI crops the camera next time.
                 _profiler.ApplyROI();
-                _profiler.ROI = new Rect2i(0, 0, _profiler.ROI.Width, _profiler.ROI.Height);
                 WriteProfilerSetting();
             }
             catch (Exception ex) { Logger.Error(ex.Message); }

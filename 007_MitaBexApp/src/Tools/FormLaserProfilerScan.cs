@@ -456,6 +456,9 @@ namespace MitaBex.App.Tools
             {
                 _profiler.PauseCaptureThread(true);
                 _update_sw.Stop();
+                // The frames still queued join the scan, and the cloud to save holds all of it.
+                dm();
+                _cloud = new Pointcloud(_cloudPnts.ToArray(), _cloudColors.ToArray());
                 _cloudPnts.Clear();
                 _cloudVecs.Clear();
                 _cloudColors.Clear();

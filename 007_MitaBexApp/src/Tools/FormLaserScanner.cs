@@ -445,7 +445,7 @@ namespace MitaBex.App.Tools
                         // `offset`. _scanROI is only updated when the ROI is used, so without it
                         // the earlier value stays in place for ToImagePos.
                         _cam.ROI = new Rect2i(offset, 0, width, _cam.Resolution.Height);
-                        _scanROI = _cam.ROI;
+                        _scanROI = (Rectangle)_cam.ROI;
                     }
                     else
                     {
