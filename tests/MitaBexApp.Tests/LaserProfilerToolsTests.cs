@@ -122,8 +122,8 @@ namespace MitaBexApp.Tests
                 Ui.Click(form, "bt_FindGap_Click");
                 log.Lines.Clear();
                 Assert.True(DeviceScenes.Pump(() => log.Lines.Any(l => l.Contains(" d= ")) && log.Lines.Any(l => l.Contains("=> Dist="))));
-                Assert.Equal(InProfile(lz, -50, 5).Y - InProfile(lz, -50, 0).Y, Number(log.Lines.First(l => l.Contains(" d= ")), " d= "), 1);
-                Assert.Equal(4, Number(log.Lines.First(l => l.Contains("=> Dist=")), "=> Dist="), 0);
+                Assert.Equal(InProfile(lz, -50, 5).Y - InProfile(lz, -50, 0).Y, Number(log.Lines.First(l => l.Contains(" d= ")), " d= "), 0.15);
+                Assert.Equal(4, Number(log.Lines.First(l => l.Contains("=> Dist=")), "=> Dist="), 0.4);
 
                 // export, then a changed setting is undone by importing the file
                 var file = Path.Combine(dir, "profiler.json");
@@ -178,9 +178,9 @@ namespace MitaBexApp.Tests
                 var texts = Ui.Get<PointcloudViewer>(form, "_pcv").Texts;
                 string Text(string prefix) => texts.Select(t => t.Text).FirstOrDefault(t => t.StartsWith(prefix));
                 Assert.True(DeviceScenes.Pump(() => Text("h=") != null && Text("w=") != null));
-                Assert.Equal(InProfile(lz, 0, 12).Y - InProfile(lz, 0, 0).Y, double.Parse(Text("h=").Substring(2), CultureInfo.InvariantCulture), 0);
+                Assert.Equal(InProfile(lz, 0, 12).Y - InProfile(lz, 0, 0).Y, double.Parse(Text("h=").Substring(2), CultureInfo.InvariantCulture), 0.5);
                 double half = System.Math.Sqrt(32 * System.Math.Log(12 / (5 * DeviceScenes.LaserNormal[1])));
-                Assert.Equal(2 * half, double.Parse(Text("w=").Substring(2), CultureInfo.InvariantCulture), 0);
+                Assert.Equal(2 * half, double.Parse(Text("w=").Substring(2), CultureInfo.InvariantCulture), 0.8);
 
                 // scan: every frame up to the stop is in the saved cloud, placed at its time along the scan
                 double last = 0;
@@ -192,7 +192,7 @@ namespace MitaBexApp.Tests
                 Ui.WithFile(ply, () => Ui.Click(form, "btSaveCloud_Click"));
                 var points = new Pointcloud(GObject.ReadPLY(ply)).VertexMat.GetPoint3fPixelAccessor();
                 Assert.True(last > 1000);
-                Assert.Equal(last / 1000 * 100, Enumerable.Range(0, points.Size).Max(i => points[i].Z), 0);
+                Assert.Equal(last / 1000 * 100, Enumerable.Range(0, points.Size).Max(i => points[i].Z), 1.0);
                 form.Close();
             }
         }

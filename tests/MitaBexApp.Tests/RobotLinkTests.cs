@@ -90,8 +90,8 @@ namespace MitaBexApp.Tests
                     Assert.True(DeviceScenes.Pump(() => move.Enabled));
                 }
                 // the playback ends where it began: the first pose, shifted by the client's shift
-                Assert.Equal(first.X + 10, double.Parse(Ui.Get<TextBox>(form, "tb_X").Text, CultureInfo.InvariantCulture), 1);
-                Assert.Equal(first.Z, double.Parse(Ui.Get<TextBox>(form, "tb_Z").Text, CultureInfo.InvariantCulture), 1);
+                Assert.Equal(first.X + 10, double.Parse(Ui.Get<TextBox>(form, "tb_X").Text, CultureInfo.InvariantCulture), 0.05);
+                Assert.Equal(first.Z, double.Parse(Ui.Get<TextBox>(form, "tb_Z").Text, CultureInfo.InvariantCulture), 0.05);
                 form.Close();
             }
         }

@@ -250,7 +250,7 @@ namespace MitaBexApp.Tests
                         Assert.Equal(6, p.User);
                         Assert.Equal(i + 1, p.Tool);
                         var expected = shift * MitaBex.Math.Utils.Trans4(ends[i]);
-                        for (int k = 0; k < 3; k++) Assert.Equal(expected[k, 3], p.Values[k], 0);
+                        for (int k = 0; k < 3; k++) Assert.Equal(expected[k, 3], p.Values[k], 0.3);
                     }
                     Assert.True(DeviceScenes.Pump(() => new FormTireAssemblyTest.MyDatabase("./DB/TireAsm.db").Query.Count() == rowsBefore + 1));
 
@@ -260,7 +260,7 @@ namespace MitaBexApp.Tests
                     var res = process.Invoke(form, new object[] { Ui.Get<MitaBex.HW.SolvatorScan>(form, "_scanner").Scan(), Ui.Call(form, "ComputeHrX"), Ui.Get<Line3d>(form, "_rotAxis"), 7, 2f });
                     var hs = (List<Matrix44d>)res.GetType().GetProperty("Hs").GetValue(res);
                     var turn = hs[3].R3 * hs[0].R3.Transpose();
-                    Assert.Equal(3 * 360.0 / 7, System.Math.Acos((turn[0, 0] + turn[1, 1] + turn[2, 2] - 1) / 2) * 180 / System.Math.PI, 2);
+                    Assert.Equal(3 * 360.0 / 7, System.Math.Acos((turn[0, 0] + turn[1, 1] + turn[2, 2] - 1) / 2) * 180 / System.Math.PI, 0.01);
                 }
                 finally { form.Close(); }
             }
