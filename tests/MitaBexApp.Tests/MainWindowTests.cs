@@ -139,7 +139,8 @@ namespace MitaBexApp.Tests
                     timer.Stop();
                     Assert.True(dialog || panel.Documents.Count() > docs || Application.OpenForms.Count > forms, item + " opened nothing");
                 }
-                foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f != form).ToArray()) f.Dispose();
+                // closed as a user would, so that the windows that allow one copy at a time (tire assembly) can open again
+                foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f != form).ToArray()) f.Close();
             }
         }
     }
