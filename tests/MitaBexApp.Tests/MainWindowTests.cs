@@ -143,5 +143,19 @@ namespace MitaBexApp.Tests
                 foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f != form).ToArray()) f.Close();
             }
         }
+
+        [Fact]
+        public void TheSavedLanguageIsRestoredAtTheNextStart()
+        {
+            Registry.SetApplicationName("MitaBex.App");
+            Global.SetLanguage("ko-KR");
+            Registry.SetApplicationName("MitaBex");    // the name a new process starts with
+            Global.Language = "en-US";
+            try
+            {
+                using (var form = new FormMain()) Assert.Equal("ko-KR", Global.Language);
+            }
+            finally { Global.SetLanguage("en-US"); }
+        }
     }
 }
