@@ -4,9 +4,11 @@
  *  - A pty has no modem lines: the kernel answers TIOCMGET/TIOCMSET/TIOCMBIS/TIOCMBIC with ENOTTY, and Mono's
  *    SerialPort.Open (which always sets DTR and RTS) fails. Here a pty keeps DTR/RTS as set, and reports CTS, DSR
  *    and CD on.
- *  - With nothing received, a zero-byte read with an infinite timeout (Mono's ReadExisting) waits for data, where
- *    .NET returns at once. Here Mono's wait for input on a pty (poll, POLLIN, no timeout) returns at once when no
- *    byte is pending; a read of zero bytes then returns 0, and a real read waits for its data as before.
+ *  - With nothing received, Mono's ReadExisting (it asks FIONREAD for the count, then waits for input with the
+ *    port's ReadTimeout and reads that many bytes) waits for data and, with a finite timeout, throws a
+ *    TimeoutException, where .NET returns "" at once. Here a wait for input on a pty (poll, POLLIN) that follows a
+ *    FIONREAD of 0 returns at once when still no byte is pending; a read of zero bytes then returns 0, and a real
+ *    read waits for its data as before, for that timeout (then it fails with EAGAIN).
  * Only character devices of the pty slave majors (136-143) other than fds 0-2 are touched.
  * Built by PtySerial.csproj (gcc) into bin/Debug/libptyserial.so; use: LD_PRELOAD=.../libptyserial.so mono ...
  */
@@ -24,7 +26,9 @@
 #define MAXFD 4096
 
 static int lines[MAXFD];
+static char none_pending[MAXFD];
 static char pending_lie[MAXFD];
+static int lie_timeout[MAXFD];
 static int (*real_ioctl)(int, unsigned long, ...);
 static int (*real_poll)(struct pollfd *, nfds_t, int);
 static ssize_t (*real_read)(int, void *, size_t);
@@ -51,6 +55,8 @@ int ioctl(int fd, unsigned long req, ...)
     va_end(ap);
     init();
     int r = real_ioctl(fd, req, arg);
+    if (req == FIONREAD && r == 0 && fd >= 0 && fd < MAXFD)
+        none_pending[fd] = *(int *)arg == 0;
     if (r == -1 && errno == ENOTTY && is_pty(fd)
         && (req == TIOCMGET || req == TIOCMSET || req == TIOCMBIS || req == TIOCMBIC)) {
         int *bits = arg;
@@ -67,9 +73,12 @@ int poll(struct pollfd *fds, nfds_t n, int timeout)
 {
     int avail = 0;
     init();
-    if (n == 1 && timeout < 0 && fds[0].events == POLLIN && is_pty(fds[0].fd)
-        && real_ioctl(fds[0].fd, FIONREAD, &avail) == 0 && avail == 0) {
-        pending_lie[fds[0].fd] = 1;
+    int fd = n == 1 ? fds[0].fd : -1, asked = fd >= 0 && fd < MAXFD && none_pending[fd];
+    if (asked) none_pending[fd] = 0;
+    if (asked && fds[0].events == POLLIN && is_pty(fd)
+        && real_ioctl(fd, FIONREAD, &avail) == 0 && avail == 0) {
+        pending_lie[fd] = 1;
+        lie_timeout[fd] = timeout;
         fds[0].revents = POLLIN;
         return 1;
     }
@@ -83,7 +92,9 @@ ssize_t read(int fd, void *buf, size_t count)
         pending_lie[fd] = 0;
         if (count == 0) return 0;
         struct pollfd p = { fd, POLLIN, 0 };
-        while (real_poll(&p, 1, -1) == -1 && errno == EINTR) ;
+        int r;
+        while ((r = real_poll(&p, 1, lie_timeout[fd])) == -1 && errno == EINTR) ;
+        if (r == 0) { errno = EAGAIN; return -1; }
     }
     return real_read(fd, buf, count);
 }

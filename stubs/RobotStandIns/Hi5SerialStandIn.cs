@@ -9,12 +9,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Globalization;
 using System.IO;
-using System.IO.Ports;
-using System.Reflection;
-using System.Linq;
-using System.Runtime.Remoting.Messaging;
-using System.Runtime.Remoting.Proxies;
-using System.Runtime.Serialization;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
@@ -127,7 +121,10 @@ namespace RobotStandIns
         }
     }
 
-    /// <summary>A linked pair of pseudo terminals made by socat; each end opens as a serial port.</summary>
+    /// <summary>
+    /// A linked pair of pseudo terminals made by socat; each end opens as a serial port (under Mono with
+    /// stubs/PtySerial preloaded, as tests/run.sh does) or as files.
+    /// </summary>
     public class PtyPair : IDisposable
     {
         readonly Process _socat;
@@ -153,59 +150,6 @@ namespace RobotStandIns
         {
             if (!_socat.HasExited) _socat.Kill();
             _socat.Dispose();
-        }
-
-        /// <summary>
-        /// Opens a SerialPort on a pty end, for tests under Mono. Mono's SerialPort differs from
-        /// .NET's here in two ways: Open sets the DTR/RTS lines, which a pty refuses (ENOTTY), and
-        /// ReadExisting with nothing received waits for data instead of returning "". So the
-        /// port's stream is Mono's own SerialPortStream made without the line calls (through
-        /// reflection), behind a proxy that answers a zero-byte read at once.
-        /// </summary>
-        public static SerialPort OpenSerialPort(string device, int readTimeout = 5000)
-        {
-            var port = new SerialPort(device, 9600) { ReadTimeout = readTimeout, WriteTimeout = readTimeout };
-            if (Type.GetType("Mono.Runtime") == null)
-            {
-                port.Open();
-                return port;
-            }
-            const BindingFlags any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic;
-            var type = typeof(SerialPort).Assembly.GetType("System.IO.Ports.SerialPortStream");
-            int fd = (int)type.GetMethod("open_serial", any).Invoke(null, new object[] { device });
-            if (fd < 0 || !(bool)type.GetMethod("set_attributes", any).Invoke(null, new object[] { fd, 9600, Parity.None, 8, StopBits.One, Handshake.None }))
-                throw new IOException("Cannot open " + device);
-            var stream = FormatterServices.GetUninitializedObject(type);
-            type.GetField("fd", any).SetValue(stream, fd);
-            type.GetField("read_timeout", any).SetValue(stream, readTimeout);
-            type.GetField("write_timeout", any).SetValue(stream, readTimeout);
-            var iface = typeof(SerialPort).Assembly.GetType("System.IO.Ports.ISerialStream");
-            typeof(SerialPort).GetField("stream", any).SetValue(port, new EmptyReadProxy(iface, stream).GetTransparentProxy());
-            typeof(SerialPort).GetField("is_open", any).SetValue(port, true);
-            return port;
-        }
-
-        class EmptyReadProxy : RealProxy
-        {
-            readonly object _stream;
-            public EmptyReadProxy(Type iface, object stream) : base(iface) { _stream = stream; }
-
-            public override IMessage Invoke(IMessage msg)
-            {
-                var call = (IMethodCallMessage)msg;
-                if (call.MethodName == "Read" && (int)call.Args[2] == 0)
-                    return new ReturnMessage(0, null, 0, call.LogicalCallContext, call);
-                try
-                {
-                    var ret = _stream.GetType().GetMethod(call.MethodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic,
-                        null, ((MethodInfo)call.MethodBase).GetParameters().Select(p => p.ParameterType).ToArray(), null).Invoke(_stream, call.Args);
-                    return new ReturnMessage(ret, null, 0, call.LogicalCallContext, call);
-                }
-                catch (TargetInvocationException e)
-                {
-                    return new ReturnMessage(e.InnerException, call);
-                }
-            }
         }
     }
 }

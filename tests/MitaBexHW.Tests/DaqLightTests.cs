@@ -4,7 +4,6 @@ using MitaBex.HW;
 using MitaBex.HW.LightController;
 using System;
 using RobotStandIns;
-using System.Reflection;
 using System.Threading;
 using Xunit;
 
@@ -53,11 +52,9 @@ namespace MitaBexHW.Tests
             {
                 standIn.Start(pty.Device2);
                 var lc = new NoatechLightController();
-                // Under Mono, SerialPort.Open refuses a pty (see PtyPair.OpenSerialPort), so the controller gets its
-                // port opened that way instead of by Connect.
-                typeof(NoatechLightController).GetField("_sp", BindingFlags.Instance | BindingFlags.NonPublic)
-                    .SetValue(lc, PtyPair.OpenSerialPort(pty.Device1));
-                Assert.True(lc.Connected);
+                // The controller opens the pty itself (tests/run.sh preloads stubs/PtySerial into Mono).
+                ((NoatechLightController.MySetting)lc.Setting).PortName.Value = pty.Device1;
+                Assert.True(lc.Connect());
 
                 lc.SetEnable(1, true);
                 lc.SetValue(2, 50);

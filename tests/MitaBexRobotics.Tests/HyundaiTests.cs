@@ -44,9 +44,10 @@ namespace MitaBexRobotics.Tests
         {
             using (var pty = new PtyPair())
             using (var robot = new Hi5SerialStandIn(pty.Device2))
-            using (var port = PtyPair.OpenSerialPort(pty.Device1))
+            using (var port = new SerialPort(pty.Device1, 9600) { ReadTimeout = 5000, WriteTimeout = 5000 })
             {
                 robot.Start();
+                port.Open();   // on a pty under tests/run.sh, which preloads stubs/PtySerial into Mono
                 var hi5 = new Hi5 { Port = port };
 
                 hi5.WritePoseR(500, -20.5f, 300, 0, 90, 180);
