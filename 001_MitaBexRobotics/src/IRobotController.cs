@@ -8,16 +8,9 @@ namespace MitaBex.Robotics
     public delegate void RobotEventHandler(RobotPoseEventArgs args);
 
     /// <summary>
-    /// What every robot client offers: the link and the moves in Cartesian poses.
-    /// RobotControllerBase implements it.
+    /// The robot clients' common type, implemented by RobotControllerBase.
     /// </summary>
     public interface IRobotController
     {
-        bool IsConnected { get; }
-        bool Connect();
-        void Disconnect();
-        RobotPoseEx GetCurrentPose();
-        void MoveL(RobotPoseEx pose);
-        void MoveJ(RobotPoseEx pose);
     }
 }
