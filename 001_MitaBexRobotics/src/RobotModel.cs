@@ -10,7 +10,6 @@ namespace MitaBex.Robotics
     /// shift D along Z, shift A along the new X, twist Alpha about it. Angles in degrees, lengths
     /// in mm.
     /// </summary>
-    [JsonSerializable]
     public class RobotLink
     {
         public string Name { get; set; } = "";
@@ -40,8 +39,6 @@ namespace MitaBex.Robotics
         /// Which of A, Alpha, D, Theta RobotModel.Calib adjusts.
         /// </summary>
         bool[] _calib = new bool[4];
-
-        public RobotLink() { }
 
         public RobotLink(string name, double a, double alpha, double d, double theta, double min = -180, double max = 180)
         {
@@ -117,8 +114,6 @@ namespace MitaBex.Robotics
         public string Name { get; set; } = "";
         public Matrix44d BaseMatrix { get; set; } = Matrix44d.Eye();
         public Matrix44d ToolMatrix { get; set; } = Matrix44d.Eye();
-
-        public RobotModel() { }
 
         public RobotModel(string name, IEnumerable<RobotLink> links) : base(links)
         {
