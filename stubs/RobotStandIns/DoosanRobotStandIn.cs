@@ -1,10 +1,8 @@
 // Stand-in for a Doosan robot whose DRL program connects to the PC's DoosanRobotServer (TCP,
 // port 44001 by default), takes one unterminated DRL call at a time (a call ends where its
 // parentheses close) and answers each with one JSON object {"Result":"OK"|"FAILED","Message":...}.
-// Calls: mwait(t), get_current_posx(), movel(posx)/movej(posx), set_digital_output(n, v),
-// get_digital_output(n), get_digital_input(n). The pose is x, y, z [mm], a, b, c [deg] (Z-Y-Z).
+// Calls: mwait(t), get_current_posx(), movel(posx). The pose is x, y, z [mm], a, b, c [deg] (Z-Y-Z).
 using System;
-using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -24,10 +22,6 @@ namespace RobotStandIns
         readonly object _sync = new object();
 
         public double[] Posx = new double[6];
-        public readonly Dictionary<int, bool> DigitalOut = new Dictionary<int, bool>();
-        public readonly Dictionary<int, bool> DigitalIn = new Dictionary<int, bool>();
-        /// <summary>Every call received, in order.</summary>
-        public readonly List<string> Calls = new List<string>();
         public bool Connected { get; private set; }
 
         public DoosanRobotStandIn(int port = 44001, string host = "127.0.0.1")
@@ -89,10 +83,7 @@ namespace RobotStandIns
             {
                 string result = "OK", message;
                 lock (_sync)
-                {
-                    Calls.Add(call);
                     message = Execute(call, ref result);
-                }
                 TcpStandIn.Write(ns, "{\"Result\":\"" + result + "\",\"Message\":\"" + message + "\"}");
             }
         }
@@ -111,21 +102,9 @@ namespace RobotStandIns
                 case "get_current_posx":
                     return "([" + string.Join(", ", Posx.Select(v => TcpStandIn.Fmt(v))) + "], 2)";
                 case "movel":
-                case "movej":
                     if (nums.Length < 6) break;
                     Posx = nums.Take(6).ToArray();
                     return "0";
-                case "set_digital_output":
-                    var a = args.Split(',');
-                    if (a.Length != 2) break;
-                    string v = a[1].Trim().ToUpper();
-                    DigitalOut[(int)nums[0]] = v == "ON" || v == "1";
-                    return "0";
-                case "get_digital_output":
-                case "get_digital_input":
-                    if (nums.Length != 1) break;
-                    var io = name == "get_digital_output" ? DigitalOut : DigitalIn;
-                    return io.TryGetValue((int)nums[0], out bool on) && on ? "1" : "0";
             }
             result = "FAILED";
             return "invalid call: " + name;

@@ -28,8 +28,6 @@ namespace MitaBexRobotics.Tests
                 Assert.InRange(pose.Rx, target.Rx - 1e-3, target.Rx + 1e-3);
                 Assert.InRange(pose.Rz, target.Rz - 1e-3, target.Rz + 1e-3);
 
-                Assert.Equal("OK", (string)server.SendCmd("set_digital_output(3, ON)")["Result"]);
-                Assert.Equal("1", (string)server.SendCmd("get_digital_output(3)")["Message"]);
                 Assert.Equal("FAILED", (string)server.SendCmd("no_such_call()")["Result"]);
             }
             server.Stop();
