@@ -1,8 +1,8 @@
 // Stand-in for a Kawasaki robot controller's terminal session, as KawasakiRobotClient talks to
 // it: "login:" prompt, login "as", then ">" prompts; every line is echoed. Commands: WHERE,
-// POINT <var>[ = <var>], HERE <var> (both show the value and ask "Change?": values typed as
-// "x,y,z,o,a,t[,e7,e8,e9]", blank fields keep the old value, an empty line ends), DO LMOVE/JMOVE
-// <var>. Poses are X, Y, Z [mm], O, A, T [deg] (Z-Y-Z Euler angles) and three external axes.
+// POINT <var> (shows the value and asks "Change?": values typed as "x,y,z,o,a,t[,e7,e8,e9]", blank
+// fields keep the old value, an empty line ends), DO LMOVE <var>. Poses are X, Y, Z [mm], O, A, T
+// [deg] (Z-Y-Z Euler angles) and three external axes.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -53,32 +53,23 @@ namespace RobotStandIns
                             + Header + "\r\n" + Values(Here) + "\r\n";
                     case "DO":
                         var dw = arg.Split(' ');
-                        if (dw.Length != 2 || (dw[0].ToUpper() != "LMOVE" && dw[0].ToUpper() != "JMOVE"))
+                        if (dw.Length != 2 || (dw[0].ToUpper() != "LMOVE"))
                             return "(P1000) Unknown command.\r\n";
                         if (!Points.TryGetValue(dw[1], out v))
                             return "(P2034) Undefined location data.\r\n";
                         Here = (double[])v.Clone();
                         return "DO motion completed.\r\n";
-                    case "HERE":
-                        Points[arg] = (double[])Here.Clone();
-                        break;
                     case "POINT":
-                        var eq = arg.Split('=');
-                        if (eq.Length == 2)
-                        {
-                            if (!Points.TryGetValue(eq[1].Trim(), out v))
-                                return "(P2034) Undefined location data.\r\n";
-                            Points[eq[0].Trim()] = (double[])v.Clone();
-                            arg = eq[0].Trim();
-                        }
-                        else if (!Points.ContainsKey(arg))
+                        if (arg.Contains("="))   // assignments (TRADD/TRSUB of the tool-frame moves) are not offered
+                            return "(P1000) Unknown command.\r\n";
+                        if (!Points.ContainsKey(arg))
                             Points[arg] = new double[9];
                         break;
                     default:
                         return "(P1000) Unknown command.\r\n";
                 }
             }
-            // POINT and HERE: show the value and take changes until an empty line.
+            // POINT: show the value and take changes until an empty line.
             while (true)
             {
                 lock (Sync) Write(ns, Header + "\r\n" + Values(Points[arg]) + "\r\n" + Change + "\r\n");
