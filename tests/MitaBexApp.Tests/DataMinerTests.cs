@@ -158,8 +158,11 @@ namespace MitaBexApp.Tests
             Environment.CurrentDirectory = Ui.TempDir();
             try
             {
+                using (var log = new LogCatcher())
                 using (var f = Open(NewDb()))
                 {
+                    // No commands saved yet is no error.
+                    Assert.DoesNotContain(log.Lines, l => l.StartsWith(MitaBex.LogLevel.ERR + " "));
                     var editor = Ui.Get<SQLQueryEditor>(f, "sqlQuery");
                     foreach (var (name, sql) in new[] { ("ng", "SELECT * FROM v_ng"), ("one", "SELECT 1") })
                     {

@@ -602,7 +602,7 @@ namespace MitaBex.App.Tools
         {
             try
             {
-                Json json = Json.ReadFromFile(SQLCmdCacheFile);
+                Json json = Json.ReadFromFile(SQLCmdCacheFile) ?? new Json();
                 SQLCommand[] cmds = json.ToArray<SQLCommand>();
                 cbbCommands.Items.Clear();
                 cbbCommands.Items.AddRange(cmds);
