@@ -66,7 +66,7 @@ namespace MitaBex.MV
         /// <summary>The pixel of an object point seen at the pose.</summary>
         internal Point2f Project(Matrix44d pose, Point3f objectPoint)
         {
-            ProjectPoint(P, Geom.Rot(pose), pose.x[3], pose.x[7], pose.x[11], objectPoint, out double u, out double v);
+            ProjectPoint(P, pose.R3.x, pose.x[3], pose.x[7], pose.x[11], objectPoint, out double u, out double v);
             return new Point2f((float)u, (float)v);
         }
 

@@ -10,18 +10,12 @@ namespace MitaBex.MV
     /// </summary>
     internal static class Geom
     {
-        /// <summary>Rotation of the rotation vector r (axis · angle in radians), Rodrigues' formula.</summary>
+        /// <summary>Rotation of the rotation vector r (axis · angle in radians), Rodrigues' formula (first order near 0).</summary>
         public static double[] VecToRot(double r0, double r1, double r2)
         {
             double th = System.Math.Sqrt(r0 * r0 + r1 * r1 + r2 * r2);
             if (th < 1e-12) return new double[] { 1, -r2, r1, r2, 1, -r0, -r1, r0, 1 };
-            double x = r0 / th, y = r1 / th, z = r2 / th, c = System.Math.Cos(th), s = System.Math.Sin(th), C = 1 - c;
-            return new double[]
-            {
-                c + x * x * C, x * y * C - z * s, x * z * C + y * s,
-                y * x * C + z * s, c + y * y * C, y * z * C - x * s,
-                z * x * C - y * s, z * y * C + x * s, c + z * z * C,
-            };
+            return Math.Utils.Rot3(new Vector3d(r0, r1, r2), th).x;
         }
 
         /// <summary>The rotation vector of a rotation (through its unit quaternion).</summary>
@@ -81,13 +75,7 @@ namespace MitaBex.MV
             };
         }
 
-        public static Matrix44d ToMatrix(double[] R, double t0, double t1, double t2) => new Matrix44d(
-            R[0], R[1], R[2], t0,
-            R[3], R[4], R[5], t1,
-            R[6], R[7], R[8], t2,
-            0, 0, 0, 1);
-
-        public static double[] Rot(Matrix44d m) => new[] { m.x[0], m.x[1], m.x[2], m.x[4], m.x[5], m.x[6], m.x[8], m.x[9], m.x[10] };
+        public static Matrix44d ToMatrix(double[] R, double t0, double t1, double t2) => Math.Utils.CreateTransform(new Matrix33d(R), new Vector3d(t0, t1, t2));
 
         /// <summary>
         /// Levenberg-Marquardt: normal(x, JᵀJ, Jᵀr) fills the normal equations of the residuals at

@@ -111,7 +111,7 @@ namespace MitaBex.MV
                 double theta = (b + 0.5) * 2 * System.Math.PI / na;
                 var Ts = Frame(sp[r], rr == 0 ? sn[r] : -sn[r]);
                 var Tm = Frame(_mp[mi], _mn[mi]);
-                var Rx = new Matrix44d(1, 0, 0, 0, 0, System.Math.Cos(theta), -System.Math.Sin(theta), 0, 0, System.Math.Sin(theta), System.Math.Cos(theta), 0, 0, 0, 0, 1);
+                var Rx = Math.Utils.RotX(theta).Homogeneous();
                 hyps.Add((Ts.Inv() * Rx * Tm, acc[best]));
             }
 
@@ -209,14 +209,7 @@ namespace MitaBex.MV
         }
 
         /// <summary>Rotation (row-major) that turns the unit vector n onto +X.</summary>
-        static double[] AlignToX(Point3f n)
-        {
-            // Axis n × x = (0, n.Z, -n.Y), angle acos(n.X).
-            double ay = n.Z, az = -n.Y, s = System.Math.Sqrt(ay * ay + az * az), c = n.X;
-            if (s < 1e-12) return c > 0 ? new double[] { 1, 0, 0, 0, 1, 0, 0, 0, 1 } : new double[] { -1, 0, 0, 0, -1, 0, 0, 0, 1 };
-            double th = System.Math.Atan2(s, c);
-            return Geom.VecToRot(0, ay / s * th, az / s * th);
-        }
+        static double[] AlignToX(Point3f n) => Math.Utils.RotAlign(new Vector3d(n.X, n.Y, n.Z), new Vector3d(1, 0, 0)).x;
 
         /// <summary>Angle about +X of q after moving p to the origin and turning by R.</summary>
         static double Angle(double[] R, Point3f p, Point3f q)
