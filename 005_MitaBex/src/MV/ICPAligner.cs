@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using System.ComponentModel;
 using MitaBex.Math;
 
@@ -88,19 +87,12 @@ namespace MitaBex.MV
             return n > 0 ? (float)(sum / n) : MaxDistance / 3;
         }
 
-        /// <summary>The normal of the scene around point k (fitted once, then kept), or null.</summary>
+        /// <summary>The normal of the scene around point k (fitted once, then kept; a zero vector marks none), or null.</summary>
         static Point3f? Normal(PointGrid grid, Point3f?[] normals, float radius, int k)
         {
-            if (normals[k].HasValue) return normals[k].Value.X == 0 && normals[k].Value.Y == 0 && normals[k].Value.Z == 0 ? (Point3f?)null : normals[k];
-            var nb = grid.Within(grid.Points[k], radius);
-            var n = new Point3f();
-            if (nb.Count >= 5)
-            {
-                Fit.Axes(nb.Select(i => new double[] { grid.Points[i].X, grid.Points[i].Y, grid.Points[i].Z }).ToArray(), out _, out var axes);
-                n = new Point3f((float)axes[0][0], (float)axes[0][1], (float)axes[0][2]);
-            }
-            normals[k] = n;
-            return nb.Count >= 5 ? n : (Point3f?)null;
+            if (!normals[k].HasValue) normals[k] = grid.Normal(grid.Points[k], radius) ?? new Point3f();
+            var n = normals[k].Value;
+            return n.X == 0 && n.Y == 0 && n.Z == 0 ? (Point3f?)null : n;
         }
 
         /// <summary>

@@ -57,7 +57,7 @@ namespace MitaBex.MV
         public void Train()
         {
             if (Model == null || Model.IsEmpty) throw new InvalidOperationException("PatternSearch3D: no model");
-            var raw = RawPoints(Model, false);
+            var raw = Model.ValidPoints(false);
             if (raw.Count < 3) throw new InvalidOperationException("PatternSearch3D: model has too few points");
             double[] lo = { raw.Min(p => p.X), raw.Min(p => p.Y), raw.Min(p => p.Z) }, hi = { raw.Max(p => p.X), raw.Max(p => p.Y), raw.Max(p => p.Z) };
             _diam = System.Math.Sqrt(Enumerable.Range(0, 3).Sum(k => (hi[k] - lo[k]) * (hi[k] - lo[k])));
@@ -81,8 +81,8 @@ namespace MitaBex.MV
         public Matrix44d[] FindMatches(Pointcloud scene)
         {
             if (_table == null) Train();
-            Sample(RawPoints(scene, true), out var sp, out var sn);
-            var grid = new PointGrid(sp, (float)_diam);
+            Sample(scene.ValidPoints(true), out var sp, out var sn);
+            var grid = new PointGrid(sp, _diam);
             int na = AngleSteps, nm = _mp.Length;
             var acc = new int[nm * 2 * na];
             var hyps = new List<(Matrix44d pose, int votes)>();
@@ -147,38 +147,22 @@ namespace MitaBex.MV
             return a < 0 ? a + 2 * System.Math.PI : a;
         }
 
-        /// <summary>The valid vertices, moved by the cloud's Matrix when moved is set.</summary>
-        static List<Point3f> RawPoints(Pointcloud pc, bool moved)
-        {
-            var pv = pc.VertexMat.GetPoint3fPixelAccessor();
-            var m = pc.Matrix.x;
-            var pts = new List<Point3f>();
-            for (int i = 0; i < pv.Size; i++)
-                if (Pointcloud.IsValid(pv[i])) pts.Add(moved ? Pointcloud.Transform(m, pv[i], true) : pv[i]);
-            return pts;
-        }
-
         /// <summary>One point per cube of _step (the mean of the points in it) with the normal of the points within 1.5 steps.</summary>
         void Sample(List<Point3f> pts, out Point3f[] sp, out Point3f[] sn)
         {
-            var cells = new Dictionary<long, double[]>();
-            foreach (var p in pts)
-            {
-                long k = ((long)(System.Math.Floor(p.X / _step)) & 0x1FFFFF) << 42 | ((long)(System.Math.Floor(p.Y / _step)) & 0x1FFFFF) << 21 | ((long)(System.Math.Floor(p.Z / _step)) & 0x1FFFFF);
-                if (!cells.TryGetValue(k, out var s)) cells[k] = s = new double[4];
-                s[0] += p.X; s[1] += p.Y; s[2] += p.Z; s[3]++;
-            }
-            var grid = new PointGrid(pts, (float)(1.5 * _step));
+            var cells = new PointGrid(pts, _step);
+            var grid = new PointGrid(pts, 1.5 * _step);
             var lp = new List<Point3f>();
             var ln = new List<Point3f>();
-            foreach (var s in cells.Values)
+            foreach (var cell in cells.Cells)
             {
-                var c = new Point3f((float)(s[0] / s[3]), (float)(s[1] / s[3]), (float)(s[2] / s[3]));
-                var nb = grid.Within(c, (float)(1.5 * _step));
-                if (nb.Count < 5) continue;
-                Fit.Axes(nb.Select(i => new double[] { pts[i].X, pts[i].Y, pts[i].Z }).ToArray(), out _, out var axes);
+                double x = 0, y = 0, z = 0;
+                foreach (int i in cell) { x += pts[i].X; y += pts[i].Y; z += pts[i].Z; }
+                var c = new Point3f((float)(x / cell.Count), (float)(y / cell.Count), (float)(z / cell.Count));
+                var n = grid.Normal(c, (float)(1.5 * _step));
+                if (n == null) continue;
                 lp.Add(c);
-                ln.Add(new Point3f((float)axes[0][0], (float)axes[0][1], (float)axes[0][2]));
+                ln.Add(n.Value);
             }
             sp = lp.ToArray();
             sn = ln.ToArray();

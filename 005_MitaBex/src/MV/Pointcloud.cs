@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using MitaBex.Math;
 
 namespace MitaBex.MV
@@ -213,6 +214,17 @@ namespace MitaBex.MV
 
         #region Geometry helpers
 
+        /// <summary>The valid vertices, moved by Matrix when moved is set.</summary>
+        internal List<Point3f> ValidPoints(bool moved)
+        {
+            var pv = VertexMat.GetPoint3fPixelAccessor();
+            var m = Matrix.x;
+            var pts = new List<Point3f>();
+            for (int i = 0; i < pv.Size; i++)
+                if (IsValid(pv[i])) pts.Add(moved ? Transform(m, pv[i], true) : pv[i]);
+            return pts;
+        }
+
         internal static bool IsValid(Point3f p) => !float.IsNaN(p.X) && !float.IsNaN(p.Y) && !float.IsNaN(p.Z);
 
         /// <summary>m·p for a row-major 4x4 matrix; a direction (point=false) only turns.</summary>
@@ -274,14 +286,14 @@ namespace MitaBex.MV
     internal class PointGrid
     {
         readonly Dictionary<long, List<int>> _cells = new Dictionary<long, List<int>>();
-        readonly float _cell;
+        readonly double _cell;
 
         /// <summary>The valid points of the cloud, moved by its Matrix.</summary>
-        public PointGrid(Pointcloud pc, float cell) : this(ValidPoints(pc), cell)
+        public PointGrid(Pointcloud pc, double cell) : this(pc.ValidPoints(true), cell)
         {
         }
 
-        public PointGrid(IList<Point3f> pts, float cell)
+        public PointGrid(IList<Point3f> pts, double cell)
         {
             _cell = cell > 0 ? cell : 1;
             Points = pts;
@@ -296,15 +308,8 @@ namespace MitaBex.MV
 
         public IList<Point3f> Points { get; }
 
-        static List<Point3f> ValidPoints(Pointcloud pc)
-        {
-            var pv = pc.VertexMat.GetPoint3fPixelAccessor();
-            var m = pc.Matrix.x;
-            var pts = new List<Point3f>();
-            for (int i = 0; i < pv.Size; i++)
-                if (Pointcloud.IsValid(pv[i])) pts.Add(Pointcloud.Transform(m, pv[i], true));
-            return pts;
-        }
+        /// <summary>The indices of the points in each occupied cell, cells in the order of their first point.</summary>
+        public IEnumerable<List<int>> Cells => _cells.Values;
 
         int Cell(float v) => (int)System.Math.Floor(v / _cell);
 
@@ -347,6 +352,15 @@ namespace MitaBex.MV
             var l = new List<int>();
             Search(p, r, (i, d2) => { l.Add(i); return false; });
             return l;
+        }
+
+        /// <summary>The normal (least spread) of the points within r of p, or null when fewer than 5 lie there.</summary>
+        public Point3f? Normal(Point3f p, float r)
+        {
+            var nb = Within(p, r);
+            if (nb.Count < 5) return null;
+            Fit.Axes(nb.Select(i => new double[] { Points[i].X, Points[i].Y, Points[i].Z }).ToArray(), out _, out var axes);
+            return new Point3f((float)axes[0][0], (float)axes[0][1], (float)axes[0][2]);
         }
     }
 }
