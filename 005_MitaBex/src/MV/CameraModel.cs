@@ -122,12 +122,7 @@ namespace MitaBex.MV
                 {
                     double u = _map[2 * (y * w + x)], v = _map[2 * (y * w + x) + 1];
                     if (!(u >= 0 && v >= 0 && u <= w - 1 && v <= h - 1)) continue;
-                    int x0 = (int)u, y0 = (int)v;
-                    int x1 = System.Math.Min(x0 + 1, w - 1), y1 = System.Math.Min(y0 + 1, h - 1);
-                    double ax = u - x0, ay = v - y0;
-                    for (int c = 0; c < ch; c++)
-                        dst.Set(x, y, c, (img.Get(x0, y0, c) * (1 - ax) + img.Get(x1, y0, c) * ax) * (1 - ay)
-                                       + (img.Get(x0, y1, c) * (1 - ax) + img.Get(x1, y1, c) * ax) * ay);
+                    for (int c = 0; c < ch; c++) dst.Set(x, y, c, img.Bilinear(u, v, c));
                 }
             return dst;
         }

@@ -81,6 +81,16 @@ namespace MitaBex.MV
 
         internal void Set(int x, int y, int c, double v) => SetAt(Idx(x, y) + c, v);
 
+        /// <summary>Channel c at (x, y) by bilinear interpolation, for 0 ≤ x ≤ Width - 1 and 0 ≤ y ≤ Height - 1.</summary>
+        internal double Bilinear(double x, double y, int c)
+        {
+            int x0 = (int)x, y0 = (int)y;
+            int x1 = System.Math.Min(x0 + 1, Width - 1), y1 = System.Math.Min(y0 + 1, Height - 1);
+            double ax = x - x0, ay = y - y0;
+            return (Get(x0, y0, c) * (1 - ax) + Get(x1, y0, c) * ax) * (1 - ay)
+                 + (Get(x0, y1, c) * (1 - ax) + Get(x1, y1, c) * ax) * ay;
+        }
+
         /// <summary>Writes one element; byte and int types round to the nearest value and byte saturates.</summary>
         void SetAt(int i, double v)
         {
@@ -259,19 +269,10 @@ namespace MitaBex.MV
             for (int y = 0; y < h; y++)
             {
                 double sy = System.Math.Max(0, System.Math.Min(Height - 1, (y + 0.5) * fy - 0.5));
-                int y0 = (int)sy, y1 = System.Math.Min(y0 + 1, Height - 1);
-                double ay = sy - y0;
                 for (int x = 0; x < w; x++)
                 {
                     double sx = System.Math.Max(0, System.Math.Min(Width - 1, (x + 0.5) * fx - 0.5));
-                    int x0 = (int)sx, x1 = System.Math.Min(x0 + 1, Width - 1);
-                    double ax = sx - x0;
-                    for (int c = 0; c < ch; c++)
-                    {
-                        double v = (Get(x0, y0, c) * (1 - ax) + Get(x1, y0, c) * ax) * (1 - ay)
-                                 + (Get(x0, y1, c) * (1 - ax) + Get(x1, y1, c) * ax) * ay;
-                        r.Set(x, y, c, v);
-                    }
+                    for (int c = 0; c < ch; c++) r.Set(x, y, c, Bilinear(sx, sy, c));
                 }
             }
             return r;

@@ -57,10 +57,7 @@ namespace MitaBex.MV
                     double o = b - (System.Math.Max(1, BandWidth) - 1) / 2.0;
                     double x = p1.X + ux * k - uy * o, y = p1.Y + uy * k + ux * o;
                     if (x < 0 || y < 0 || x > gray.Width - 1 || y > gray.Height - 1) continue;
-                    int x0 = (int)x, y0 = (int)y;
-                    int x1 = System.Math.Min(x0 + 1, gray.Width - 1), y1 = System.Math.Min(y0 + 1, gray.Height - 1);
-                    double ax = x - x0, ay = y - y0;
-                    raw[k] += (gray.Get(x0, y0, 0) * (1 - ax) + gray.Get(x1, y0, 0) * ax) * (1 - ay) + (gray.Get(x0, y1, 0) * (1 - ax) + gray.Get(x1, y1, 0) * ax) * ay;
+                    raw[k] += gray.Bilinear(x, y, 0);
                     cnt[k]++;
                 }
             var prof = new double[n];
