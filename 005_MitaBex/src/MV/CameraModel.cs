@@ -209,18 +209,7 @@ namespace MitaBex.MV
         /// Finds the pattern in every image (one view per image, so pose i belongs to image i;
         /// throws when an image has no pattern), calibrates and gives the RMS error in pixels.
         /// </summary>
-        public double Calib(CalibPatternDetector detector, IEnumerable<Image> images, CameraCalibData data)
-        {
-            var imgs = images.ToList();
-            if (imgs.Count > 0) Resolution = imgs[0].Resolution;
-            for (int i = 0; i < imgs.Count; i++)
-            {
-                var res = detector.Detect(imgs[i]);
-                if (res.IsEmpty) throw new Exception($"No calibration pattern found in image {i}");
-                data.Add(res.GetImagePoints(), res.GetObjectPoints());
-            }
-            return Calib(data, 50);
-        }
+        public double Calib(CalibPatternDetector detector, IEnumerable<Image> images, CameraCalibData data) => Utils.Calib(this, detector, images.ToList(), data, false, 0);
 
         #endregion
 
