@@ -236,7 +236,6 @@ namespace MitaBex
         #region Objects through JsonUtils
         public T To<T>() => JsonUtils.Read<T>(this);
         public T Read<T>(BindingFlags binding = BindingFlags.Instance | BindingFlags.Public) => JsonUtils.Read<T>(this, binding);
-        public void From(object obj) => JsonUtils.Write(this, obj);
         public void From<T>(T obj) => JsonUtils.Write(this, obj);
         public void Write(object obj, BindingFlags binding = BindingFlags.Instance | BindingFlags.Public) => JsonUtils.Write(this, obj, binding);
 

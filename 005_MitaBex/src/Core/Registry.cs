@@ -91,7 +91,6 @@ namespace MitaBex
         public static string GetStringValue(string path, string def) { Split(path, out var k, out var n); return GetStringValue(k, n, def); }
         public static int GetIntValue(string path, int def) { Split(path, out var k, out var n); return GetIntValue(k, n, def); }
         public static bool GetBoolValue(string path, bool def) { Split(path, out var k, out var n); return GetBoolValue(k, n, def); }
-        public static double GetDoubleValue(string path, double def) { Split(path, out var k, out var n); return GetDoubleValue(k, n, def); }
         public static byte[] GetByteArrayValue(string path, byte[] def) { Split(path, out var k, out var n); return GetByteArrayValue(k, n, def); }
         #endregion
 
