@@ -121,8 +121,6 @@ namespace MitaBex.Math
             x = new[] { a00, a01, a10, a11 };
         }
 
-        public double this[int i, int j] { get => x[i * 2 + j]; set => x[i * 2 + j] = value; }
-
         public Matrix22d Inv()
         {
             var r = MatOps.Inverse(x, 2);
@@ -167,8 +165,6 @@ namespace MitaBex.Math
             x = new[] { a, b, c };
         }
 
-        public double this[int i] { get => x[i]; set => x[i] = value; }
-
         public override string ToString() => NumberText.Rows(x, 3);
     }
 
@@ -196,7 +192,6 @@ namespace MitaBex.Math
 
         public Matrix33d Inv() => new Matrix33d(MatOps.Inverse(x, 3));
         public Matrix33d Transpose() => new Matrix33d(MatOps.Transpose(x, 3, 3));
-        public Matrix33d Clone() => new Matrix33d((double[])x.Clone());
 
         /// <summary>
         /// The 4x4 transform that rotates by this matrix and does not translate.
@@ -310,7 +305,6 @@ namespace MitaBex.Math
         }
 
         public float this[int i] { get => x[i]; set => x[i] = value; }
-        public float this[int i, int j] { get => x[i * 4 + j]; set => x[i * 4 + j] = value; }
 
         public Matrix44f Inv() => new Matrix44f(MatOps.Inverse(MatOps.ToDouble(x), 4));
         public Matrix44f Transpose() => new Matrix44f(MatOps.Transpose(MatOps.ToDouble(x), 4, 4));

@@ -28,9 +28,7 @@ namespace MitaBex.Math
 
         public static Point2f operator +(Point2f a, Point2f b) => new Point2f(a.X + b.X, a.Y + b.Y);
         public static Point2f operator -(Point2f a, Point2f b) => new Point2f(a.X - b.X, a.Y - b.Y);
-        public static Point2f operator -(Point2f a) => new Point2f(-a.X, -a.Y);
         public static Point2f operator *(Point2f a, float s) => new Point2f(a.X * s, a.Y * s);
-        public static Point2f operator *(float s, Point2f a) => new Point2f(a.X * s, a.Y * s);
         public static Point2f operator /(Point2f a, float s) => new Point2f(a.X / s, a.Y / s);
 
         public static implicit operator PointF(Point2f p) => new PointF(p.X, p.Y);

@@ -17,7 +17,6 @@ namespace MitaBex.Math
         }
 
         public static explicit operator Size2i(Size s) => new Size2i(s.Width, s.Height);
-        public static explicit operator Size(Size2i s) => new Size(s.Width, s.Height);
 
         public override string ToString() => NumberText.Join(Width, Height);
     }
@@ -47,7 +46,6 @@ namespace MitaBex.Math
         /// </summary>
         public bool Contains(int x, int y) => x >= X && x < X + Width && y >= Y && y < Y + Height;
 
-        public static explicit operator Rect2i(Rectangle r) => new Rect2i(r.X, r.Y, r.Width, r.Height);
         public static explicit operator Rect2i(RectangleF r) => new Rect2i((int)r.X, (int)r.Y, (int)r.Width, (int)r.Height);
         public static explicit operator Rectangle(Rect2i r) => new Rectangle(r.X, r.Y, r.Width, r.Height);
 

@@ -52,7 +52,6 @@ namespace MitaBex.Math
         public float X { get => v[0]; set => v[0] = value; }
         public float Y { get => v[1]; set => v[1] = value; }
         public float Z { get => v[2]; set => v[2] = value; }
-        public float this[int i] { get => v[i]; set => v[i] = value; }
 
         public float Length => (float)System.Math.Sqrt(Dot(this));
         public Vector3f Unit => this / Length;
@@ -67,10 +66,8 @@ namespace MitaBex.Math
         public Point3f ToPoint3f() => new Point3f(v[0], v[1], v[2]);
 
         public static Vector3f operator +(Vector3f a, Vector3f b) => new Vector3f(a.v[0] + b.v[0], a.v[1] + b.v[1], a.v[2] + b.v[2]);
-        public static Vector3f operator -(Vector3f a, Vector3f b) => new Vector3f(a.v[0] - b.v[0], a.v[1] - b.v[1], a.v[2] - b.v[2]);
         public static Vector3f operator -(Vector3f a) => new Vector3f(-a.v[0], -a.v[1], -a.v[2]);
         public static Vector3f operator *(Vector3f a, float s) => new Vector3f(a.v[0] * s, a.v[1] * s, a.v[2] * s);
-        public static Vector3f operator *(float s, Vector3f a) => a * s;
         public static Vector3f operator /(Vector3f a, float s) => new Vector3f(a.v[0] / s, a.v[1] / s, a.v[2] / s);
 
         public override string ToString() => NumberText.Join(v[0], v[1], v[2]);
@@ -123,7 +120,6 @@ namespace MitaBex.Math
         public static Vector3d operator -(Vector3d a, Vector3d b) => new Vector3d(a.v[0] - b.v[0], a.v[1] - b.v[1], a.v[2] - b.v[2]);
         public static Vector3d operator -(Vector3d a) => new Vector3d(-a.v[0], -a.v[1], -a.v[2]);
         public static Vector3d operator *(Vector3d a, double s) => new Vector3d(a.v[0] * s, a.v[1] * s, a.v[2] * s);
-        public static Vector3d operator *(double s, Vector3d a) => a * s;
         public static Vector3d operator /(Vector3d a, double s) => new Vector3d(a.v[0] / s, a.v[1] / s, a.v[2] / s);
 
         public override string ToString() => NumberText.Join(v[0], v[1], v[2]);
@@ -142,8 +138,6 @@ namespace MitaBex.Math
             x[1] = b;
             x[2] = c;
         }
-
-        public double this[int i] { get => x[i]; set => x[i] = value; }
 
         public static Vector31d operator -(Vector31d a, Vector31d b) => new Vector31d(a.x[0] - b.x[0], a.x[1] - b.x[1], a.x[2] - b.x[2]);
 
