@@ -133,13 +133,6 @@ namespace MitaBex.MV
             dst.Take(r);
         }
 
-        public Image ToHSV()
-        {
-            var r = new Image();
-            ToHSV(r);
-            return r;
-        }
-
         #endregion
 
         #region Bayer demosaicing
