@@ -36,7 +36,6 @@ namespace MitaBex.Tests
         /// <summary>The board as a pinhole camera (fx = fy = f, centre cx, cy) sees it at the pose, 3x3 samples per pixel.</summary>
         static MitaBex.MV.Image RenderView(CalibPatternDetector det, double f, double cx, double cy, Matrix44d pose, int w, int h)
         {
-            var dots = det.GetPatternDots();
             var inv = pose.Inv().x;
             var img = new MitaBex.MV.Image(new Size2i(w, h), PixelType.Gray8);
             var a = img.GetBytePixelAccessor();
@@ -54,8 +53,9 @@ namespace MitaBex.Tests
                         double t = -oz / vz, X = ox + vx * t, Y = oy + vy * t;
                         int i = (int)System.Math.Round(X / det.Pitch), j = (int)System.Math.Round(Y / det.Pitch);
                         if (i < -hx || i > hx || j < -hy || j > hy) continue;
-                        var d = dots[(j + hy) * det.DimX + i + hx];
-                        if ((X - d.Center.X) * (X - d.Center.X) + (Y - d.Center.Y) * (Y - d.Center.Y) <= d.Diameter * d.Diameter / 4) hit++;
+                        // Dots half a pitch across; the key dots (0,0) (1,0) (2,0) (0,1) 0.8 of a pitch.
+                        float dia = (j == 0 && i >= 0 && i <= 2) || (i == 0 && j == 1) ? 0.8f * det.Pitch : 0.5f * det.Pitch, px = i * det.Pitch, py = j * det.Pitch;
+                        if ((X - px) * (X - px) + (Y - py) * (Y - py) <= dia * dia / 4) hit++;
                     }
                     a[y * w + x] = (byte)(250 - hit * 220 / 9);
                 }

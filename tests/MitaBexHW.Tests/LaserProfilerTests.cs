@@ -29,7 +29,6 @@ namespace MitaBexHW.Tests
         /// </summary>
         static void Render(CalibPatternDetector det, Matrix44d pose, string offFile, string laserFile)
         {
-            var dots = det.GetPatternDots();
             var inv = pose.Inv().x;
             var p = pose.x;
             var off = new Image(new Size2i(W, H), PixelType.Gray8);
@@ -52,9 +51,10 @@ namespace MitaBexHW.Tests
                         stripe += 130 * System.Math.Exp(-d * d / (2 * 0.4 * 0.4)) / 9;
                         int i = (int)System.Math.Round(X / det.Pitch), j = (int)System.Math.Round(Y / det.Pitch);
                         if (i < -hx || i > hx || j < -hy || j > hy) continue;
-                        var dot = dots[(j + hy) * det.DimX + i + hx];
-                        double ex = X - dot.Center.X, ey = Y - dot.Center.Y;
-                        if (ex * ex + ey * ey <= dot.Diameter * dot.Diameter / 4) hit++;
+                        // Dots half a pitch across; the key dots (0,0) (1,0) (2,0) (0,1) 0.8 of a pitch.
+                        float dia = (j == 0 && i >= 0 && i <= 2) || (i == 0 && j == 1) ? 0.8f * det.Pitch : 0.5f * det.Pitch;
+                        double ex = X - i * det.Pitch, ey = Y - j * det.Pitch;
+                        if (ex * ex + ey * ey <= dia * dia / 4) hit++;
                     }
                     a[y * W + x] = (byte)(120 - hit * 100 / 9);
                     b[y * W + x] = (byte)System.Math.Min(255, a[y * W + x] + stripe);
