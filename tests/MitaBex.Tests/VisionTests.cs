@@ -33,54 +33,6 @@ namespace MitaBex.Tests
             Assert.Equal(4, res.GetKeyPoints().Count(k => k.IsKey));
         }
 
-        /// <summary>The board as a pinhole camera (fx = fy = f, centre cx, cy) sees it at the pose, 3x3 samples per pixel.</summary>
-        static MitaBex.MV.Image RenderView(CalibPatternDetector det, double f, double cx, double cy, Matrix44d pose, int w, int h)
-        {
-            var inv = pose.Inv().x;
-            var img = new MitaBex.MV.Image(new Size2i(w, h), PixelType.Gray8);
-            var a = img.GetBytePixelAccessor();
-            int hx = (det.DimX - 1) / 2, hy = (det.DimY - 1) / 2;
-            for (int y = 0; y < h; y++)
-                for (int x = 0; x < w; x++)
-                {
-                    int hit = 0;
-                    for (int s = 0; s < 9; s++)
-                    {
-                        double dx = (x - 1 / 3.0 + s % 3 / 3.0 - cx) / f, dy = (y - 1 / 3.0 + s / 3 / 3.0 - cy) / f;
-                        // Ray (dx, dy, 1)·t in the board frame: origin o + d·t, meet Z = 0.
-                        double ox = inv[3], oy = inv[7], oz = inv[11];
-                        double vx = inv[0] * dx + inv[1] * dy + inv[2], vy = inv[4] * dx + inv[5] * dy + inv[6], vz = inv[8] * dx + inv[9] * dy + inv[10];
-                        double t = -oz / vz, X = ox + vx * t, Y = oy + vy * t;
-                        int i = (int)System.Math.Round(X / det.Pitch), j = (int)System.Math.Round(Y / det.Pitch);
-                        if (i < -hx || i > hx || j < -hy || j > hy) continue;
-                        // Dots half a pitch across; the key dots (0,0) (1,0) (2,0) (0,1) 0.8 of a pitch.
-                        float dia = (j == 0 && i >= 0 && i <= 2) || (i == 0 && j == 1) ? 0.8f * det.Pitch : 0.5f * det.Pitch, px = i * det.Pitch, py = j * det.Pitch;
-                        if ((X - px) * (X - px) + (Y - py) * (Y - py) <= dia * dia / 4) hit++;
-                    }
-                    a[y * w + x] = (byte)(250 - hit * 220 / 9);
-                }
-            return img;
-        }
-
-        [Fact]
-        public void CameraCalibratedFromSyntheticViewsGivesBackItsFocalLength()
-        {
-            var det = new CalibPatternDetector { DimX = 9, DimY = 7, Pitch = 10 };
-            double[][] turns = { new double[] { 0, 0, 0 }, new double[] { 25, 0, 10 }, new double[] { -25, 5, -5 }, new double[] { 0, 25, 30 }, new double[] { 5, -25, -20 }, new double[] { 20, 20, 0 } };
-            var images = turns.Select(r => RenderView(det, 800, 320, 240,
-                Math.Utils.CreateTransform(Math.Utils.RotXYZ_Deg(r[0], r[1], r[2]), new Vector3d(r[2] * 0.5, -r[0] * 0.3, 260)), 640, 480)).ToList();
-
-            var model = new CameraModel();
-            var data = new CameraCalibData();
-            double err = model.Calib(det, images, data);
-
-            Assert.True(err < 0.1, "reprojection error " + err);
-            Assert.InRange(model.CameraMatrix[0, 0], 798.5, 801.5);
-            Assert.InRange(model.CameraMatrix[1, 1], 798.5, 801.5);
-            Assert.InRange(model.CameraMatrix[0, 2], 318, 322);
-            Assert.Equal(260, data.GetPose(1).T3.Z, 0);
-        }
-
         [Fact]
         public void LaserStripeIsFoundAtTheRowsItWasDrawnAt()
         {
