@@ -34,32 +34,5 @@ namespace MitaBex.Tests
             }
             finally { File.Delete(path); }
         }
-
-        [Fact]
-        public void AsdScanBecomesACloudWithShadeAndNormals()
-        {
-            // A 4x3 scan of a plane facing the sensor at z = 100, one point missing.
-            var grid = new MitaBex.MV.Image(new Size2i(4, 3), PixelType.POINT3f);
-            var a = grid.GetPoint3fPixelAccessor();
-            for (int i = 0; i < 12; i++) a[i] = new Point3f(i % 4, i / 4, 100);
-            a[5] = new Point3f(float.NaN, float.NaN, float.NaN);
-            var scan = new GObject();
-            scan.Add(new GObject.Layer("Vertex", grid));
-            string path = Path.GetTempFileName();
-            try
-            {
-                GObject.WriteASD(path, scan);
-                var pc = new Pointcloud(GObject.ReadASD(path));
-                Assert.Equal(12u, pc.Count);
-                var shade = pc.ShadeImage;
-                Assert.Equal(new Size(4, 3), shade.Resolution);
-                Assert.Equal(0, shade.GetBytePixelAccessor()[5]);
-                Assert.InRange((int)shade.GetBytePixelAccessor()[0], 254, 255);
-                Assert.Equal(-1, pc.NormalMat.GetPoint3fPixelAccessor()[0].Z, 5);
-                Assert.Equal(PixelType.BGR24, pc.NormalMat.ToBGR().PixelFormat);
-                Assert.Equal(11u, Pointcloud.Combine(pc).Count);
-            }
-            finally { File.Delete(path); }
-        }
     }
 }

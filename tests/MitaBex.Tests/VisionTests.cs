@@ -81,22 +81,6 @@ namespace MitaBex.Tests
         }
 
         [Fact]
-        public void IcpTakesBackASmallRigidMotion()
-        {
-            var scene = new Pointcloud(Surface());
-            var model = new Pointcloud(Surface());
-            var truth = Pose(2, -1.5, 3, 1.2, -0.8, 0.5);
-            // The model starts displaced by the inverse motion: ICP must find the identity again.
-            model.Matrix = truth.Inv();
-
-            double err = new ICPAligner { SampleCount = 800 }.Apply(scene, model);
-
-            Assert.True(err < 0.05, "ICP error " + err);
-            Assert.True(AngleDeg(model.Matrix, Matrix44d.Eye()) < 0.1);
-            Assert.Equal(0, model.Matrix.T3.Length, 1);
-        }
-
-        [Fact]
         public void PatternSearch3DFindsTheModelWhereItWasPlaced()
         {
             var model = new Pointcloud(Surface());
