@@ -77,6 +77,10 @@ namespace MitaBexApp.Tests
                 DeviceScenes.Answer<FormCameraConnect>(d => Ui.Click(d, "btConnect_Click"));
                 Ui.Click(form, "btConnect_Click");
                 Assert.True(lz.IsConnected);
+                // settings of a profiler never calibrated: the live capture goes on
+                Settings(() => { });
+                Ui.Click(form, "btSettings_Click");
+                Assert.True(Ui.Get<Timer>(form, "timer_Capture").Enabled);
 
                 // six pattern samples, each with its laser line
                 Ui.Get<FlatCheckBox>(form, "ckbShowCalib").Checked = true;

@@ -227,8 +227,10 @@ namespace MitaBex.Math
         /// </summary>
         internal double Distance(Point3f p) => System.Math.Abs(Utils.ToVector3d(p - Point).Dot(Utils.ToVector3d(Normal)));
 
+        /// <summary>A missing node (e.g. a plane never calibrated) leaves the plane as it is.</summary>
         public void Read(Json node)
         {
+            if (node == null || !node.IsObject) return;
             Point = node["Point"].To<Point3f>();
             var n = node["Normal"];
             Normal = new Vector3f((float)n[0], (float)n[1], (float)n[2]);
