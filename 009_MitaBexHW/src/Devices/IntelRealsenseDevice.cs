@@ -1,8 +1,6 @@
 using MitaBex.Math;
 using MitaBex.MV;
 using System;
-using System.Collections.Generic;
-using System.ComponentModel;
 using System.Linq;
 using VisionSdk;
 
@@ -15,10 +13,6 @@ namespace MitaBex.HW
 
         public DeviceInfo DeviceInfo { get; set; } = new DeviceInfo();
         public bool IsConnected => _dev != null;
-
-        /// <summary>Points farther than this from the camera (z, in the cloud's unit) are dropped; 0 keeps all.</summary>
-        [Category("Depth")]
-        public float MaxDepth { get; set; } = 0;
 
         public DeviceInfo[] GetDevices() => SdkDepthCamera.Enumerate().Select(CameraDevice.ToDeviceInfo).ToArray();
 
@@ -56,33 +50,23 @@ namespace MitaBex.HW
 
         public void StopAcquisition() => _dev?.Stop();
 
-        /// <summary>The depth camera's settings need no transfer: MaxDepth applies to every capture.</summary>
+        /// <summary>The device has no settings of its own to push, store or load.</summary>
         public void Invalidate() { }
 
-        /// <summary>The next cloud, without the points beyond MaxDepth.</summary>
+        public void Read(Json node) { }
+
+        public void Write(Json node) { }
+
+        /// <summary>The next cloud.</summary>
         public Pointcloud Capture()
         {
             var c = Dev.Capture();
-            var pts = new List<Point3f>(c.Count);
-            var colors = c.Colors == null ? null : new List<ColorRGBA>(c.Count);
-            for (int i = 0; i < c.Count; i++)
-            {
-                var z = c.Points[3 * i + 2];
-                if (MaxDepth > 0 && z > MaxDepth) continue;
-                pts.Add(new Point3f(c.Points[3 * i], c.Points[3 * i + 1], z));
-                colors?.Add(new ColorRGBA(c.Colors[3 * i], c.Colors[3 * i + 1], c.Colors[3 * i + 2]));
-            }
-            return colors == null ? new Pointcloud(pts.ToArray()) : new Pointcloud(pts.ToArray(), colors.ToArray());
-        }
-
-        public void Read(Json node)
-        {
-            MaxDepth = node["MaxDepth"].GetFloat(MaxDepth);
-        }
-
-        public void Write(Json node)
-        {
-            node["MaxDepth"] = MaxDepth;
+            var pts = new Point3f[c.Count];
+            for (int i = 0; i < pts.Length; i++) pts[i] = new Point3f(c.Points[3 * i], c.Points[3 * i + 1], c.Points[3 * i + 2]);
+            if (c.Colors == null) return new Pointcloud(pts);
+            var colors = new ColorRGBA[c.Count];
+            for (int i = 0; i < colors.Length; i++) colors[i] = new ColorRGBA(c.Colors[3 * i], c.Colors[3 * i + 1], c.Colors[3 * i + 2]);
+            return new Pointcloud(pts, colors);
         }
 
         SdkDepthCamera Dev => _dev ?? throw new Exception("Depth camera not connected.");
