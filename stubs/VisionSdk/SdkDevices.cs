@@ -1,7 +1,7 @@
 // Part of the vision SDK stand-in (see DeviceFolder.cs): the DLP projector, the depth camera, the webcam and the
-// scanner's pattern decoding engine. Each hands out what its folder holds, in turn.
+// scanner's pattern decoding engine. Each hands out what its folder holds, in turn; a cloud is handed out as its PLY
+// file.
 using System;
-using System.Collections.Generic;
 using System.IO;
 
 namespace VisionSdk
@@ -30,8 +30,6 @@ namespace VisionSdk
     public class SdkProjector : IDisposable
     {
         public DeviceEntry Device { get; }
-        public string Showing { get; private set; } = "";
-        public List<string> Log { get; } = new List<string>();
 
         SdkProjector(DeviceEntry dev) { Device = dev; }
 
@@ -43,8 +41,6 @@ namespace VisionSdk
         /// <summary>E.g. "pattern sequence", "white", "black".</summary>
         public void Show(string what)
         {
-            Showing = what;
-            lock (Log) Log.Add(what);
             Console.WriteLine($"[projector {Device.Serial}] {what}");
         }
 
@@ -73,10 +69,11 @@ namespace VisionSdk
         public void Start() { Streaming = true; }
         public void Stop() { Streaming = false; }
 
-        public Cloud Capture()
+        /// <summary>The PLY file of the next cloud.</summary>
+        public string Capture()
         {
             if (!Streaming) throw new InvalidOperationException("Depth camera is not streaming");
-            return Cloud.LoadPly(_clouds.Next());
+            return _clouds.Next();
         }
 
         public void Dispose() { Stop(); }
@@ -135,12 +132,13 @@ namespace VisionSdk
             return File.Exists(f) ? File.ReadAllText(f) : "";
         }
 
-        public Cloud Scan(SdkCamera camera, SdkProjector projector)
+        /// <summary>The PLY file of the cloud decoded from the pattern sequence.</summary>
+        public string Scan(SdkCamera camera, SdkProjector projector)
         {
             if (camera == null || projector == null) throw new InvalidOperationException("Scanner camera or projector not open");
             projector.Show("pattern sequence");
             projector.Show("black");
-            return Cloud.LoadPly(_clouds.Next());
+            return _clouds.Next();
         }
     }
 }

@@ -1,4 +1,3 @@
-using MitaBex.Math;
 using MitaBex.MV;
 using System;
 using System.Linq;
@@ -58,16 +57,7 @@ namespace MitaBex.HW
         public void Write(Json node) { }
 
         /// <summary>The next cloud.</summary>
-        public Pointcloud Capture()
-        {
-            var c = Dev.Capture();
-            var pts = new Point3f[c.Count];
-            for (int i = 0; i < pts.Length; i++) pts[i] = new Point3f(c.Points[3 * i], c.Points[3 * i + 1], c.Points[3 * i + 2]);
-            if (c.Colors == null) return new Pointcloud(pts);
-            var colors = new ColorRGBA[c.Count];
-            for (int i = 0; i < colors.Length; i++) colors[i] = new ColorRGBA(c.Colors[3 * i], c.Colors[3 * i + 1], c.Colors[3 * i + 2]);
-            return new Pointcloud(pts, colors);
-        }
+        public Pointcloud Capture() => Pointcloud.ReadPLY(Dev.Capture());
 
         SdkDepthCamera Dev => _dev ?? throw new Exception("Depth camera not connected.");
     }

@@ -1,7 +1,5 @@
-using MitaBex.Math;
 using MitaBex.MV;
 using System;
-using System.Collections.Generic;
 using VisionSdk;
 
 namespace MitaBex.HW
@@ -106,14 +104,9 @@ namespace MitaBex.HW
         public Pointcloud Scan()
         {
             AssertConnected();
-            var c = _engine.Scan(Camera.Sdk, Projector.Sdk);
+            var cloud = Pointcloud.ReadPLY(_engine.Scan(Camera.Sdk, Projector.Sdk));
             if (Mode == SolvatorScan_Mode.Preview) Projector.Show("white");
-            var pts = new Point3f[c.Count];
-            for (int i = 0; i < pts.Length; i++) pts[i] = new Point3f(c.Points[3 * i], c.Points[3 * i + 1], c.Points[3 * i + 2]);
-            if (c.Colors == null) return new Pointcloud(pts);
-            var colors = new ColorRGBA[c.Count];
-            for (int i = 0; i < colors.Length; i++) colors[i] = new ColorRGBA(c.Colors[3 * i], c.Colors[3 * i + 1], c.Colors[3 * i + 2]);
-            return new Pointcloud(pts, colors);
+            return cloud;
         }
 
         void AssertConnected()
