@@ -18,7 +18,6 @@ namespace VisionSdk
 {
     public class DeviceEntry
     {
-        public string Kind { get; set; }
         public string Serial { get; set; }
         public string Model { get; set; }
         /// <summary>Stand-in GigE address: 127.0.0.(n+1) for the n-th device of its kind.</summary>
@@ -40,7 +39,6 @@ namespace VisionSdk
             return Directory.GetDirectories(dir).OrderBy(x => x, StringComparer.Ordinal)
                 .Select((d, i) => new DeviceEntry
                 {
-                    Kind = kind,
                     Serial = System.IO.Path.GetFileName(d),
                     Model = "StandIn-" + kind,
                     IP = $"127.0.0.{i + 1}",

@@ -14,8 +14,6 @@ namespace VisionSdk
         public int Height { get; set; }
         public int Channels { get; set; }
         public byte[] Data { get; set; }
-        public long FrameId { get; set; }
-        public double TimestampMs { get; set; }
 
         public Frame(int width, int height, int channels)
         {

@@ -57,11 +57,10 @@ namespace VisionSdk
         bool _pulseOutput;
 
         public bool IsGrabbing { get; private set; }
-        public List<string> CommandLog { get; } = new List<string>();
 
         readonly Queue<Frame> _queue = new Queue<Frame>();
         readonly Stopwatch _clock = new Stopwatch();
-        long _frameId, _pulses;
+        long _pulses;
 
         SdkCamera(DeviceEntry dev)
         {
@@ -164,7 +163,6 @@ namespace VisionSdk
 
         public void ExecuteCommand(string command)
         {
-            lock (CommandLog) CommandLog.Add(command);
             Console.WriteLine($"[camera {Device.Serial}] {command}");
             var w = command.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
             if (w.Length >= 4 && w[0] == "pulse")
@@ -230,10 +228,7 @@ namespace VisionSdk
                         int div = (BinningHorizontalAverage ? bh : 1) * (BinningVerticalAverage ? bv : 1);
                         bgr.Data[(y * w + x) * 3 + c] = (byte)Math.Min(255, sum / div);
                     }
-            var f = PixelFormat.StartsWith("Bayer") ? Mosaic(bgr, PixelFormat.Substring(5, 2)) : bgr.ToGray();
-            f.FrameId = ++_frameId;
-            f.TimestampMs = _clock.Elapsed.TotalMilliseconds;
-            return f;
+            return PixelFormat.StartsWith("Bayer") ? Mosaic(bgr, PixelFormat.Substring(5, 2)) : bgr.ToGray();
         }
 
         /// <summary>The raw Bayer image a colour sensor with this pattern ("RG", "BG", "GB", "GR") gives.</summary>
