@@ -32,7 +32,6 @@ namespace LinearRailStandIn
         public long Position { get; private set; }
         /// <summary>Every line received, in order.</summary>
         public List<string> Commands { get; } = new List<string>();
-        public int MoveCount { get; private set; }
 
         public bool Running { get { lock (_sync) return _clock.IsRunning && _clock.Elapsed.TotalMilliseconds * 1000 < _moveUs; } }
 
@@ -95,7 +94,6 @@ namespace LinearRailStandIn
                     case "motor_move _":
                         _moveUs = v * StepDelayUs;
                         Position += _dir == 0 ? v : -v;
-                        MoveCount++;
                         _clock.Restart();
                         return null;
                     default:

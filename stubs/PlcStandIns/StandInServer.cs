@@ -19,8 +19,6 @@ namespace PlcStandIns
 
         public PlcMemory Memory { get; }
         public int Port { get; private set; }
-        /// <summary>Requests served so far (all clients).</summary>
-        public int RequestCount;
         public bool Verbose { get; set; }
 
         protected StandInServer(PlcMemory memory)
@@ -59,7 +57,6 @@ namespace PlcStandIns
                     {
                         var reply = HandleRequest(s);
                         if (reply == null) return;
-                        Interlocked.Increment(ref RequestCount);
                         s.Write(reply, 0, reply.Length);
                     }
                 }

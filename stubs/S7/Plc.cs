@@ -25,14 +25,12 @@ namespace S7.Net
     {
         const int MaxChunk = 200;   // bytes per job, well inside the negotiated PDU
 
-        public CpuType CPU { get; }
         public string IP { get; }
         public int Port { get; set; } = int.TryParse(Environment.GetEnvironmentVariable("S7NET_PORT"), out var p) ? p : 102;
         public short Rack { get; }
         public short Slot { get; }
         public int ReadTimeout { get; set; } = 10000;
         public int WriteTimeout { get; set; } = 10000;
-        public int MaxPDUSize { get; private set; }
 
         TcpClient _tcp;
         NetworkStream _stream;
@@ -40,7 +38,7 @@ namespace S7.Net
 
         public Plc(CpuType cpu, string ip, short rack, short slot)
         {
-            CPU = cpu; IP = ip; Rack = rack; Slot = slot;
+            IP = ip; Rack = rack; Slot = slot;
         }
 
         public bool IsConnected => _tcp != null && _tcp.Connected;
@@ -71,8 +69,7 @@ namespace S7.Net
                     throw new PlcException("COTP connection refused");
 
                 // S7 setup communication: 1 job in flight each way, PDU 960.
-                var resp = Job(new byte[] { 0xF0, 0x00, 0x00, 0x01, 0x00, 0x01, 0x03, 0xC0 }, new byte[0]);
-                MaxPDUSize = resp.Param.Length >= 8 ? (resp.Param[6] << 8) | resp.Param[7] : 240;
+                Job(new byte[] { 0xF0, 0x00, 0x00, 0x01, 0x00, 0x01, 0x03, 0xC0 }, new byte[0]);
             }
             catch (Exception e)
             {
@@ -90,7 +87,7 @@ namespace S7.Net
         }
 
         /// <summary>Reads varCount variables; Byte is the only type the callers use (one byte comes back boxed alone).</summary>
-        public object Read(DataType dataType, int db, int startByteAdr, VarType varType, int varCount, byte bitAdr = 0)
+        public object Read(DataType dataType, int db, int startByteAdr, VarType varType, int varCount)
         {
             if (varType != VarType.Byte)
                 throw new NotSupportedException($"VarType {varType}");
