@@ -8,40 +8,11 @@ namespace MitaBex.HW
 {
     /// <summary>
     /// A PLC reached over the network: digital I/O words, named memory blocks, and a polling thread that reports
-    /// bit and block changes. The memory block and the event delegates are nested, as the PLC classes name them
-    /// IPLC.X or import them with "using static".
+    /// bit and block changes (PLCBase holds the members). The memory block and the event delegates are nested, as
+    /// the PLC classes name them IPLC.X or import them with "using static".
     /// </summary>
     public interface IPLC
     {
-        string Name { get; }
-        PinMap PinMap { get; set; }
-        Settings.SettingObject Setting { get; }
-        bool IsConnected { get; }
-        List<MemoryBlock> MemoryBlocks { get; }
-
-        bool Connect();
-        void Disconnect();
-        void Invalidate();
-
-        uint ReadDI();
-        bool ReadBit(int bit_index);
-        void WriteDO(uint values);
-        void WriteDOBit(int bit_index, bool value);
-        void WriteDOBit(PinInfo pin, bool value);
-        void ReadBlock(MemoryBlock block);
-        void WriteBlock(MemoryBlock block);
-
-        bool Start();
-        void Stop();
-        void Pause();
-        void Resume();
-        void WaitUntilPaused();
-
-        event BitChangedEventHandler BitChangedEvent;
-        event ConnectedEventHandler ConnectedEvent;
-        event DisconnectedEventHandler DisconnectedEvent;
-        event MemoryBlockChangedEventHandler MemoryBlockChangedEvent;
-
         delegate void BitChangedEventHandler(PinInfo pin, bool old_value, bool new_value);
         delegate void ConnectedEventHandler(string info);
         delegate void DisconnectedEventHandler();
