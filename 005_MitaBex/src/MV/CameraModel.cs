@@ -93,7 +93,7 @@ namespace MitaBex.MV
             return new Point2f((float)(P[0] * x + P[2]), (float)(P[1] * y + P[3]));
         }
 
-        Image _mapFor;
+        Size _mapSize;
         float[] _map;
 
         /// <summary>The image as an ideal pinhole camera with the same camera matrix would see it (bilinear).</summary>
@@ -102,7 +102,7 @@ namespace MitaBex.MV
             int w = img.Width, h = img.Height, ch = img.Channels;
             lock (P)
             {
-                if (_map == null || _mapFor == null || _mapFor.Width != w || _mapFor.Height != h)
+                if (_map == null || _mapSize != img.Resolution)
                 {
                     var map = new float[w * h * 2];
                     for (int y = 0; y < h; y++)
@@ -113,7 +113,7 @@ namespace MitaBex.MV
                             map[2 * (y * w + x) + 1] = (float)v;
                         }
                     _map = map;
-                    _mapFor = new Image(w, h, PixelType.Gray8);
+                    _mapSize = img.Resolution;
                 }
             }
             var dst = new Image(w, h, img.PixelFormat);
