@@ -1,6 +1,6 @@
 // Stand-in for SharpGL's OpenGL object (SharpGL is not served here and needs native OpenGL). It draws nothing. It
-// keeps what a caller can read back: the projection and modelview matrix stacks as the calls build them, the
-// viewport, display lists, and the number of vertices drawn in the last frame. Only the calls this code makes exist.
+// keeps what a caller can read back: the projection and modelview matrix stacks as the calls build them, display
+// lists, and the number of vertices drawn in the last frame. Only the calls this code makes exist.
 using System;
 using System.Collections.Generic;
 using SharpGL.Enumerations;
@@ -22,7 +22,6 @@ namespace SharpGL
         public const uint GL_LIGHTING = 0x0B50;
         public const uint GL_COLOR_MATERIAL = 0x0B57;
         public const uint GL_DEPTH_TEST = 0x0B71;
-        public const uint GL_VIEWPORT = 0x0BA2;
         public const uint GL_MODELVIEW_MATRIX = 0x0BA6;
         public const uint GL_PROJECTION_MATRIX = 0x0BA7;
         public const uint GL_BLEND = 0x0BE2;
@@ -45,7 +44,6 @@ namespace SharpGL
         private readonly Stack<double[]> modelview = new Stack<double[]>(new[] { Identity() });
         private readonly Stack<double[]> projection = new Stack<double[]>(new[] { Identity() });
         private Stack<double[]> current;
-        private readonly int[] viewport = new int[4];
 
         /// <summary>
         /// Vertex counts of the display lists that were recorded; the list being recorded and its mode.
@@ -157,24 +155,13 @@ namespace SharpGL
             Translate(-eyex, -eyey, -eyez);
         }
 
-        public void Viewport(int x, int y, int width, int height)
-        {
-            viewport[0] = x;
-            viewport[1] = y;
-            viewport[2] = width;
-            viewport[3] = height;
-        }
+        public void Viewport(int x, int y, int width, int height) { }
 
         /// <summary>
-        /// Reads back the modelview or projection matrix (column-major) or the viewport.
+        /// Reads back the modelview or projection matrix (column-major).
         /// </summary>
         public void GetFloat(uint pname, float[] parameters)
         {
-            if (pname == GL_VIEWPORT)
-            {
-                for (int i = 0; i < 4; i++) parameters[i] = viewport[i];
-                return;
-            }
             var m = (pname == GL_PROJECTION_MATRIX ? projection : modelview).Peek();
             for (int i = 0; i < 16; i++) parameters[i] = (float)m[i];
         }

@@ -1,10 +1,9 @@
 // Stand-in for SharpGL's OpenGLControl (SharpGL is not served here and needs native OpenGL). A UserControl that
 // paints only its background: each frame it raises OpenGLInitialized (once), OpenGLDraw against the stand-in OpenGL
-// object, then GDIDraw with the control's Graphics; Resized follows a size change. Frames come from painting, from
-// DoRender, and with RenderTrigger.TimerBased also FrameRate times a second.
+// object, then GDIDraw with the control's Graphics. Frames come from painting, from DoRender, and with
+// RenderTrigger.TimerBased also FrameRate times a second.
 using System;
 using System.ComponentModel;
-using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -28,11 +27,9 @@ namespace SharpGL
     public class OpenGLControl : UserControl, ISupportInitialize
     {
         private readonly Timer timer = new Timer();
-        private readonly Stopwatch frameClock = new Stopwatch();
         private bool initialized;
         private RenderTrigger renderTrigger = RenderTrigger.Manual;
         private int frameRate = 20;
-        private double fps;
 
         public OpenGLControl()
         {
@@ -47,8 +44,10 @@ namespace SharpGL
         public event EventHandler OpenGLInitialized;
         public event RenderEventHandler OpenGLDraw;
         public event RenderEventHandler GDIDraw;
-        public event EventHandler Resized;
 
+        /// <summary>
+        /// Kept as a setting; no frame rate is drawn.
+        /// </summary>
         public bool DrawFPS { get; set; }
 
         public Version.OpenGLVersion OpenGLVersion { get; set; } = Version.OpenGLVersion.OpenGL2_1;
@@ -106,22 +105,12 @@ namespace SharpGL
             OpenGL.BeginFrame();
             OpenGLDraw?.Invoke(this, new RenderEventArgs(graphics));
             OpenGL.EndFrame();
-            if (frameClock.IsRunning && frameClock.ElapsedTicks > 0) fps = Stopwatch.Frequency / (double)frameClock.ElapsedTicks;
-            frameClock.Restart();
         }
 
         protected override void OnHandleCreated(EventArgs e)
         {
             base.OnHandleCreated(e);
-            OpenGL.Viewport(0, 0, Width, Height);
             UpdateTimer();
-        }
-
-        protected override void OnSizeChanged(EventArgs e)
-        {
-            base.OnSizeChanged(e);
-            OpenGL.Viewport(0, 0, Width, Height);
-            Resized?.Invoke(this, EventArgs.Empty);
         }
 
         protected override void OnPaint(PaintEventArgs e)
@@ -130,9 +119,6 @@ namespace SharpGL
             if (DesignMode) return;
             RenderOpenGL(e.Graphics);
             GDIDraw?.Invoke(this, new RenderEventArgs(e.Graphics));
-            if (DrawFPS)
-                using (var brush = new SolidBrush(Color.Yellow))
-                    e.Graphics.DrawString($"FPS: {fps:F1}", Font, brush, 0, 0);
         }
 
         protected override void Dispose(bool disposing)
