@@ -80,9 +80,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
             var r = new Rectangle(4, 4, Width - 8, Height - 8);
             foreach (var t in Titles.Where(t => !string.IsNullOrEmpty(t.Text)))
             {
-                var font = t.Font ?? Font;
-                int h = TextRenderer.MeasureText(g, t.Text, font).Height;
-                TextRenderer.DrawText(g, t.Text, font, new Rectangle(r.X, r.Y, r.Width, h), t.ForeColor.IsEmpty ? ForeColor : t.ForeColor,
+                int h = TextRenderer.MeasureText(g, t.Text, Font).Height;
+                TextRenderer.DrawText(g, t.Text, Font, new Rectangle(r.X, r.Y, r.Width, h), ForeColor,
                     TextFormatFlags.HorizontalCenter | TextFormatFlags.EndEllipsis);
                 r.Y += h + 2;
                 r.Height -= h + 2;
@@ -110,26 +109,26 @@ namespace System.Windows.Forms.DataVisualization.Charting
             return pal[i % pal.Length];
         }
 
-        /// <summary>Draws the legend on its docking side and returns the space left for the area.</summary>
+        /// <summary>Draws the legend on its docking side (a row on top, a column at the right) and returns the space left for the area.</summary>
         Rectangle DrawLegend(Graphics g, Legend legend, Rectangle r)
         {
             var entries = LegendEntries();
             if (entries.Count == 0) return r;
             var sizes = entries.Select(en => TextRenderer.MeasureText(g, en.text, Font)).ToList();
             int h = sizes.Max(s => s.Height), sw = h;
-            bool row = legend.Docking == Docking.Top || legend.Docking == Docking.Bottom;
+            bool row = legend.Docking == Docking.Top;
             int total = row ? sizes.Sum(s => s.Width + sw + 12) : sizes.Max(s => s.Width) + sw + 12;
             Rectangle box;
             if (row)
             {
                 int x = legend.Alignment == StringAlignment.Far ? r.Right - total : legend.Alignment == StringAlignment.Center ? r.X + (r.Width - total) / 2 : r.X;
-                box = new Rectangle(System.Math.Max(r.X, x), legend.Docking == Docking.Top ? r.Y : r.Bottom - h, total, h);
-                r = legend.Docking == Docking.Top ? new Rectangle(r.X, r.Y + h + 4, r.Width, r.Height - h - 4) : new Rectangle(r.X, r.Y, r.Width, r.Height - h - 4);
+                box = new Rectangle(System.Math.Max(r.X, x), r.Y, total, h);
+                r = new Rectangle(r.X, r.Y + h + 4, r.Width, r.Height - h - 4);
             }
             else
             {
-                box = new Rectangle(legend.Docking == Docking.Left ? r.X : r.Right - total, r.Y, total, h * entries.Count);
-                r = legend.Docking == Docking.Left ? new Rectangle(r.X + total + 4, r.Y, r.Width - total - 4, r.Height) : new Rectangle(r.X, r.Y, r.Width - total - 4, r.Height);
+                box = new Rectangle(r.Right - total, r.Y, total, h * entries.Count);
+                r = new Rectangle(r.X, r.Y, r.Width - total - 4, r.Height);
             }
             int px = box.X, py = box.Y;
             for (int i = 0; i < entries.Count; i++)

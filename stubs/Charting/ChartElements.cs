@@ -20,8 +20,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
     {
         Top,
         Right,
-        Bottom,
-        Left,
     }
 
     public enum LegendSeparatorStyle
@@ -99,16 +97,11 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public LegendSeparatorStyle HeaderSeparator { get; set; }
     }
 
+    /// <summary>Drawn in the chart's ForeColor and Font.</summary>
     public class Title
     {
-        public Title() { }
-        public Title(string text) { Text = text; }
-
         public string Name { get; set; } = "";
         public string Text { get; set; } = "";
-        /// <summary>Empty and null take the chart's ForeColor and Font.</summary>
-        public Color ForeColor { get; set; } = Color.Empty;
-        public Font Font { get; set; }
     }
 
     public class BorderSkin
@@ -151,7 +144,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
     public class Series
     {
-        public Series() { }
         public Series(string name) { Name = name; }
 
         public string Name { get; set; } = "";
@@ -189,8 +181,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
     public class ChartAreaCollection : ChartElementCollection<ChartArea>
     {
         internal Chart Chart;
-
-        public ChartArea this[string name] => this.First(a => a.Name == name);
 
         protected override void InsertItem(int index, ChartArea item)
         {
