@@ -47,8 +47,6 @@ namespace Solvator.Controls.ZeroCode
             else Invalidate();
         }
 
-        public bool GetStatus(string name) => _on.Contains(name);
-
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
