@@ -1,15 +1,13 @@
 using System;
-using System.Drawing;
 using System.Drawing.Imaging;
 using System.Runtime.InteropServices;
-using System.Windows.Forms;
 
 namespace MitaBex.Controls
 {
     /// <summary>
-    /// Puts an enhanced metafile on the clipboard, which the managed Clipboard cannot do on
-    /// Windows. Where the Windows clipboard API is missing (Mono on Linux), the metafile goes on
-    /// the clipboard as a bitmap instead.
+    /// Puts an enhanced metafile on the clipboard, which the managed Clipboard cannot do, through
+    /// the Windows clipboard API (under Mono a saved metafile cannot even be loaded, so GraphView's
+    /// copy stops before this).
     /// </summary>
     public static class ClipboardMetafileHelper
     {
@@ -27,13 +25,6 @@ namespace MitaBex.Controls
         /// </summary>
         public static bool PutEnhMetafileOnClipboard(IntPtr hWnd, Metafile mf)
         {
-            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
-            {
-                using (mf)
-                using (var bmp = new Bitmap(mf))
-                    Clipboard.SetImage(bmp);
-                return true;
-            }
             bool result = false;
             IntPtr hEMF = mf.GetHenhmetafile();
             if (!hEMF.Equals(IntPtr.Zero))
