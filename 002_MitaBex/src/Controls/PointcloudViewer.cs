@@ -1077,12 +1077,13 @@ namespace MitaBex.Controls
 
         /// <summary>
         /// Named poses of the parts of a shown model (a robot's BASE, J1.., TOOL), set as it moves.
+        /// Nothing loads such part models, so the poses are only kept.
         /// </summary>
         public class SceneGraph
         {
-            public Dictionary<string, Matrix44d> Matrices { get; } = new Dictionary<string, Matrix44d>();
+            readonly Dictionary<string, Matrix44d> _matrices = new Dictionary<string, Matrix44d>();
 
-            public void SetMatrix(string name, Matrix44d matrix) => Matrices[name] = matrix;
+            public void SetMatrix(string name, Matrix44d matrix) => _matrices[name] = matrix;
         }
 
         [Browsable(false)]
