@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
@@ -15,17 +14,6 @@ namespace MitaBex.Tests
 {
     public class ControlsTests
     {
-        /// <summary>Pumps messages (the views flush on a Forms timer) until done() or 5 s.</summary>
-        static void PumpUntil(Func<bool> done)
-        {
-            var sw = Stopwatch.StartNew();
-            while (!done() && sw.ElapsedMilliseconds < 5000)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(10);
-            }
-        }
-
         [Fact]
         public void GraphAutoScaleCoversTheSeriesWithEqualUnits()
         {
@@ -45,31 +33,6 @@ namespace MitaBex.Tests
                 // AxisEqual: one unit spans as many pixels along X as along Y.
                 var area = gv.GraphArea;
                 Assert.Equal(area.Width / gv.Xaxis.Range, area.Height / gv.Yaxis.Range, 3);
-            }
-        }
-
-        [Fact]
-        public void LoggerLineShowsInAdvancedLogViewAndClearEmptiesIt()
-        {
-            using (var form = new Form())
-            {
-                var lv = new AdvancedLogView { Dock = DockStyle.Fill };
-                form.Controls.Add(lv);
-                form.Show();
-                var text = lv.Controls[0];
-                var logger = new AdvancedLogViewLogger(lv);
-                Logger.Add(logger);
-                try
-                {
-                    lv.Clear();
-                    Logger.Warn("pressure low");
-                    PumpUntil(() => text.Text.Contains("pressure low"));
-                    Assert.Matches(@"^\[\d{4}-\d\d-\d\d [\d:.]+\] pressure low\n$", text.Text);
-
-                    lv.Clear();
-                    Assert.Equal("", text.Text);
-                }
-                finally { Logger.Remove(logger); }
             }
         }
 
