@@ -46,7 +46,5 @@ namespace MitaBex.HW.PLC
             if (bit) BitNumber = int.Parse(m.Groups[4].Value);
             VarType = bit ? VarType.Bit : size == "B" ? VarType.Byte : size == "W" ? VarType.Word : VarType.DWord;
         }
-
-        public override string ToString() => $"{DataType} DB{DbNumber} byte {StartByte} bit {BitNumber} ({VarType})";
     }
 }
