@@ -1,5 +1,8 @@
 using MitaBex;
 using MitaBex.HW;
+using MitaBex.HW.Dialogs;
+using System.Linq;
+using System.Windows.Forms;
 using Xunit;
 
 namespace MitaBexHW.Tests
@@ -22,8 +25,18 @@ namespace MitaBexHW.Tests
             Assert.Null(map[PinFunc.DO, 1]);
             Assert.Equal(new object[] { 3, "READY" }, map.GetDispPinTable(PinFunc.DI).Rows[1].ItemArray);
 
-            // As the pin map editor hands a map back, and as settings store it.
-            var copy = JsonUtils.Read<PinMap>(JsonUtils.ToJson(map));
+            // Edited in the settings grid's pin map editor (a description changed, OK), then stored as settings store it.
+            var answer = new Timer { Interval = 100 };
+            answer.Tick += (s, e) =>
+            {
+                var f = Application.OpenForms.OfType<FormPinMapEditor>().FirstOrDefault();
+                if (f == null || !f.Visible) return;
+                answer.Stop();
+                ((DataGridView)f.Controls.Find("grid", true)[0]).Rows[2].Cells[3].Value = "ready to start";
+                ((Button)f.Controls.Find("btOK", true)[0]).PerformClick();
+            };
+            answer.Start();
+            var copy = (PinMap)new PinMapEditor().EditValue(null, null, map);
             var json = new Json();
             copy.Write(json);
             var back = new PinMap();
@@ -32,6 +45,7 @@ namespace MitaBexHW.Tests
             Assert.Equal(3, back.Pins.Count);
             Assert.Equal(PinFunc.Output, back["DONE"].Function);
             Assert.Equal("start request", back[PinFunc.DI, Signal.START].Text);
+            Assert.Equal("ready to start", back[PinFunc.DI, 3].Text);
             back.Sort();
             Assert.Equal(new[] { "START", "READY", "DONE" }, back.Pins.ConvertAll(p => p.Name).ToArray());
         }
