@@ -8,7 +8,7 @@ namespace MitaBex.MV
     /// the rotation nearest to a matrix (Horn's quaternion method), rigid transforms as
     /// Matrix44d, and a Levenberg-Marquardt loop.
     /// </summary>
-    internal static class Geom
+    public static class Geom
     {
         /// <summary>Rotation of the rotation vector r (axis · angle in radians), Rodrigues' formula (first order near 0).</summary>
         public static double[] VecToRot(double r0, double r1, double r2)

@@ -121,8 +121,8 @@ namespace MitaBex.App.Tools
         /// <summary>
         /// A X B = A' X B' for every two stations: the relative motions give A X = X B (Park and
         /// Martin). The rotation of X turns each motion's axis in the scanner frame onto its axis
-        /// in the flange frame (least squares, as the orthogonal factor of the correlation
-        /// matrix); the translation then follows from (Ra - I) t = R tb - ta by least squares.
+        /// in the flange frame (least squares: the rotation nearest to the correlation matrix);
+        /// the translation then follows from (Ra - I) t = R tb - ta by least squares.
         /// Needs rotations about at least two different axes.
         /// </summary>
         static Matrix44d HandEyeCalib(IList<Matrix44d> A, IList<Matrix44d> B)
@@ -149,16 +149,7 @@ namespace MitaBex.App.Tools
             if (System.Math.Abs(Det(M)) < 1e-9 * System.Math.Pow(pairs.Sum(p => p.Item1.Length * p.Item2.Length), 3))
                 throw new Exception("The stations turn the robot about fewer than two axes.");
 
-            // Orthogonal factor of M by Newton's iteration R = (R + R^-T) / 2.
-            var R = M;
-            for (int it = 0; it < 100; it++)
-            {
-                var Rit = R.Inv().Transpose();
-                var next = new Matrix33d { x = R.x.Select((v, k) => (v + Rit.x[k]) / 2).ToArray() };
-                double d = next.x.Select((v, k) => System.Math.Abs(v - R.x[k])).Max();
-                R = next;
-                if (d < 1e-14) break;
-            }
+            var R = new Matrix33d { x = MV.Geom.NearestRotation(M.x) };
 
             var N = new Matrix33d { x = new double[9] };
             var rhs = new Vector3d();
