@@ -7,8 +7,8 @@
 //   get_info model|serial|cam_serial|name
 //   set_info model solnerio-3du|solnerio-3dm     set_info serial|cam_serial|name <value>
 //   sys_cmd <shell command>           (not run; "systemctl start ssh" and "pkill lc4500_server" change the state)
-// The stored info lives in memory, or in a file of key=value lines when one is named (written back on set_info).
-// Start: mono stubs/ScannerHeadStandIn/bin/Debug/ScannerHeadStandIn.exe [port=12345] [info file]; stop by closing stdin.
+// The stored info lives in memory.
+// Start: mono stubs/ScannerHeadStandIn/bin/Debug/ScannerHeadStandIn.exe [port=12345]; stop by closing stdin.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -26,7 +26,6 @@ namespace ScannerHeadStandIn
         static readonly string[] Models = { "solnerio-3du", "solnerio-3dm" };
 
         TcpListener _listener;
-        readonly string _infoFile;
         readonly object _sync = new object();
 
         public int Port { get; private set; }
@@ -39,19 +38,10 @@ namespace ScannerHeadStandIn
         public int SequenceCount { get; private set; }
         public bool SshEnabled { get; private set; }
         public bool ProjectorServerRunning { get; private set; } = true;
-        /// <summary>Every command received, in order.</summary>
-        public List<string> Commands { get; } = new List<string>();
 
-        public ScannerHead(int port = 12345, string infoFile = null)
+        public ScannerHead(int port = 12345)
         {
             Port = port;
-            _infoFile = infoFile;
-            if (infoFile != null && File.Exists(infoFile))
-                foreach (var line in File.ReadAllLines(infoFile))
-                {
-                    int eq = line.IndexOf('=');
-                    if (eq > 0 && Info.ContainsKey(line.Substring(0, eq).Trim())) Info[line.Substring(0, eq).Trim()] = line.Substring(eq + 1).Trim();
-                }
         }
 
         public void Start()
@@ -96,7 +86,6 @@ namespace ScannerHeadStandIn
             if (w.Length == 0) return "ERROR empty command";
             lock (_sync)
             {
-                Commands.Add(line);
                 if (w[0] != "keep_alive") Console.WriteLine("[> " + line);
                 switch (w[0])
                 {
@@ -127,7 +116,6 @@ namespace ScannerHeadStandIn
                         string value = line.Substring(line.IndexOf(w[1], "set_info".Length) + w[1].Length).Trim();
                         if (w[1] == "model" && !Models.Contains(value)) return "ERROR unknown model " + value;
                         Info[w[1]] = value;
-                        if (_infoFile != null) File.WriteAllLines(_infoFile, Info.Select(kv => kv.Key + "=" + kv.Value));
                         return "OK";
                     case "sys_cmd":
                         string cmd = line.Substring("sys_cmd".Length).Trim();
@@ -154,7 +142,7 @@ namespace ScannerHeadStandIn
 
         static int Main(string[] args)
         {
-            var head = new ScannerHead(args.Length > 0 ? int.Parse(args[0]) : 12345, args.Length > 1 ? args[1] : null);
+            var head = new ScannerHead(args.Length > 0 ? int.Parse(args[0]) : 12345);
             head.Start();
             Console.WriteLine($"Scanner head: listening on 127.0.0.1:{head.Port}");
             while (Console.ReadLine() != null) { }
