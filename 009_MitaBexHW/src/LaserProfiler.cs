@@ -186,7 +186,6 @@ namespace MitaBex.HW
             {
                 Camera = new CameraDevice(CameraType.Basler);
                 Camera.Connect(CameraInfo);
-                Camera.Read(device["Camera"]);
             }
 
             PostConnect_();
