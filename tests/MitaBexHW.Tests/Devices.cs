@@ -41,16 +41,6 @@ namespace MitaBexHW.Tests
             }
         }
 
-        public void Ply(string file, params float[][] points)
-        {
-            Directory.CreateDirectory(Path.GetDirectoryName(file));
-            using (var w = new StreamWriter(file))
-            {
-                w.Write($"ply\nformat ascii 1.0\nelement vertex {points.Length}\nproperty float x\nproperty float y\nproperty float z\nend_header\n");
-                foreach (var p in points) w.Write(FormattableString.Invariant($"{p[0]} {p[1]} {p[2]}\n"));
-            }
-        }
-
         public void Dispose()
         {
             try { Directory.Delete(Root, true); } catch { }
