@@ -1,15 +1,11 @@
 using Automation.BDaq;
-using LightStandIn;
 using MitaBex.HW;
-using MitaBex.HW.LightController;
-using System;
-using RobotStandIns;
 using System.Threading;
 using Xunit;
 
 namespace MitaBexHW.Tests
 {
-    public class DaqLightTests
+    public class DaqTests
     {
         [Fact]
         public void AdvantechDaqReadsWritesAndPolls()
@@ -42,29 +38,6 @@ namespace MitaBexHW.Tests
             Assert.True(seen.Wait(2000), "DIOPinStateChanged");
             daq.Stop();
             daq.Disconnect();
-        }
-
-        [Fact]
-        public void NoatechSendsChannelCommands()
-        {
-            using (var pty = new PtyPair())
-            using (var standIn = new NoatechStandIn())
-            {
-                standIn.Start(pty.Device2);
-                var lc = new NoatechLightController();
-                // The controller opens the pty itself (tests/run.sh preloads stubs/PtySerial into Mono).
-                ((NoatechLightController.MySetting)lc.Setting).PortName.Value = pty.Device1;
-                Assert.True(lc.Connect());
-
-                lc.SetEnable(1, true);
-                lc.SetValue(2, 50);
-                lc.SetValue(0, 130);
-                for (int i = 0; i < 50 && standIn.Commands.Count < 3; i++) Thread.Sleep(50);
-                Assert.Equal(new[] { "CCH11", "WCH2127", "WCH0255" }, standIn.Commands.ToArray());
-                Assert.True(standIn.Enabled[1]);
-                lc.Disconnect();
-                Assert.False(lc.Connected);
-            }
         }
     }
 }
