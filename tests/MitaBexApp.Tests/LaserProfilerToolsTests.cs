@@ -124,7 +124,7 @@ namespace MitaBexApp.Tests
                 Ui.Click(form, "btFindLine_Click");
                 graph.CurrentROI = Around(lz, Tools, -12, 16);
                 Ui.Click(form, "bt_FindGap_Click");
-                log.Lines.Clear();
+                log.Clear();
                 Assert.True(DeviceScenes.Pump(() => log.Lines.Any(l => l.Contains(" d= ")) && log.Lines.Any(l => l.Contains("=> Dist="))));
                 Assert.Equal(InProfile(lz, -50, 5).Y - InProfile(lz, -50, 0).Y, Number(log.Lines.First(l => l.Contains(" d= ")), " d= "), 0.15);
                 Assert.Equal(4, Number(log.Lines.First(l => l.Contains("=> Dist=")), "=> Dist="), 0.4);

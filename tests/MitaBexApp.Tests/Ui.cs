@@ -70,12 +70,16 @@ namespace MitaBexApp.Tests
     /// <summary>Keeps the lines the program logs while it is registered.</summary>
     class LogCatcher : ILogger, IDisposable
     {
-        public readonly List<string> Lines = new List<string>();
+        readonly List<string> _lines = new List<string>();
+        /// <summary>A copy of the lines so far (the program may log from its threads meanwhile).</summary>
+        public List<string> Lines { get { lock (_lines) return new List<string>(_lines); } }
         public bool ShowDateTime { get; set; }
 
         public LogCatcher() { Logger.Add(this); }
 
-        public void Log(LogLevel level, string timestr, string msg) { lock (Lines) Lines.Add(level + " " + msg); }
+        public void Log(LogLevel level, string timestr, string msg) { lock (_lines) _lines.Add(level + " " + msg); }
+
+        public void Clear() { lock (_lines) _lines.Clear(); }
 
         public void Dispose() => Logger.Remove(this);
     }
