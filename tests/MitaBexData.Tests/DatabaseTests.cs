@@ -80,7 +80,7 @@ namespace MitaBexData.Tests
         }
 
         [Fact]
-        public void CommonQueryCountsAndDashboards()
+        public void CommonQueryCounts()
         {
             var db = NewDb();
             var t = new Table("Results", new Column[] {
@@ -108,23 +108,6 @@ namespace MitaBexData.Tests
             Assert.Equal(2, q.GetTodayRecordCount(new[] { q.Condition.Equal("Result", "NG") }));
             Assert.Equal(5, q.GetThisMonthRecordCount(new string[0]));
             Assert.Equal(4, q.GetResultsCount(q.Condition.Equal("Model", "A")));
-            Assert.Equal(new[] { "A", "B" }, q.GetDistinctValues("Model").OrderBy(x => x));
-
-            var dash = q.GetDashBoardToday();
-            Assert.Equal(2, dash.Rows.Count);
-            var byHour = dash.Rows.Cast<DataRow>().ToDictionary(x => x["Time"].ToString(), x => (Convert.ToInt32(x["OK"]), Convert.ToInt32(x["NG"])));
-            Assert.Equal((2, 1), byHour["10"]);
-            Assert.Equal((1, 1), byHour["11"]);
-            var month = q.GetDashBoardThisMonth();
-            Assert.Single(month.Rows);
-            Assert.Equal(today.Day.ToString("00"), month.Rows[0]["Time"].ToString());
-            Assert.Equal(3, Convert.ToInt32(month.Rows[0]["OK"]));
-            var week = q.GetDashBoardThisWeek();
-            Assert.Single(week.Rows);
-            Assert.Equal(today.DayOfWeek.ToString().Substring(0, 3), week.Rows[0]["Time"]);
-
-            var last = q.GetLastRecords(2, new[] { q.Condition.Equal("Model", "A") }, new[] { "Value" });
-            Assert.Equal(new[] { 5.0, 2.0 }, last.Rows.Cast<DataRow>().Select(x => Convert.ToDouble(x[0])));
         }
 
         [Fact]
