@@ -1,7 +1,9 @@
 using System;
 using System.Data;
+using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Abeo.Controls;
 using Abeo.Controls.DataVisualization;
@@ -80,6 +82,43 @@ namespace MitaBexData.Tests
                 Assert.Equal("ErrorDistribution(A.Gap @ 100 Samples)", chart.Titles[0].Text);
                 Assert.Equal(5, chart.Series["Gap"].Points.Count);
                 Assert.Equal(5, chart.Series["Gap-dist"].Points.Count);
+            }
+        }
+
+        static void Mouse(Control c, string handler, MouseButtons button, Point p) =>
+            typeof(Control).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { new MouseEventArgs(button, 1, p.X, p.Y, 0) });
+
+        [Fact]
+        public void DatePickerReturnsTheRangeDraggedOnTheCalendar()
+        {
+            using (var dlg = new DialogDatePicker())
+            {
+                DateTime from = default(DateTime), to = default(DateTime);
+                var timer = new Timer { Interval = 50 };
+                timer.Tick += (s, e) =>
+                {
+                    if (!dlg.Visible) return;
+                    timer.Stop();
+                    try
+                    {
+                        var cal = dlg.Controls.OfType<MonthCalendar>().Single();
+                        // a day of the first month and one a row down and a few columns on
+                        var a = Enumerable.Range(0, 200).Select(y => new Point(40, y)).First(p => cal.HitTest(p).HitArea == MonthCalendar.HitArea.Date);
+                        var b = new Point(a.X + 60, a.Y + 25);
+                        from = cal.HitTest(a).Time;
+                        to = cal.HitTest(b).Time;
+                        Mouse(cal, "OnMouseDown", MouseButtons.Left, a);
+                        Mouse(cal, "OnMouseMove", MouseButtons.Left, b);
+                        Mouse(cal, "OnMouseUp", MouseButtons.Left, b);
+                        dlg.Controls.OfType<Solvator.Controls.ZeroCode.PanelDialogResultButtons>().Single().Controls.OfType<Button>().Single(x => x.Text == "OK").PerformClick();
+                    }
+                    catch (Exception) { dlg.DialogResult = DialogResult.Abort; }   // fails the test instead of leaving it open
+                };
+                timer.Start();
+                Assert.Equal(DialogResult.OK, dlg.ShowDialog());
+                Assert.True(to > from.AddDays(7));
+                Assert.Equal(from, dlg.StartDate);
+                Assert.Equal(to, dlg.EndDate);
             }
         }
     }
