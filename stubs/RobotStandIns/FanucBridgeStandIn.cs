@@ -17,7 +17,6 @@ namespace RobotStandIns
     {
         public class Session
         {
-            public string Name;
             public bool Connected;
             public string RobotAddress;
             public readonly List<string> Entries = new List<string>();
@@ -83,7 +82,7 @@ namespace RobotStandIns
             if (w.Length == 0) return "ERROR empty command";
             switch (w[0])
             {
-                case "SET_NAME": s.Name = w[1]; return "OK";
+                case "SET_NAME": return "OK";
                 case "ADD_ENTRY":
                     if (w.Length < 2 || !EntryArgs.TryGetValue(w[1], out int count) || w.Length != count + 2)
                         return "ERROR invalid entry";

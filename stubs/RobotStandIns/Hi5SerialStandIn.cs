@@ -1,8 +1,8 @@
 // Stand-in for a Hyundai Hi5 controller's robot program on a serial line, as the Hi5 class talks
 // to it: every value arrives as text ended by a 0x00 byte, replies are lines ended by LF.
 // Codes: 1 pose string follows ("(x,y,z,rx,ry,rz,&H0000)R" or "...)A"), 2 move to it, 3 exit the
-// program, 4/5 read/write V% (int), 6/7 read/write V! (float), 8/9 P, 10/11 LP, 12/13 R,
-// 14/15 LR (pose strings), 16 current pose. A read answers an "ACK <code>" line, takes the index,
+// program (nothing to do here), 4/5 read/write V% (int), 6/7 read/write V! (float), 8/9 P,
+// 10/11 LP, 12/13 R, 14/15 LR (pose strings), 16 current pose. A read answers an "ACK <code>" line, takes the index,
 // then answers the value line (16 needs no index).
 using System;
 using System.Collections.Generic;
@@ -23,7 +23,6 @@ namespace RobotStandIns
 
         public string CurrentPose = "(0.000,0.000,0.000,0.000,0.000,0.000,&H0000)R";
         public string TargetPose;
-        public bool Exited;
         public readonly Dictionary<int, int> IntVars = new Dictionary<int, int>();
         public readonly Dictionary<int, float> FloatVars = new Dictionary<int, float>();
         /// <summary>Pose variables by kind ("P", "LP", "R", "LR") and index.</summary>
@@ -93,7 +92,6 @@ namespace RobotStandIns
             {
                 case 1: TargetPose = ReadToken(); break;
                 case 2: if (TargetPose != null) CurrentPose = TargetPose; break;
-                case 3: Exited = true; break;
                 case 16: Reply("ACK 16"); Reply(CurrentPose); break;
                 default:
                     if (code < 4 || code > 15) break;
