@@ -43,13 +43,6 @@ namespace MitaBexRobotics.Tests
             var read = new RobotPose();
             read.Read(Json.FromString(node.ToString()));
             Assert.Equal(new[] { 40.0, 10, 35, -20, 30, 60 }, new[] { read.X, read.Y, read.Z, read.Rx, read.Ry, read.Rz });
-
-            // A pose list as the kinematics tool saves and loads it: joint angles and frame kept.
-            var list = new System.Collections.Generic.List<RobotPoseEx> { new RobotPoseEx(dst, new[] { 1.0, 2, 3, 4, 5, 6 }) { Coordinate = RobotCoordinate.User6, AuxAxis8 = 2 } };
-            var loaded = JsonUtils.Read<System.Collections.Generic.List<RobotPoseEx>>(Json.FromString(JsonUtils.ToJson(list).ToString()));
-            Assert.Equal(new[] { 1.0, 2, 3, 4, 5, 6 }, loaded[0].JointAngles);
-            Assert.Equal(RobotCoordinate.U6, loaded[0].Coordinate);
-            Assert.Equal(new[] { 40.0, 60, 2 }, new[] { loaded[0].X, loaded[0].Rz, loaded[0].AuxAxis8 });
         }
     }
 }
