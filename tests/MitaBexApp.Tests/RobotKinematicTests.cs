@@ -82,5 +82,36 @@ namespace MitaBexApp.Tests
                 Assert.Equal("END", lines.Last());
             }
         }
+
+        [Fact]
+        public void RobotKinematicCalibratesALinkFromTheToolPosesItGenerates()
+        {
+            var poses = Path.Combine(Ui.TempDir(), "calib_poses.json");
+            using (var form = new FormRobotKinematic())
+            {
+                form.Show();
+                var q = new double[] { 10, 20, -30, 40, 50, 60 };
+                for (int i = 0; i < 6; i++) Ui.Get<TextBox>(form, "tb_J" + i).Text = q[i].ToString("F6");
+                Ui.Click(form, "bt_Fkine_Click");
+
+                // poses turned about the tool point, with the setting dialog's steps, saved as a pose list
+                DeviceScenes.Answer<Form_GenRobotCalib_Setting>(d => d.DialogResult = DialogResult.OK);
+                Ui.Click(form, "bt_GenCalibProg_Click");
+                Assert.Equal(13, Ui.Get<Abeo.Controls.Common.ObjectListBox>(form, "objlist_Poses").GetObjectList_<RobotPoseEx>().Count);
+                Ui.WithFile(poses, () => Ui.Click(form, "bt_SavePoses_Click"));
+
+                // the second link made 10 mm too long in the DH table, then its A calibrated back from those poses
+                Ui.Get<TabControl>(form, "tabControl1").SelectedTab = Ui.Get<TabPage>(form, "tabModel");
+                var dh = Ui.Get<DataGridView>(form, "dgv_DH");
+                double a = Ui.Get<RobotModel>(form, "_robot")[1].A;
+                dh.Rows[1].Cells[1].Value = a + 10;
+                Ui.Click(form, "bt_MakeRobot_Click");
+                Ui.WithFile(poses, () => Ui.Click(form, "bt_LoadToolCalibPoses_Click"));
+                dh.ClearSelection();
+                dh.Rows[1].Cells[1].Selected = true;
+                Ui.Click(form, "bt_CALIB_ROBOT_Click");
+                Assert.InRange(Ui.Get<RobotModel>(form, "_robot")[1].A, a - 0.01, a + 0.01);
+            }
+        }
     }
 }
