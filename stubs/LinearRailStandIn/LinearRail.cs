@@ -24,10 +24,8 @@ namespace LinearRailStandIn
         readonly object _sync = new object();
         readonly Stopwatch _clock = new Stopwatch();
         long _moveUs;
-        int _dir;
+        int _dir, _stepDelayUs = 30;
 
-        public bool Enabled { get; private set; }
-        public int StepDelayUs { get; private set; } = 30;
         /// <summary>Steps from the start, at the end of the last move begun (the carriage gets there as it runs).</summary>
         public long Position { get; private set; }
         /// <summary>Every line received, in order.</summary>
@@ -83,16 +81,15 @@ namespace LinearRailStandIn
                     case "is_motor_running":
                         return Running ? "yes" : "no";
                     case "set_motor_en _":
-                        Enabled = v != 0;
                         return null;
                     case "set_motor_dir _":
                         _dir = (int)v;
                         return null;
                     case "set_motor_step_delay _":
-                        StepDelayUs = (int)v;
+                        _stepDelayUs = (int)v;
                         return null;
                     case "motor_move _":
-                        _moveUs = v * StepDelayUs;
+                        _moveUs = v * _stepDelayUs;
                         Position += _dir == 0 ? v : -v;
                         _clock.Restart();
                         return null;
