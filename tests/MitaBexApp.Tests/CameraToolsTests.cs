@@ -69,15 +69,6 @@ namespace MitaBexApp.Tests
             }
         }
 
-        static bool SameImage(Image a, Image b)
-        {
-            if (a.Width != b.Width || a.Height != b.Height) return false;
-            var pa = a.ToGray().GetBytePixelAccessor();
-            var pb = b.ToGray().GetBytePixelAccessor();
-            for (int i = 0; i < pa.Size; i += 97) if (pa[i] != pb[i]) return false;
-            return true;
-        }
-
         [Fact]
         public void CameraCalibTakesBoardSamplesCalibratesAndSavesTheModelToLoadBack()
         {
@@ -105,7 +96,7 @@ namespace MitaBexApp.Tests
                     VisionSdk.SdkCamera.SetScene("CAM2", i);
                     object sample() => Ui.Get<object>(form, "_crrSample");
                     Image raw() => (Image)sample()?.GetType().GetProperty("RawImg").GetValue(sample());
-                    Assert.True(DeviceScenes.Pump(() => raw() != null && SameImage(raw(), views[i])), "view " + i);
+                    Assert.True(DeviceScenes.Pump(() => DeviceScenes.SameImage(raw(), views[i])), "view " + i);
                     DeviceScenes.AddItem(list);
                 }
                 Assert.Equal(6, list.Count);

@@ -232,8 +232,17 @@ namespace MitaBexApp.Tests
         }
 
         /// <summary>Presses the add button of an object list (a new item of its type, then ItemAddedEvent).</summary>
-        public static void AddItem(Abeo.Controls.Common.ObjectListControl list) =>
-            ((Button)typeof(Abeo.Controls.Common.ObjectListControl).GetField("_btAdd", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(list)).PerformClick();
+        public static void AddItem(Abeo.Controls.Common.ObjectListControl list) => Ui.Get<Button>(list, "_btAdd").PerformClick();
+
+        /// <summary>Whether a (null: no image yet) shows the same grey levels as b, sampled every 97 pixels.</summary>
+        public static bool SameImage(Image a, Image b)
+        {
+            if (a == null || a.Width != b.Width || a.Height != b.Height) return false;
+            var pa = a.ToGray().GetBytePixelAccessor();
+            var pb = b.ToGray().GetBytePixelAccessor();
+            for (int i = 0; i < pa.Size; i += 97) if (pa[i] != pb[i]) return false;
+            return true;
+        }
 
         /// <summary>Runs action with the modifier key (Shift or Control) held, as Control.ModifierKeys reads it under Mono's X11 driver.</summary>
         public static void WithModifier(Keys key, Action action)

@@ -29,16 +29,6 @@ namespace MitaBexApp.Tests
         static double Tools(double x) =>
             x < -30 ? 0 : x < 0 ? 5 : x < 4 ? double.NaN : x < 30 ? 2 : System.Math.Abs(x - 55) < 10 ? System.Math.Sqrt(100 - (x - 55) * (x - 55)) : 0;
 
-        static bool Same(Image a, string file)
-        {
-            var b = Image.FromFile(file).ToGray();
-            if (a == null || a.Width != b.Width) return false;
-            var pa = a.ToGray().GetBytePixelAccessor();
-            var pb = b.GetBytePixelAccessor();
-            for (int i = 0; i < pa.Size; i += 101) if (pa[i] != pb[i]) return false;
-            return true;
-        }
-
         static void Settings(Action change) => DeviceScenes.Answer<FormObjectProperty>(d => { change(); Ui.Click(d, "button1_Click"); });
 
         /// <summary>Where the profiler puts the point of the sheet at camera x and height h (profile X, Y in mm).</summary>
@@ -88,8 +78,8 @@ namespace MitaBexApp.Tests
                 for (int i = 0; i < 6; i++)
                 {
                     SdkCamera.SetScene("LZ1", i);
-                    var scene = Path.Combine(root, "cameras", "LZ1", $"a{i}.png");
-                    Assert.True(DeviceScenes.Pump(() => Same(Ui.Get<LaserProfiler.CalibSample>(form, "_crrCalibSample")?.CalibImage, scene)), "sample " + i);
+                    var scene = Image.FromFile(Path.Combine(root, "cameras", "LZ1", $"a{i}.png"));
+                    Assert.True(DeviceScenes.Pump(() => DeviceScenes.SameImage(Ui.Get<LaserProfiler.CalibSample>(form, "_crrCalibSample")?.CalibImage, scene)), "sample " + i);
                     DeviceScenes.AddItem(samples);
                 }
                 Assert.Equal(6, samples.GetObjectList<LaserProfiler.CalibSample>().Count);

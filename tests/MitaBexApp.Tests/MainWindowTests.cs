@@ -15,12 +15,6 @@ namespace MitaBexApp.Tests
 {
     public class MainWindowTests
     {
-        static void Wait(int ms)
-        {
-            var end = DateTime.Now.AddMilliseconds(ms);
-            while (DateTime.Now < end) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
-        }
-
         static void Menu(FormMain form, string item) => Ui.Get<ToolStripMenuItem>(form, item + "ToolStripMenuItem").PerformClick();
 
         [Fact]
@@ -35,11 +29,11 @@ namespace MitaBexApp.Tests
                 Assert.Equal(DockState.DockBottom, log.DockState);
 
                 Logger.Info("to be cleared");
-                Wait(300);
+                DeviceScenes.Pump(() => false, 300);
                 var text = Ui.Get<FastColoredTextBox>(Ui.Get<Control>(log, "lv"), "fctb");
                 Assert.Contains("to be cleared", text.Text);
                 Menu(form, "clearLog");
-                Wait(300);
+                DeviceScenes.Pump(() => false, 300);
                 Assert.DoesNotContain("to be cleared", text.Text);
 
                 log.Close();
@@ -135,7 +129,7 @@ namespace MitaBexApp.Tests
                     };
                     timer.Start();
                     Menu(form, item);
-                    Wait(200);
+                    DeviceScenes.Pump(() => false, 200);
                     timer.Stop();
                     Assert.True(dialog || panel.Documents.Count() > docs || Application.OpenForms.Count > forms, item + " opened nothing");
                 }

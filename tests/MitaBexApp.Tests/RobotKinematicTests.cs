@@ -48,12 +48,11 @@ namespace MitaBexApp.Tests
                 // pose list: two poses added, saved, cleared and loaded back
                 Ui.Get<TabControl>(form, "tabControl1").SelectedTab = Ui.Get<TabPage>(form, "tabPoses");
                 var list = Ui.Get<Abeo.Controls.Common.ObjectListBox>(form, "objlist_Poses");
-                var add = Ui.Get<Button>(list, "_btAdd");
-                add.PerformClick();
+                DeviceScenes.AddItem(list);
                 var first = Values(jnts);
                 jnts[0].Text = "-15.000000";
                 Ui.Click(form, "bt_Fkine_Click");
-                add.PerformClick();
+                DeviceScenes.AddItem(list);
                 Assert.Equal(-15, list.GetObjectList_<RobotPoseEx>()[1].JointAngles[0]);
                 var poses = Path.Combine(dir, "poses.json");
                 Ui.WithFile(poses, () => Ui.Click(form, "bt_SavePoses_Click"));

@@ -35,19 +35,6 @@ namespace MitaBexApp.Tests
             return port;
         }
 
-        /// <summary>Waits (pumping the window messages) until condition holds without throwing.</summary>
-        static void WaitFor(Func<bool> condition, int timeoutMs = 10000)
-        {
-            var end = DateTime.Now.AddMilliseconds(timeoutMs);
-            while (true)
-            {
-                try { if (condition()) return; } catch (Exception) { }
-                if (DateTime.Now > end) throw new TimeoutException();
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-        }
-
         [Fact]
         public void CalibrationToolFindsTheScannerInTheFlangeFromStationsAndSavesIt()
         {
@@ -85,7 +72,8 @@ namespace MitaBexApp.Tests
                 form.StartServer(port);
                 robot.Start();
                 robot.Posx = new double[] { 400, -120.5, 650, 90, 170, -45 };
-                WaitFor(() => form.ReadPose() != null);
+                // the pose cannot be read until the robot has connected
+                Assert.True(DeviceScenes.Pump(() => { try { return form.ReadPose() != null; } catch (Exception) { return false; } }));
                 form.AddCurrentPose();
                 var path = TempFile("poses.json");
                 form.SavePoses(path);
@@ -218,7 +206,7 @@ namespace MitaBexApp.Tests
                 light.Start(pty.Device2);
                 Assert.True(form.Connect(pty.Device1));
                 form.SetChannel(1, true, 50);
-                WaitFor(() => light.Commands.Count == 2);
+                Assert.True(DeviceScenes.Pump(() => light.Commands.Count == 2));
                 Assert.Equal(new[] { "CCH11", "WCH1127" }, light.Commands);
             }
         }
@@ -236,7 +224,7 @@ namespace MitaBexApp.Tests
                 form.Open(pty.Device1, 9600);
                 form.SendLine("hello 42");
                 string got = "";
-                WaitFor(() => (got += form.ReadReceived()).EndsWith("\n"));
+                Assert.True(DeviceScenes.Pump(() => (got += form.ReadReceived()).EndsWith("\n")));
                 Assert.Equal("hello 42\n", got);
                 form.ClosePort();
             }
