@@ -1262,7 +1262,7 @@ namespace MitaBex.App.Tools
         {
             try
             {
-                // The saved cloud is the last one built for display, which holds all scan points
+                // The saved cloud is the last one built, which holds all scan points
                 // or, in live mode, only the latest profile.
                 if (_crr_cloud == null) return;
                 var path = DialogUtils.ShowSavePlyFileDialog();
