@@ -133,6 +133,10 @@ namespace MitaBexApp.Tests
                     timer.Stop();
                     Assert.True(dialog || panel.Documents.Count() > docs || Application.OpenForms.Count > forms, item + " opened nothing");
                 }
+                // the Doosan robot controller has no menu item, only its button on the Doosan toolbar
+                int before = panel.Documents.Count();
+                Ui.Get<ToolStripButton>(form, "bt_DoosanRobotController").PerformClick();
+                Assert.Equal(before + 1, panel.Documents.Count());
                 // closed as a user would, so that the windows that allow one copy at a time (tire assembly) can open again
                 foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f != form).ToArray()) f.Close();
             }
