@@ -147,7 +147,7 @@ namespace MitaBex.Sim.Tests
         [Fact]
         public void FunctionWithAsinCompilesAndComputes()
         {
-            var sim = new Simulation();
+            var sim = NewDocument().Simulation;
             var x = new BlockFloatValue { Value = 0.5 };
             var f = new BlockFunction();
             f.Text = "f(x)=asin(x)";
