@@ -13,6 +13,7 @@ done
 # Serial ports on ptys need stubs/PtySerial preloaded into Mono (see its ptyserial.c).
 pty=$PWD/stubs/PtySerial/bin/Debug/libptyserial.so
 out=$(mktemp -d)
+export MONO_REGISTRY_PATH=$out/registry  # the tests' settings stay out of the user's ~/.mono/registry
 status=0
 for d in $dlls; do
   name=$(basename "$d" .dll)
