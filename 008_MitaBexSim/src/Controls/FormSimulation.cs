@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Windows.Forms;
 using MitaBex.Sim.Core;
 using WeifenLuo.WinFormsUI.Docking;
 
@@ -46,33 +45,32 @@ namespace MitaBex.Sim.Controls
 
         private void bt_Open_Click(object sender, EventArgs e)
         {
-            var dlg = new OpenFileDialog { Filter = "Simulation (*.sim)|*.sim|All files (*.*)|*.*" };
-            if (dlg.ShowDialog() != DialogResult.OK) return;
+            var file = DialogUtils.ShowOpenFileDialog("Open simulation", "Simulation (*.sim)|*.sim|All files (*.*)|*.*");
+            if (file == "") return;
             try
             {
-                Simulation.Read(dlg.FileName);
-                Text = Path.GetFileNameWithoutExtension(dlg.FileName);
+                Simulation.Read(file);
+                Text = Path.GetFileNameWithoutExtension(file);
                 SimulationView.ClearSelection();
             }
             catch (Exception ex)
             {
-                Logger.Error(ex.Message);
-                MessageBox.Show(ex.Message, "Open");
+                DialogUtils.ShowErrMsg(ex.Message);
             }
         }
 
         private void bt_Save_Click(object sender, EventArgs e)
         {
-            var dlg = new SaveFileDialog { Filter = "Simulation (*.sim)|*.sim", FileName = Text };
-            if (dlg.ShowDialog() != DialogResult.OK) return;
-            Simulation.Save(dlg.FileName);
-            Text = Path.GetFileNameWithoutExtension(dlg.FileName);
+            var file = DialogUtils.ShowSaveFileDialog("Save simulation", "Simulation (*.sim)|*.sim");
+            if (file == "") return;
+            Simulation.Save(file);
+            Text = Path.GetFileNameWithoutExtension(file);
         }
 
         private void bt_SaveLib_Click(object sender, EventArgs e)
         {
-            var dlg = new SaveFileDialog { Filter = "Subsystem library (*.simlib)|*.simlib" };
-            if (dlg.ShowDialog() == DialogResult.OK) Simulation.WriteLib(dlg.FileName);
+            var file = DialogUtils.ShowSaveFileDialog("Save subsystem library", "Subsystem library (*.simlib)|*.simlib");
+            if (file != "") Simulation.WriteLib(file);
         }
 
         private void bt_Run_Click(object sender, EventArgs e)

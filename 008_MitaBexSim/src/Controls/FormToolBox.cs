@@ -43,18 +43,17 @@ namespace MitaBex.Sim.Controls
 
         private void bt_LoadLib_Click(object sender, EventArgs e)
         {
-            var dlg = new OpenFileDialog { Filter = "Subsystem library (*.simlib)|*.simlib|All files (*.*)|*.*" };
-            if (dlg.ShowDialog() != DialogResult.OK) return;
+            var file = DialogUtils.ShowOpenFileDialog("Load subsystem library", "Subsystem library (*.simlib)|*.simlib|All files (*.*)|*.*");
+            if (file == "") return;
             try
             {
-                var g = new BlockGroupView(Path.GetFileNameWithoutExtension(dlg.FileName));
-                g.SetBlockList(Simulation.ReadLib(dlg.FileName));
+                var g = new BlockGroupView(Path.GetFileNameWithoutExtension(file));
+                g.SetBlockList(Simulation.ReadLib(file));
                 AddGroup(g);
             }
             catch (Exception ex)
             {
-                Logger.Error(ex.Message);
-                MessageBox.Show(ex.Message, "Load library");
+                DialogUtils.ShowErrMsg(ex.Message);
             }
         }
     }
