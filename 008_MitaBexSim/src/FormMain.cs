@@ -24,11 +24,7 @@ namespace MitaBex.Sim
             Setting.SetDockPanel(dockPanel);
             Setting.ToolBox.Show(dockPanel, DockState.DockLeft);
             Setting.PropertyView.Show(dockPanel, DockState.DockRight);
-
-            var f = new FormSimulation();
-            Setting.SetupSimEvents(f);
-            Setting.Simulations.Add(f);
-            f.Show(dockPanel);
+            FormSimulation.ShowNew("Simulation");
         }
 
         private void FormMain_FormClosed(object sender, FormClosedEventArgs e)

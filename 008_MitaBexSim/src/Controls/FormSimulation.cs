@@ -34,14 +34,16 @@ namespace MitaBex.Sim.Controls
             bt_Run.Visible = bt_Pause.Visible = bt_Stop.Visible = !is_subsystem;
         }
 
-        private void bt_New_Click(object sender, EventArgs e)
+        /// <summary>A new document in the main window's dock panel, tied to the property grid.</summary>
+        public static void ShowNew(string text)
         {
-            var f = new FormSimulation();
-            f.Text = "Simulation " + (Setting.Simulations.Count + 1);
+            var f = new FormSimulation { Text = text };
             Setting.SetupSimEvents(f);
             Setting.Simulations.Add(f);
             f.Show(Setting.DockPanel);
         }
+
+        private void bt_New_Click(object sender, EventArgs e) => ShowNew("Simulation " + (Setting.Simulations.Count + 1));
 
         private void bt_Open_Click(object sender, EventArgs e)
         {
