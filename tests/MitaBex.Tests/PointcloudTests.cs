@@ -34,5 +34,40 @@ namespace MitaBex.Tests
             }
             finally { File.Delete(path); }
         }
+
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void StlReadGivesThreeCornersAFaceAndTheFacetNormalPerTriangle(bool binary)
+        {
+            // Two triangles; the second's stored normal is zero, so it comes from the corners' winding.
+            var tris = new[] { new float[] { 0, 0, 1, 0, 0, 0, 1, 0, 0, 0, 1, 0 }, new float[] { 0, 0, 0, 0, 0, 1, 0, 1, 1, 1, 0, 1 } };
+            string path = Path.GetTempFileName();
+            try
+            {
+                if (binary)
+                    using (var w = new BinaryWriter(File.Create(path)))
+                    {
+                        w.Write(new byte[80]);
+                        w.Write((uint)tris.Length);
+                        foreach (var t in tris) { foreach (var f in t) w.Write(f); w.Write((ushort)0); }
+                    }
+                else
+                    File.WriteAllText(path, "solid t\n" + string.Concat(System.Linq.Enumerable.Select(tris, t => string.Format(
+                        System.Globalization.CultureInfo.InvariantCulture,
+                        "facet normal {0} {1} {2}\n outer loop\n  vertex {3} {4} {5}\n  vertex {6} {7} {8}\n  vertex {9} {10} {11}\n endloop\nendfacet\n",
+                        System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Cast<object>(t))))) + "endsolid t\n");
+
+                var pc = new Pointcloud(GObject.ReadSTL(path));
+
+                Assert.Equal(6u, pc.Count);
+                Assert.Equal(new Point3f(0, 1, 1), pc.VertexMat.GetPoint3fPixelAccessor()[4]);
+                Assert.Equal(new Point3i(3, 4, 5), pc.FaceMat.GetPoint3iPixelAccessor()[1]);
+                var n = pc.NormalMat.GetPoint3fPixelAccessor();
+                Assert.Equal(new Point3f(0, 0, 1), n[0]);
+                Assert.Equal(new Point3f(0, 0, -1), n[5]);
+            }
+            finally { File.Delete(path); }
+        }
     }
 }
