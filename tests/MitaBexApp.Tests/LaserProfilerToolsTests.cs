@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Abeo.Controls;
 using MitaBex;
@@ -45,6 +46,32 @@ namespace MitaBexApp.Tests
             var pts = Enumerable.Range(0, 41).Select(k => x0 + (x1 - x0) * k / 40).Where(x => !double.IsNaN(surface(x))).Select(x => InProfile(lz, x, surface(x))).ToArray();
             float l = pts.Min(p => p.X), r = pts.Max(p => p.X), t = pts.Min(p => p.Y), b = pts.Max(p => p.Y);
             return new RectangleF(l, t - 3, r - l, b - t + 6);
+        }
+
+        /// <summary>
+        /// Selects rect (graph units) as the user does: Ctrl held (in Mono's keyboard state), a left drag across it on the
+        /// graph; the graph's ROI is then rect to a pixel.
+        /// </summary>
+        static void SelectRoi(GraphView graph, RectangleF rect)
+        {
+            Rectangle a = graph.GraphArea;
+            Point At(float x, float y) => new Point(a.Left + (int)System.Math.Round((x - graph.Xaxis.Min) / graph.Xaxis.Range * a.Width),
+                a.Bottom - (int)System.Math.Round((y - graph.Yaxis.Min) / graph.Yaxis.Range * a.Height));
+            void Mouse(string on, MouseButtons b, Point p) => Ui.Call(graph, on, new MouseEventArgs(b, 1, p.X, p.Y, 0));
+            var x11 = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUIX11");
+            var keys = Ui.Get<byte[]>(x11.GetField("Keyboard", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).GetValue(null), "key_state_table");
+            keys[(int)Keys.ControlKey] = 0x80;
+            try
+            {
+                Mouse("OnMouseDown", MouseButtons.Left, At(rect.Left, rect.Top));
+                Mouse("OnMouseMove", MouseButtons.Left, At(rect.Right, rect.Bottom));
+                Mouse("OnMouseUp", MouseButtons.Left, At(rect.Right, rect.Bottom));
+            }
+            finally { keys[(int)Keys.ControlKey] = 0; }
+            var roi = graph.CurrentROI;
+            float px = graph.Xaxis.Range / a.Width, py = graph.Yaxis.Range / a.Height;
+            Assert.Equal(rect.Left, roi.Left, px); Assert.Equal(rect.Right, roi.Right, px);
+            Assert.Equal(rect.Top, roi.Top, py); Assert.Equal(rect.Bottom, roi.Bottom, py);
         }
 
         static double Number(string line, string after) =>
@@ -105,14 +132,16 @@ namespace MitaBexApp.Tests
                 series.Clear();
                 Assert.True(DeviceScenes.Pump(() => series.Count > 300));
 
-                // measuring tools: the lines on the base and on the panel 5 mm higher (farther apart in the slanted
-                // sheet), and the gap 4 mm wide
+                // measuring tools on ROIs dragged on the graph (a double-click first scales it to the profile): the lines
+                // on the base and on the panel 5 mm higher (farther apart in the slanted sheet), and the gap 4 mm wide
                 var graph = Ui.Get<GraphView>(form, "graph");
-                graph.CurrentROI = Around(lz, Tools, -75, -40);
+                Ui.Call(graph, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, graph.Width / 2, graph.Height / 2, 0));
+                Ui.Call(graph, "OnDoubleClick", EventArgs.Empty);
+                SelectRoi(graph, Around(lz, Tools, -75, -40));
                 Ui.Click(form, "btFindLine_Click");
-                graph.CurrentROI = Around(lz, Tools, -25, -5);
+                SelectRoi(graph, Around(lz, Tools, -25, -5));
                 Ui.Click(form, "btFindLine_Click");
-                graph.CurrentROI = Around(lz, Tools, -12, 16);
+                SelectRoi(graph, Around(lz, Tools, -12, 16));
                 Ui.Click(form, "bt_FindGap_Click");
                 log.Clear();
                 Assert.True(DeviceScenes.Pump(() => log.Lines.Any(l => l.Contains(" d= ")) && log.Lines.Any(l => l.Contains("=> Dist="))));
