@@ -124,15 +124,14 @@ namespace MitaBex.Sim.Tests
         [Fact]
         public void SavedDiagramReadsBackWithBlocksConnectionsAndSigns()
         {
-            var doc = NewDocument();
-            SumDiagram(doc.Simulation, out var sum, out var shown);
-            string file = Path.Combine(Path.GetTempPath(), "sim-" + Guid.NewGuid().ToString("N") + ".sim");
+            var sim = NewDocument().Simulation;
+            SumDiagram(sim, out var sum, out var shown);
+            string file = Path.GetTempFileName();
             try
             {
-                MitaBexApp.Tests.Ui.WithFile(file, () => Get<ToolStripButton>(doc, "bt_Save").PerformClick());
-                var opened = NewDocument();
-                MitaBexApp.Tests.Ui.WithFile(file, () => Get<ToolStripButton>(opened, "bt_Open").PerformClick());
-                var back = opened.Simulation;
+                sim.Save(file);
+                var back = NewDocument().Simulation;
+                back.Read(file);
 
                 Assert.Equal(4, back.Blocks.Count);
                 var sum2 = (BlockOpSum)back.GetBlock(sum.Name);
