@@ -186,6 +186,7 @@ namespace MitaBex.HW
             {
                 Camera = new CameraDevice(CameraType.Basler);
                 Camera.Connect(CameraInfo);
+                Camera.Read(device["Camera"]);
             }
 
             PostConnect_();
