@@ -49,10 +49,10 @@ namespace MitaBexApp.Tests
         }
 
         /// <summary>
-        /// Selects rect (graph units) as the user does: Ctrl held (in Mono's keyboard state), a left drag across it on the
-        /// graph; the graph's ROI is then rect to a pixel.
+        /// Drags across rect (graph units) as the user does, a left drag on the graph: with Ctrl held (in Mono's keyboard
+        /// state) it selects the ROI, without it zooms; the graph's ROI, or then its axes, are rect to a pixel.
         /// </summary>
-        static void SelectRoi(GraphView graph, RectangleF rect)
+        static void Drag(GraphView graph, RectangleF rect, bool ctrl)
         {
             Rectangle a = graph.GraphArea;
             Point At(float x, float y) => new Point(a.Left + (int)System.Math.Round((x - graph.Xaxis.Min) / graph.Xaxis.Range * a.Width),
@@ -60,7 +60,8 @@ namespace MitaBexApp.Tests
             void Mouse(string on, MouseButtons b, Point p) => Ui.Call(graph, on, new MouseEventArgs(b, 1, p.X, p.Y, 0));
             var x11 = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUIX11");
             var keys = Ui.Get<byte[]>(x11.GetField("Keyboard", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).GetValue(null), "key_state_table");
-            keys[(int)Keys.ControlKey] = 0x80;
+            float px = graph.Xaxis.Range / a.Width, py = graph.Yaxis.Range / a.Height;
+            keys[(int)Keys.ControlKey] = (byte)(ctrl ? 0x80 : 0);
             try
             {
                 Mouse("OnMouseDown", MouseButtons.Left, At(rect.Left, rect.Top));
@@ -68,8 +69,7 @@ namespace MitaBexApp.Tests
                 Mouse("OnMouseUp", MouseButtons.Left, At(rect.Right, rect.Bottom));
             }
             finally { keys[(int)Keys.ControlKey] = 0; }
-            var roi = graph.CurrentROI;
-            float px = graph.Xaxis.Range / a.Width, py = graph.Yaxis.Range / a.Height;
+            var roi = ctrl ? graph.CurrentROI : RectangleF.FromLTRB(graph.Xaxis.Min, graph.Yaxis.Min, graph.Xaxis.Max, graph.Yaxis.Max);
             Assert.Equal(rect.Left, roi.Left, px); Assert.Equal(rect.Right, roi.Right, px);
             Assert.Equal(rect.Top, roi.Top, py); Assert.Equal(rect.Bottom, roi.Bottom, py);
         }
@@ -137,16 +137,18 @@ namespace MitaBexApp.Tests
                 var graph = Ui.Get<GraphView>(form, "graph");
                 Ui.Call(graph, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, graph.Width / 2, graph.Height / 2, 0));
                 Ui.Call(graph, "OnDoubleClick", EventArgs.Empty);
-                SelectRoi(graph, Around(lz, Tools, -75, -40));
+                Drag(graph, Around(lz, Tools, -75, -40), true);
                 Ui.Click(form, "btFindLine_Click");
-                SelectRoi(graph, Around(lz, Tools, -25, -5));
+                Drag(graph, Around(lz, Tools, -25, -5), true);
                 Ui.Click(form, "btFindLine_Click");
-                SelectRoi(graph, Around(lz, Tools, -12, 16));
+                Drag(graph, Around(lz, Tools, -12, 16), true);
                 Ui.Click(form, "bt_FindGap_Click");
                 log.Clear();
                 Assert.True(DeviceScenes.Pump(() => log.Lines.Any(l => l.Contains(" d= ")) && log.Lines.Any(l => l.Contains("=> Dist="))));
                 Assert.Equal(InProfile(lz, -50, 5).Y - InProfile(lz, -50, 0).Y, Number(log.Lines.First(l => l.Contains(" d= ")), " d= "), 0.15);
                 Assert.Equal(4, Number(log.Lines.First(l => l.Contains("=> Dist=")), "=> Dist="), 0.4);
+                // a plain drag zooms the axes to the dragged box: the panel and the gap
+                Drag(graph, Around(lz, Tools, -25, 16), false);
 
                 // export, then a changed setting is undone by importing the file
                 var file = Path.Combine(dir, "profiler.json");
