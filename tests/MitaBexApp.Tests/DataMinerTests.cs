@@ -46,22 +46,7 @@ namespace MitaBexApp.Tests
 
         static TreeNode Node(FormDataMiner f, string name) => Ui.Get<TreeView>(f, "treeDBStructure").Nodes[name];
 
-        /// <summary>Answers the next modal form of type T with the action, on the UI thread.</summary>
-        static void Answer<T>(Action<T> action, string typeName = null) where T : Form
-        {
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                var form = Application.OpenForms.OfType<T>().FirstOrDefault(x => x.Visible && (typeName == null || x.GetType().Name == typeName));
-                if (form == null) return;
-                timer.Stop();
-                timer.Dispose();
-                action(form);
-            };
-            timer.Start();
-        }
-
-        static void AnswerYes() => Answer<Form>(m => m.DialogResult = DialogResult.Yes, "MessageBoxForm");
+        static void AnswerYes() => DeviceScenes.Answer<Form>(m => m.DialogResult = DialogResult.Yes, "MessageBoxForm");
 
         /// <summary>A press of the right button on the node, which makes it the node the context menu acts on.</summary>
         static void PointAt(FormDataMiner f, TreeNode node) =>
@@ -128,7 +113,7 @@ namespace MitaBexApp.Tests
             using (var f = Open(NewDb()))
             {
                 PointAt(f, Node(f, "Results"));
-                Answer<FormQueryEditor>(q =>
+                DeviceScenes.Answer<FormQueryEditor>(q =>
                 {
                     var c = q.Controls.Find("flowConditions", true)[0].Controls.OfType<Condition>().Single();
                     ((ComboBox)c.Controls.Find("cbbColumn", true)[0]).Text = "X[FLOAT(8)]";
@@ -167,7 +152,7 @@ namespace MitaBexApp.Tests
                     foreach (var (name, sql) in new[] { ("ng", "SELECT * FROM v_ng"), ("one", "SELECT 1") })
                     {
                         editor.CommandText = sql;
-                        Answer<MitaBex.Dialogs.FormObjectProperty>(d =>
+                        DeviceScenes.Answer<MitaBex.Dialogs.FormObjectProperty>(d =>
                         {
                             ((FormDataMiner.SQLCommand)AllControls(d).OfType<PropertyGrid>().First().SelectedObject).Text = name;
                             d.DialogResult = DialogResult.OK;
