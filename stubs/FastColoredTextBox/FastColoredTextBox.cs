@@ -27,7 +27,7 @@ namespace FastColoredTextBoxNS
         private int[] shown = new int[0];
         private int dirtyFrom = int.MaxValue, dirtyTo = -1;
         private int updating;
-        private bool applying;
+        private bool applying, replacing;
 
         private readonly Timer textTimer = new Timer { Interval = DelayedEventsInterval };
         private readonly Timer visibleTimer = new Timer { Interval = DelayedEventsInterval };
@@ -92,12 +92,18 @@ namespace FastColoredTextBoxNS
         public event EventHandler VisibleRangeChangedDelayed;
 
         /// <summary>
-        /// Line breaks are kept as "\n" alone, as the RichTextBox keeps them.
+        /// Line breaks are kept as "\n" alone, as the RichTextBox keeps them. A new text drops all of the old one's
+        /// formatting, so all of it counts as changed and is coloured anew.
         /// </summary>
         public override string Text
         {
             get => text;
-            set => base.Text = (value ?? "").Replace("\r\n", "\n");
+            set
+            {
+                replacing = true;
+                try { base.Text = (value ?? "").Replace("\r\n", "\n"); }
+                finally { replacing = false; }
+            }
         }
 
         [Browsable(false)]
@@ -281,8 +287,8 @@ namespace FastColoredTextBoxNS
         {
             string old = text;
             text = base.Text;
-            // The changed part lies between the longest common head and tail of the old and new text.
-            int head = 0, max = Math.Min(old.Length, text.Length);
+            // The changed part lies between the longest common head and tail of the old and new text (all of a new text).
+            int head = 0, max = replacing ? 0 : Math.Min(old.Length, text.Length);
             while (head < max && old[head] == text[head]) head++;
             int tail = 0;
             while (tail < max - head && old[old.Length - 1 - tail] == text[text.Length - 1 - tail]) tail++;

@@ -1,3 +1,4 @@
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -26,7 +27,13 @@ namespace MitaBexApp.Tests
                 var lb = Ui.Get<ListBox>(form, "lb");
                 Assert.Equal(new[] { "pick", "TRANS", "JOINTS", "REALS" }, lb.Items.Cast<object>().Select(x => x.ToString()));
                 lb.SelectedIndex = 0;
-                Assert.Contains("LMOVE .pos", Ui.Get<FastColoredTextBox>(form, "fctb").Text);
+                var fctb = Ui.Get<FastColoredTextBox>(form, "fctb");
+                Assert.Contains("LMOVE .pos", fctb.Text);
+                // The next block shares ".END" with this one; it is coloured anew as a keyword.
+                lb.SelectedIndex = 1;
+                RichTextBox box = fctb;
+                box.Select(fctb.Text.IndexOf("END"), 1);
+                Assert.Equal(Color.Blue.ToArgb(), box.SelectionColor.ToArgb());
             }
         }
 
