@@ -73,6 +73,13 @@ namespace MitaBexApp.Tests
                     Assert.Equal(2, blocks.Count);
                     Assert.Equal(Lf(first), Lf((string)blocks[0].Tag));
                     Assert.Equal(second, (string)blocks[1].Tag);
+                    if (!name.EndsWith(".tw")) continue;
+                    // A truncated task is refused: the tree keeps its blocks, a third one added too.
+                    Ui.Click(form, "addCustomCodeToolStripMenuItem_Click");
+                    var text = Encoding.UTF8.GetString(Convert.FromBase64String(File.ReadAllText(path))).TrimEnd('}', ']', ' ', '\r', '\n');
+                    File.WriteAllText(path, Convert.ToBase64String(Encoding.UTF8.GetBytes(text)));
+                    Ui.WithFile(path, form.LoadProgram);
+                    Assert.Equal(3, Ui.Get<TreeView>(form, "tree_Program").Nodes[1].Nodes.Count);
                 }
             }
         }

@@ -314,6 +314,13 @@ namespace MitaBex
             return false;
         }
 
+        /// <summary>The next token inside an object or array: text that ends there is truncated and throws.</summary>
+        private static Newtonsoft.Json.JsonToken ReadInside(Newtonsoft.Json.JsonReader r)
+        {
+            if (!ReadToken(r)) throw new FormatException("Unexpected end of JSON text");
+            return r.TokenType;
+        }
+
         private static Json ReadText(Newtonsoft.Json.JsonReader r)
         {
             var node = new Json();
@@ -321,16 +328,16 @@ namespace MitaBex
             {
                 case Newtonsoft.Json.JsonToken.StartObject:
                     node.MakeObject();
-                    while (ReadToken(r) && r.TokenType == Newtonsoft.Json.JsonToken.PropertyName)
+                    while (ReadInside(r) == Newtonsoft.Json.JsonToken.PropertyName)
                     {
                         var key = (string)r.Value;
-                        if (!ReadToken(r)) break;
+                        ReadInside(r);
                         node.Put(key, ReadText(r));
                     }
                     break;
                 case Newtonsoft.Json.JsonToken.StartArray:
                     node.MakeArray();
-                    while (ReadToken(r) && r.TokenType != Newtonsoft.Json.JsonToken.EndArray)
+                    while (ReadInside(r) != Newtonsoft.Json.JsonToken.EndArray)
                         node.Append(ReadText(r));
                     break;
                 case Newtonsoft.Json.JsonToken.Integer:
