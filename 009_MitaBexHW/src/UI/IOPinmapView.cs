@@ -9,7 +9,7 @@ namespace MitaBex.HW.UI
     /// <summary>
     /// Shows a pin map as two lists, inputs and outputs, under a title row with read (R) and write (W) lamps.
     /// UpdatePin marks the pin just signalled as the active one of its function; FlashRead and FlashWrite light
-    /// a lamp for a moment when I/O was read or written.
+    /// a lamp for a moment when I/O was read or written. Callable from any thread (the work moves to the control's).
     /// </summary>
     public partial class IOPinmapView : UserControl
     {
@@ -46,6 +46,7 @@ namespace MitaBex.HW.UI
         /// <summary>Shows this map; clear_state drops the active pins.</summary>
         public void SetPinMap(PinMap map, bool clear_state)
         {
+            if (IsHandleCreated && InvokeRequired) { BeginInvoke(new Action(() => SetPinMap(map, clear_state))); return; }
             _map = map ?? new PinMap();
             if (clear_state) _active.Clear();
             Invalidate();
@@ -54,6 +55,7 @@ namespace MitaBex.HW.UI
         public void UpdatePin(PinInfo pin)
         {
             if (pin == null) return;
+            if (IsHandleCreated && InvokeRequired) { BeginInvoke(new Action(() => UpdatePin(pin))); return; }
             _active[pin.Function] = pin;
             Invalidate();
         }
@@ -72,6 +74,7 @@ namespace MitaBex.HW.UI
 
         void Flash(int ms)
         {
+            if (IsHandleCreated && InvokeRequired) { BeginInvoke(new Action(() => Flash(ms))); return; }
             Invalidate();
             timerFlash.Stop();
             timerFlash.Interval = System.Math.Max(1, ms);
