@@ -13,13 +13,16 @@ namespace MitaBexRobotics.Tests
         public void ConfiguredFrameIsStoredAndTakesScanToBase()
         {
             var handeye = new HandEyeSystem("RoboticsTests\\HandEye");
-            using (var dlg = new HandEyeSystemConfigurator(handeye, false, true))
-            {
-                dlg.Show();
-                var edit = (HandEyeSystem)dlg.Controls.OfType<PropertyGrid>().Single().SelectedObject;
-                edit.HandEye = new RobotPose(0, 0, 100, 0, 0, 90);
-                dlg.Controls.OfType<Panel>().Single().Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
-            }
+            // OK stores the edit; Cancel closes the window (shown modeless, as the main window shows it) and keeps it.
+            foreach (var (button, z) in new[] { ("OK", 100), ("Cancel", 200) })
+                using (var dlg = new HandEyeSystemConfigurator(handeye, false, true))
+                {
+                    dlg.Show();
+                    var edit = (HandEyeSystem)dlg.Controls.OfType<PropertyGrid>().Single().SelectedObject;
+                    edit.HandEye = new RobotPose(0, 0, z, 0, 0, 90);
+                    dlg.Controls.OfType<Panel>().Single().Controls.OfType<Button>().Single(b => b.Text == button).PerformClick();
+                    Assert.False(dlg.Visible);
+                }
             var loaded = new HandEyeSystem("RoboticsTests\\HandEye");
             loaded.Init();
             Assert.Equal(new[] { 0, 0, 100, 0, 0, 90.0 }, new[] { loaded.HandEye.X, loaded.HandEye.Y, loaded.HandEye.Z, loaded.HandEye.Rx, loaded.HandEye.Ry, loaded.HandEye.Rz });

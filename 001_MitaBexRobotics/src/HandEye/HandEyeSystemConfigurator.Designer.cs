@@ -60,6 +60,7 @@ namespace MitaBex.Robotics
             this.bt_Cancel.Size = new System.Drawing.Size(75, 23);
             this.bt_Cancel.TabIndex = 1;
             this.bt_Cancel.Text = "Cancel";
+            this.bt_Cancel.Click += new System.EventHandler(this.bt_Cancel_Click);
             // 
             // HandEyeSystemConfigurator
             // 

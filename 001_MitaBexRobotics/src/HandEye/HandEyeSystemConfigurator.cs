@@ -37,5 +37,10 @@ namespace MitaBex.Robotics
             DialogResult = DialogResult.OK;
             Close();
         }
+
+        private void bt_Cancel_Click(object sender, EventArgs e)
+        {
+            Close();
+        }
     }
 }
