@@ -235,12 +235,12 @@ namespace MitaBex.Sim.Tests
         }
 
         [Fact]
-        public void AdvantechDaqBlockReadsTheCardsInputs()
+        public void AdvantechDaqBlockReadsTheInputsOfTheCardItsDeviceIdNames()
         {
-            DeviceStore.SetDI(0, 0, 0x01);
-            DeviceStore.SetDI(0, 1, 0x02);
+            DeviceStore.SetDI(1, 0, 0x01);
+            DeviceStore.SetDI(1, 1, 0x02);
             var doc = NewDocument();
-            var daq = new BlockAdvantechDAQ();
+            var daq = new BlockAdvantechDAQ { DeviceId = 1 };
             var shown = new BlockToString();
             doc.Simulation.AddBlock(daq);
             doc.Simulation.AddBlock(shown);

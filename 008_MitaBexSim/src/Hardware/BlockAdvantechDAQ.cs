@@ -30,7 +30,8 @@ namespace MitaBex.Sim.Hardware
             // A failed connection is logged, and later Execute calls then report the status error.
             try
             {
-                m_daq.Connect();
+                if (!m_daq.Connect(DeviceId))
+                    throw new Exception();
             }
             catch (Exception)
             {
