@@ -265,5 +265,26 @@ namespace MitaBexApp.Tests
                 finally { form.Close(); }
             }
         }
+
+        [Fact]
+        public void TireAssemblyKeepsAnObjectSettingEditedInTheSettingsGrid()
+        {
+            foreach (var x in new[] { -2.5, 0 })  // the second pass checks the first's edit, then puts the default back
+                using (var form = new FormTireAssemblyTest())
+                {
+                    form.Show();
+                    var settings = Ui.Get<MitaBex.Settings.SettingObject>(form, "_settings");
+                    var limit = new MitaBex.Settings.SettingObject.TypeConverter().GetProperties(null, settings, null)["LowerLimit"];
+                    if (x == 0) Assert.Equal(-2.5, limit.GetValue(settings).GetType().GetProperty("X").GetValue(limit.GetValue(settings)));
+                    // as the grid does: its editor's dialog edits the value, OK, and the grid sets what the editor gives back
+                    DeviceScenes.Answer<FormObjectProperty>(d =>
+                    {
+                        d.Object.GetType().GetProperty("X").SetValue(d.Object, x);
+                        Ui.Click(d, "button1_Click");
+                    });
+                    limit.SetValue(settings, ((System.Drawing.Design.UITypeEditor)limit.GetEditor(typeof(System.Drawing.Design.UITypeEditor))).EditValue(null, null, limit.GetValue(settings)));
+                    form.Close();
+                }
+        }
     }
 }

@@ -30,13 +30,14 @@ namespace MitaBex.Controls.Editors
     }
 
     /// <summary>
-    /// ObjectEditor for a Property_ of type T; a missing value starts as a new T.
+    /// ObjectEditor for a Property_ of type T; a missing value starts as a new T. A Property_ stores only a value
+    /// that is not the one it holds, so a copy (as the setting is stored, through JSON) is edited and handed back.
     /// </summary>
     public class PropertyEditor_<T> : ObjectEditor
     {
         public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
         {
-            return base.EditValue(context, provider, value ?? Activator.CreateInstance(typeof(T)));
+            return base.EditValue(context, provider, JsonUtils.Read<T>(JsonUtils.ToJson(value)) ?? Activator.CreateInstance(typeof(T)));
         }
     }
 
