@@ -4,6 +4,7 @@ using MitaBex.HW;
 using MitaBex.HW.Dialogs;
 using System;
 using System.Diagnostics;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -48,6 +49,10 @@ namespace MitaBexHW.Tests
                 Find<Button>(form, "bt_Play").PerformClick();
                 Pump(() => view.Image != null);
                 Assert.NotNull(view.Image);
+                // the preview, sized to the view, shows on the screen (checked at the end, once the cameras are stopped)
+                Pump(() => false, 300);
+                var shot = new Bitmap(view.Width, view.Height);
+                using (var g = Graphics.FromImage(shot)) g.CopyFromScreen(view.PointToScreen(Point.Empty), Point.Empty, view.Size);
                 Assert.Equal(2, form.Cameras.Count);
 
                 Find<Button>(form, "bt_Save").PerformClick();
@@ -65,6 +70,7 @@ namespace MitaBexHW.Tests
                 form.Close();
                 closer.Stop();
                 foreach (var c in form.Cameras) c.Disconnect();
+                Assert.NotEqual(view.BackColor.ToArgb(), shot.GetPixel(view.Width / 2, view.Height / 2).ToArgb());
             }
         }
     }

@@ -30,11 +30,14 @@ namespace MitaBex.Controls
         public new event MouseEventHandler MouseDoubleClick;
 
         /// <summary>
-        /// Shows img (converted at once, so the caller may reuse it). Callable from any thread.
+        /// Shows img (converted at once, so the caller may reuse it). Callable from any thread. The bitmap is 32-bit:
+        /// Mono's PictureBox shows nothing of a 24-bit one that has exactly its own size.
         /// </summary>
         public void SetImage(MV.Image img)
         {
-            var bmp = img?.ToBitmap();
+            Bitmap bmp = null;
+            using (var bgr = img?.ToBitmap())
+                if (bgr != null) bmp = new Bitmap(bgr);
             if (IsHandleCreated && InvokeRequired)
                 BeginInvoke(new Action(() => Show(bmp)));
             else
