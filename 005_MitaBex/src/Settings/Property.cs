@@ -185,6 +185,12 @@ namespace MitaBex.Settings
             Hot = hot;
             Serializable = serializable;
         }
+        /// <summary>The named settings (BoolProperty and the others) give their name first.</summary>
+        public Property_(string name, Type editor_type, T default_value, string disp_name, string desc, string category, bool browsable, bool read_only)
+            : this(default_value, editor_type, WriteProtectionType.None, disp_name, desc, category, browsable, read_only)
+        {
+            Name = name;
+        }
         
 
         public static implicit operator T(Property_<T> p) => p.m_value;
