@@ -13,7 +13,10 @@ done
 # Serial ports on ptys need stubs/PtySerial preloaded into Mono (see its ptyserial.c).
 pty=$PWD/stubs/PtySerial/bin/Debug/libptyserial.so
 out=$(mktemp -d)
-export MONO_REGISTRY_PATH=$out/registry  # the tests' settings stay out of the user's ~/.mono/registry
+# The tests' settings stay out of the user's: Mono keeps Registry.CurrentUser under $HOME/.mono/registry, so the tests
+# run with a HOME of their own in this run's temp folder; MONO_REGISTRY_PATH moves the machine-wide store there too.
+mkdir -p "$out/home"
+export HOME=$out/home MONO_REGISTRY_PATH=$out/registry
 status=0
 for d in $dlls; do
   name=$(basename "$d" .dll)

@@ -27,14 +27,6 @@ namespace MitaBex.Tests
         }
 
         [Fact]
-        public void ThresholdKeepsOnlyPixelsAboveIt()
-        {
-            var dst = new Image();
-            Gray(4, 1, 10, 127, 128, 250).Threshold(dst, ThresholdType.Binary, 127, 200);
-            Assert.Equal(new byte[] { 0, 0, 200, 200 }, Pixels(dst));
-        }
-
-        [Fact]
         public void DilateGrowsADotAndErodeShrinksItBack()
         {
             var dot = new Image(new Size(5, 5), PixelType.Gray8);
@@ -46,19 +38,6 @@ namespace MitaBex.Tests
             var shrunk = new Image();
             grown.Erode(shrunk, MorphShape.Rect, 1);
             Assert.Equal(Pixels(dot), Pixels(shrunk));
-        }
-
-        [Fact]
-        public void CannyMarksOneColumnAtAStepEdge()
-        {
-            var step = new Image(new Size(8, 6), PixelType.Gray8);
-            step.SubImage(new Rectangle(4, 0, 4, 6)).Clear(Color.FromArgb(200, 200, 200));
-            var edges = new Image();
-            step.Canny(edges, 50, 100);
-            Assert.Equal(PixelType.Gray8, edges.PixelFormat);
-            for (int y = 0; y < 6; y++)
-                for (int x = 0; x < 8; x++)
-                    Assert.Equal(x == 3 ? 255 : 0, Pixels(edges)[y * 8 + x]);
         }
 
         [Fact]

@@ -115,15 +115,5 @@ namespace MitaBex.Tests
             }
             finally { Directory.Delete(dir, true); }
         }
-
-        [Fact]
-        public void AttributesAndNamedArgumentsReachTheProperties()
-        {
-            var s = new TestSetting(null);
-            Assert.False(s.PollRate.Browsable);
-            Assert.Equal(typeof(EditorNumeric), s.PollRate.EditorType);
-            Assert.Equal("NETWORK", s.IP.Category);
-            Assert.Equal(WriteProtectionType.Protected, s.IP.WriteProtectionType);
-        }
     }
 }

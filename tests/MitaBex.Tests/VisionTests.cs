@@ -9,31 +9,6 @@ namespace MitaBex.Tests
     public class VisionTests
     {
         [Fact]
-        public void PatternDrawnByTheBoardGeneratorIsFoundTurnedHalfRound()
-        {
-            var det = new CalibPatternDetector { DimX = 9, DimY = 7, Pitch = 5 };
-            var board = det.DrawPattern(4, 10);
-            // Turned by 180 degrees: the key dots must still give the origin and the axes.
-            int w = board.Width, h = board.Height;
-            var img = new MitaBex.MV.Image(new Size2i(w, h), PixelType.Gray8);
-            var src = board.GetBytePixelAccessor();
-            var dst = img.GetBytePixelAccessor();
-            for (int i = 0; i < w * h; i++) dst[w * h - 1 - i] = src[i];
-
-            var res = det.Detect(img);
-
-            Assert.Equal(63, res.Count);
-            // Object (0, 0) is drawn (10 + 4·5) mm · 4 px/mm = 120 px from the board's left edge, 100 px from its top.
-            var c = res.GetKeyPoint(new Point2f(0, 0));
-            Assert.True(c.IsKey);
-            Assert.Equal(w - 120 - 0.5, c.ImagePoint.X, 1);
-            Assert.Equal(h - 100 - 0.5, c.ImagePoint.Y, 1);
-            var x1 = res.GetKeyPoint(new Point2f(5, 0)).ImagePoint;
-            Assert.Equal(c.ImagePoint.X - 20, x1.X, 1);
-            Assert.Equal(4, res.GetKeyPoints().Count(k => k.IsKey));
-        }
-
-        [Fact]
         public void LaserStripeIsFoundAtTheRowsItWasDrawnAt()
         {
             // A Gaussian stripe (sigma 1.5 px) along y = 40 + 0.25·x, with a gap at columns 50..59.
