@@ -269,22 +269,27 @@ namespace MitaBexApp.Tests
         [Fact]
         public void TireAssemblyKeepsAnObjectSettingEditedInTheSettingsGrid()
         {
-            foreach (var x in new[] { -2.5, 0 })  // the second pass checks the first's edit, then puts the default back
-                using (var form = new FormTireAssemblyTest())
+            using (var form = new FormTireAssemblyTest())
+            {
+                form.Show();
+                var settings = Ui.Get<MitaBex.Settings.SettingObject>(form, "_settings");
+                var limit = new MitaBex.Settings.SettingObject.TypeConverter().GetProperties(null, settings, null)["LowerLimit"];
+                // as the grid does: its editor's dialog edits the value, OK, and the grid sets what the editor gives back
+                DeviceScenes.Answer<FormObjectProperty>(d =>
                 {
-                    form.Show();
-                    var settings = Ui.Get<MitaBex.Settings.SettingObject>(form, "_settings");
-                    var limit = new MitaBex.Settings.SettingObject.TypeConverter().GetProperties(null, settings, null)["LowerLimit"];
-                    if (x == 0) Assert.Equal(-2.5, limit.GetValue(settings).GetType().GetProperty("X").GetValue(limit.GetValue(settings)));
-                    // as the grid does: its editor's dialog edits the value, OK, and the grid sets what the editor gives back
-                    DeviceScenes.Answer<FormObjectProperty>(d =>
-                    {
-                        d.Object.GetType().GetProperty("X").SetValue(d.Object, x);
-                        Ui.Click(d, "button1_Click");
-                    });
-                    limit.SetValue(settings, ((System.Drawing.Design.UITypeEditor)limit.GetEditor(typeof(System.Drawing.Design.UITypeEditor))).EditValue(null, null, limit.GetValue(settings)));
-                    form.Close();
-                }
+                    d.Object.GetType().GetProperty("X").SetValue(d.Object, -2.5);
+                    Ui.Click(d, "button1_Click");
+                });
+                limit.SetValue(settings, ((System.Drawing.Design.UITypeEditor)limit.GetEditor(typeof(System.Drawing.Design.UITypeEditor))).EditValue(null, null, limit.GetValue(settings)));
+                form.Close();
+            }
+            using (var form = new FormTireAssemblyTest())
+            {
+                form.Show();
+                var limit = Ui.Get<MitaBex.Settings.SettingObject>(form, "_settings").GetProperties().Single(p => p.Name == "LowerLimit").Value;
+                Assert.Equal(-2.5, limit.GetType().GetProperty("X").GetValue(limit));
+                form.Close();
+            }
         }
     }
 }

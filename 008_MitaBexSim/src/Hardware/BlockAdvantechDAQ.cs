@@ -28,16 +28,8 @@ namespace MitaBex.Sim.Hardware
         public override void Start()
         {
             // A failed connection is logged, and later Execute calls then report the status error.
-            try
-            {
-                if (!m_daq.Connect(DeviceId))
-                    throw new Exception();
-            }
-            catch (Exception)
-            {
+            if (!m_daq.Connect(DeviceId))
                 Logger.Error($"Failed to connect to AdvantechDAQ#{DeviceId}");
-                return;
-            }
         }
 
         public override void Execute()
