@@ -229,6 +229,9 @@ namespace FastColoredTextBoxNS
                     if (shown[i] == style) { i++; continue; }
                     int j = i + 1;
                     while (j < to && shown[j] != style && Effective(j) == style) j++;
+                    // Mono's RichTextBox empties a new selection whose end has the old one's end line and the new
+                    // start's column; it then colours nothing and loses its caret. An empty selection first avoids it.
+                    base.Select(i, 0);
                     base.Select(i, j - i);
                     var ts = style == 0 ? null : styles[style - 1] as TextStyle;
                     base.SelectionColor = (ts?.ForeBrush as SolidBrush)?.Color ?? ForeColor;

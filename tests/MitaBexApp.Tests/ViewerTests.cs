@@ -38,6 +38,24 @@ namespace MitaBexApp.Tests
         }
 
         [Fact]
+        public void KawasakiViewerColoursABlockWithABlankLineOfOneSpaceToItsEnd()
+        {
+            var path = Path.Combine(Ui.TempDir(), "blank.as");
+            File.WriteAllLines(path, new[] {
+                ".PROGRAM p41()", "  HOME", "  ACCURACY 1 FINE", "  SWAIT 1001", "  END", "  HOME 2", " ",
+                "  SPEED 50 ALWAYS", "  ACCURACY 1 FINE", "  HOME 2", "  TWAIT 0.5", "  ACCURACY 1 FINE", ".END" });
+            using (var form = new FormKawasakiProgViewer())
+            {
+                form.Show();
+                Ui.WithFile(path, () => Ui.Click(form, "bt_OPEN_Click"));
+                Ui.Get<ListBox>(form, "lb").SelectedIndex = 0;
+                RichTextBox box = Ui.Get<FastColoredTextBox>(form, "fctb");
+                box.Select(box.Text.LastIndexOf("END"), 3);
+                Assert.Equal(Color.Blue.ToArgb(), box.SelectionColor.ToArgb());
+            }
+        }
+
+        [Fact]
         public void LogViewerStepsThroughTheWarningsAndErrorsOfALogFile()
         {
             var path = Path.Combine(Ui.TempDir(), "Log.txt");
