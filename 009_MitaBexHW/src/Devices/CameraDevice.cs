@@ -1,3 +1,4 @@
+using MitaBex.Controls.TypeConverter;
 using MitaBex.Math;
 using MitaBex.MV;
 using System;
@@ -94,6 +95,7 @@ namespace MitaBex.HW
 
         /// <summary>The area read out, in binned and decimated pixels; zero width or height means the full sensor.</summary>
         [Category("Acquisition")]
+        [TypeConverter(typeof(RectTypeConverter_<Rect2i>))]
         public Rect2i ROI { get; set; }
 
         [Category("Trigger")]
