@@ -99,7 +99,7 @@ namespace MitaBex.HW
         public Rect2i ROI { get; set; }
 
         [Category("Trigger")]
-        public bool EnableTrigger { get; set; } = false;
+        public bool EnableTrigger { get; set; } = true;
 
         [Category("Trigger")]
         public Camera_TriggerSource TriggerSource { get; set; } = Camera_TriggerSource.Software;
