@@ -65,12 +65,15 @@ namespace MitaBex.Sim.Tests
             Call(view, "OnDoubleClick", EventArgs.Empty);
         }
 
-        /// <summary>The toolbar's Run, until the first cycle is done, then Stop.</summary>
+        /// <summary>
+        /// The toolbar's Run, until the first cycle is done, then Stop. The cycles run on the simulation's own thread; the
+        /// repaints they post are handled after Stop (Mono's DoEvents returns only once the queue is empty).
+        /// </summary>
         static void Run(FormSimulation doc)
         {
             Get<ToolStripButton>(doc, "bt_Run").PerformClick();
             var end = DateTime.Now.AddSeconds(10);
-            while (doc.Simulation.CycleCount < 2 && DateTime.Now < end) { Application.DoEvents(); Thread.Sleep(10); }
+            while (doc.Simulation.CycleCount < 2 && DateTime.Now < end) Thread.Sleep(10);
             Get<ToolStripButton>(doc, "bt_Stop").PerformClick();
             Application.DoEvents();
         }
