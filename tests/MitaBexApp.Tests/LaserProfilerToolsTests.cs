@@ -250,16 +250,29 @@ namespace MitaBexApp.Tests
                 Settings(() => { var p = Ui.Get<object>(form, "_profiler"); p.GetType().GetProperty("SignalType").SetValue(p, Enum.Parse(p.GetType().GetProperty("SignalType").PropertyType, "SimpleDO")); });
                 Ui.Click(form, "button1_Click");
 
-                // calibration: six board poses, each with its laser line
+                // calibration: six board poses, each with its laser line, in a window low enough that the list scrolls
                 var list = Ui.Get<Abeo.Controls.Common.ObjectListControl>(form, "calibList");
+                var rows = Ui.Get<ListBox>(list, "_list");
+                var size = form.Size;
+                form.Height -= rows.ClientSize.Height - 3 * rows.ItemHeight;
                 for (int i = 0; i < 6; i++)
                 {
                     SdkCamera.SetScene("LZ3", i);
                     DeviceScenes.AddItem(list);
                 }
+                Assert.True(rows.TopIndex > 0);
                 Ui.Click(form, "btCalib_Click");
                 var n = Ui.Get<Plane3f>(form, "_laserPlane").Normal;
                 Assert.True(System.Math.Abs(n.X * DeviceScenes.LaserNormal[0] + n.Y * DeviceScenes.LaserNormal[1] + n.Z * DeviceScenes.LaserNormal[2]) > 0.999, "laser plane " + n);
+                // each sample removed with the list's − leaves it drawing its rows, and a sample added afterwards shows
+                while (list.Count > 0)
+                {
+                    Ui.Get<Button>(list, "_btRemove").PerformClick();
+                    using (var bmp = new Bitmap(rows.Width, rows.Height)) rows.DrawToBitmap(bmp, rows.ClientRectangle);
+                }
+                form.Size = size;
+                DeviceScenes.AddItem(list);
+                Assert.Equal(0, rows.SelectedIndex);
 
                 // run: the gap between the glass edge and the body
                 SdkCamera.SetScene("LZ3", 6);

@@ -98,6 +98,7 @@ namespace Abeo.Controls.Common
         {
             int i = _list.Items.IndexOf(obj);
             if (i < 0) return;
+            _list.TopIndex = 0; // Mono's ListBox keeps a scrolled TopIndex after RemoveAt and paints rows past the end
             _list.Items.RemoveAt(i);
             if (_list.Items.Count > 0) _list.SelectedIndex = System.Math.Min(i, _list.Items.Count - 1);
             else OnSelectionChanged();
