@@ -106,7 +106,7 @@ namespace MitaBex.Robotics.Doosan
             }
             catch (Exception e)
             {
-
+                Logger.Error(e.Message);
             }
             GC.Collect();
         }
