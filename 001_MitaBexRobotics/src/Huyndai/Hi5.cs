@@ -2,6 +2,7 @@ using System;
 using System.Timers;
 using System.Text;
 using System.IO.Ports;
+using System.Globalization;
 
 namespace MitaBex.Robotics.Huyndai
 {
@@ -120,7 +121,7 @@ namespace MitaBex.Robotics.Huyndai
 
         public void WriteValue(float v)
         {
-            WriteString(v.ToString("0.000"));
+            WriteString(v.ToString("0.000", CultureInfo.InvariantCulture));
         }
                 
         public void WritePoseR(float X, float Y, float Z, float rx, float ry, float rz)
@@ -185,7 +186,7 @@ namespace MitaBex.Robotics.Huyndai
             Port.ReadLine();
             this.WriteValue(idx);
             var y = Port.ReadLine();
-            return float.Parse(y);
+            return float.Parse(y, CultureInfo.InvariantCulture);
         }
         public void WritePk(int idx, string pose)
         {
