@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Text.RegularExpressions;
 
 namespace MitaBex.Robotics.Huyndai
@@ -47,33 +48,33 @@ namespace MitaBex.Robotics.Huyndai
         /// <param name="type">R=RobotCoord, U=UserCoord, T=ToolCoord </param>
         public static string MakePoseString(float X, float Y, float Z, float rx_deg, float ry_deg, float rz_deg, char type)
         {
-            return "(" + X.ToString("0.000") + "," +
-                         Y.ToString("0.000") + "," +
-                         Z.ToString("0.000") + "," +
-                         rx_deg.ToString("0.000") + "," +
-                         ry_deg.ToString("0.000") + "," +
-                         rz_deg.ToString("0.000") + "," + "&H0000)" + type;
+            return "(" + X.ToString("0.000", CultureInfo.InvariantCulture) + "," +
+                         Y.ToString("0.000", CultureInfo.InvariantCulture) + "," +
+                         Z.ToString("0.000", CultureInfo.InvariantCulture) + "," +
+                         rx_deg.ToString("0.000", CultureInfo.InvariantCulture) + "," +
+                         ry_deg.ToString("0.000", CultureInfo.InvariantCulture) + "," +
+                         rz_deg.ToString("0.000", CultureInfo.InvariantCulture) + "," + "&H0000)" + type;
 
         }
 
         public static string GetPoseString(RobotPose pose)
         {
-            return "(" + pose.X.ToString("0.000") + "," +
-                         pose.Y.ToString("0.000") + "," +
-                         pose.Z.ToString("0.000") + "," +
-                         pose.Rx.ToString("0.000") + "," +
-                         pose.Ry.ToString("0.000") + "," +
-                         pose.Rz.ToString("0.000") + ", &H0000)" + "R";
+            return "(" + pose.X.ToString("0.000", CultureInfo.InvariantCulture) + "," +
+                         pose.Y.ToString("0.000", CultureInfo.InvariantCulture) + "," +
+                         pose.Z.ToString("0.000", CultureInfo.InvariantCulture) + "," +
+                         pose.Rx.ToString("0.000", CultureInfo.InvariantCulture) + "," +
+                         pose.Ry.ToString("0.000", CultureInfo.InvariantCulture) + "," +
+                         pose.Rz.ToString("0.000", CultureInfo.InvariantCulture) + ", &H0000)" + "R";
         }
 
         public static string GetPoseString(RobotPose pose, int user_coord_number)
         {
-            return $"({pose.X.ToString("0.000")}," +
-                $"{pose.Y.ToString("0.000")}," +
-                $"{pose.Z.ToString("0.000")}," +
-                $"{pose.Rx.ToString("0.000")}," +
-                $"{pose.Ry.ToString("0.000")}," +
-                $"{pose.Rz.ToString("0.000")}, &H0000)" + $"U{user_coord_number}";
+            return $"({pose.X.ToString("0.000", CultureInfo.InvariantCulture)}," +
+                $"{pose.Y.ToString("0.000", CultureInfo.InvariantCulture)}," +
+                $"{pose.Z.ToString("0.000", CultureInfo.InvariantCulture)}," +
+                $"{pose.Rx.ToString("0.000", CultureInfo.InvariantCulture)}," +
+                $"{pose.Ry.ToString("0.000", CultureInfo.InvariantCulture)}," +
+                $"{pose.Rz.ToString("0.000", CultureInfo.InvariantCulture)}, &H0000)" + $"U{user_coord_number}";
         }
 
         /// <summary>
@@ -81,12 +82,12 @@ namespace MitaBex.Robotics.Huyndai
         /// </summary>
         public static string GetPoseString(RobotPose pose, bool use_axis7, int user_coord_number)
         {
-            return $"({pose.X.ToString("0.000")}," +
-                $"{pose.Y.ToString("0.000")}," +
-                $"{pose.Z.ToString("0.000")}," +
-                $"{pose.Rx.ToString("0.000")}," +
-                $"{pose.Ry.ToString("0.000")}," +
-                $"{pose.Rz.ToString("0.000")}," +
+            return $"({pose.X.ToString("0.000", CultureInfo.InvariantCulture)}," +
+                $"{pose.Y.ToString("0.000", CultureInfo.InvariantCulture)}," +
+                $"{pose.Z.ToString("0.000", CultureInfo.InvariantCulture)}," +
+                $"{pose.Rx.ToString("0.000", CultureInfo.InvariantCulture)}," +
+                $"{pose.Ry.ToString("0.000", CultureInfo.InvariantCulture)}," +
+                $"{pose.Rz.ToString("0.000", CultureInfo.InvariantCulture)}," +
                 $"{(use_axis7 ? "0.000," : "")} &H0000)" + $"U{user_coord_number}";
         }
 
@@ -106,7 +107,7 @@ namespace MitaBex.Robotics.Huyndai
             if (vals.Count >= 6)
             {
                 for (int i = 0; i < 6; i++)
-                    ok &= double.TryParse(vals[i].Value, out v[i]);
+                    ok &= double.TryParse(vals[i].Value, NumberStyles.Float, CultureInfo.InvariantCulture, out v[i]);
             }
             else
                 ok = false;
