@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Globalization;
 using System.Text.RegularExpressions;
 using MitaBex.Math;
 using MitaBex.Settings;
@@ -400,20 +401,20 @@ namespace MitaBex.Robotics
 
         static List<double> _GetPoseVars(Regex regex, string s)
         {
-            // The default pattern needs a decimal part, so "5" does not match and "10" matches
-            // only as part of a longer number. The unescaped '.' matches any character.
+            // The default pattern needs a decimal part, so "5" and "10" do not match. The escaped
+            // '.' matches only a decimal point.
             MatchCollection matches = regex.Matches(s);
             List<double> l = new List<double>();
             foreach(Match match in matches)
             {
-                // double.Parse uses the current culture, so the result depends on the decimal
+                // double.Parse uses the invariant culture, so '.' is always the decimal
                 // separator.
-                l.Add(double.Parse(match.Value));
+                l.Add(double.Parse(match.Value, CultureInfo.InvariantCulture));
             }
             return l;
         }
 
-        public static RobotPoseEx FromString_XYZ_RxRyRz_DEG(string s, string number_regex = "[+-]?[0-9]+.[0-9]+")
+        public static RobotPoseEx FromString_XYZ_RxRyRz_DEG(string s, string number_regex = "[+-]?[0-9]+\\.[0-9]+")
         {
             Regex _regex = new Regex(number_regex);
             List<double> values = _GetPoseVars(_regex, s);
@@ -432,7 +433,7 @@ namespace MitaBex.Robotics
             return pose;
         }
 
-        public static RobotPoseEx FromString_XYZ_RzRyRz_DEG(string s, string number_regex = "[+-]?[0-9]+.[0-9]+")
+        public static RobotPoseEx FromString_XYZ_RzRyRz_DEG(string s, string number_regex = "[+-]?[0-9]+\\.[0-9]+")
         {
             Regex _regex = new Regex(number_regex);
             List<double> values = _GetPoseVars(_regex, s);
