@@ -98,10 +98,11 @@ namespace MitaBex.Robotics.Yaskawa
         /// <exception cref="Exception">When this class not assigned to robot</exception>
         public void Start()
         {
-            // Only logs; it does not return, so a second call still starts another poll task.
+            // Logs and returns, so a second call does not start another poll task.
             if (_started)
             {
                 Logger.Info($"[{Name}] started.");
+                return;
             }
 
             if (Robot == null)
@@ -175,13 +176,13 @@ namespace MitaBex.Robotics.Yaskawa
                                 }
                             }
                         }
-
-                        System.Threading.Thread.Sleep(PollInterval);
                     }
                     catch (Exception e)
                     {
                         Logger.Error($"{e.Message}\n{e.StackTrace}");
                     }
+
+                    System.Threading.Thread.Sleep(PollInterval);
                 }
                 // Cleared on the poll thread as the loop exits; Stop waits on this flag.
                 _started.Set(false);
