@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using MitaBex.HW;
 using MitaBex.Net;
 using MitaBex.Robotics;
@@ -25,12 +26,17 @@ namespace MitaBexRobotics.Tests
         }
 
         [Theory]
-        [InlineData(ProtocolType.TCP)]
-        [InlineData(ProtocolType.UDP)]
-        public void PoseStatusVariablesAndIO(ProtocolType protocol)
+        [InlineData(ProtocolType.TCP, "")]
+        [InlineData(ProtocolType.UDP, "")]
+        // Numbers go to and come from the controller with a decimal point under any culture.
+        [InlineData(ProtocolType.TCP, "de-DE")]
+        public void PoseStatusVariablesAndIO(ProtocolType protocol, string culture)
         {
+            var old = CultureInfo.CurrentCulture;
             using (var robot = new YaskawaStandIn(0, 0))
+            try
             {
+                CultureInfo.CurrentCulture = CultureInfo.GetCultureInfo(culture);
                 robot.Start();
                 robot.Pose = new[] { 500, -20.5, 300.25, 180, -10, 45.5 };
                 robot.Form = 4;
@@ -58,6 +64,8 @@ namespace MitaBexRobotics.Tests
                 {
                     client.SetPoseValue(9, shift);
                     Assert.Equal(new[] { 0x13, 3, 2 }, new[] { robot.P[9].Type, robot.P[9].User, robot.P[9].Tool });
+                    // Read back, it is labelled with the frame it was stored in.
+                    Assert.Equal(RobotCoordinate.U3, client.GetPoseValue(9).Coordinate);
                 }
                 shift.Coordinate = RobotCoordinate.Base;
                 client.SetPoseValue(10, shift);
@@ -86,6 +94,10 @@ namespace MitaBexRobotics.Tests
                 else
                     Assert.Throws<Exception>(() => client.MoveL(new RobotPoseEx()));
                 client.Disconnect();
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = old;
             }
         }
 

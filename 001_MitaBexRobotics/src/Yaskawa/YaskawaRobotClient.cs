@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Text;
+using System.Globalization;
 using MitaBex.Net;
 using MitaBex.Settings;
 
@@ -77,11 +78,11 @@ namespace MitaBex.Robotics.Yaskawa
         /// <summary>
         /// Expects a comma-separated list of at least 8 values: X, Y, Z, Rx, Ry, Rz, config and
         /// tool, plus up to three optional external axes. Fewer than 8 values throws
-        /// IndexOutOfRangeException, and parsing uses the current culture.
+        /// IndexOutOfRangeException, and parsing uses the invariant culture.
         /// </summary>
         static RobotPoseEx FromString(string s, RobotCoordinate coordinate)
         {
-            var values = s.Split(',').Select(x => double.Parse(x)).ToArray();
+            var values = s.Split(',').Select(x => double.Parse(x, CultureInfo.InvariantCulture)).ToArray();
             var pose = new RobotPoseEx()
             {
                 X = values[0],
@@ -170,18 +171,22 @@ namespace MitaBex.Robotics.Yaskawa
         }
 
         /// <summary>
-        /// Reads a pose from a reply body from offset 0: type, config, tool, two skipped words,
+        /// Reads a pose from a reply body from offset 0: type, config, tool, user frame, one skipped word,
         /// then X/Y/Z and Rx/Ry/Rz and two external axes. The Int32 order must match what
         /// SetPoseValue writes.
         /// </summary>
         RobotPoseEx ExtractPoseEx(PacketBuilder pkt)
         {
             pkt.BytePosition = 0;
-            pkt.GetInt32();
+            int type = pkt.GetInt32();
             int config = pkt.GetInt32();
             int toolNumber = pkt.GetInt32();
+            int userFlag = pkt.GetInt32();
             pkt.GetInt32();
-            pkt.GetInt32();
+            var coordinate = type == 0x11 ? RobotCoordinate.Robot :
+                type == 0x12 ? RobotCoordinate.Tool :
+                type == 0x13 ? (userFlag >= 1 && userFlag <= 24 ? (RobotCoordinate)((int)RobotCoordinate.U1 + userFlag - 1) : RobotCoordinate.User) :
+                RobotCoordinate.Base;
             // Lengths arrive as integers in thousandths, so 123456 becomes 123.456.
             var x = pkt.GetInt32() * 0.001;
             var y = pkt.GetInt32() * 0.001;
@@ -199,7 +204,7 @@ namespace MitaBex.Robotics.Yaskawa
                 aux7,
                 aux8,
                 aux9,
-                RobotCoordinate.Base,
+                coordinate,
                 toolNumber,
                 new RobotConfiguration((config & 0x04) == 0 ? FlipType.NONFLIP : FlipType.FLIP,
                         (config & 0x02) == 0 ? ArmType.RIGHT : ArmType.LEFT,
@@ -328,7 +333,7 @@ namespace MitaBex.Robotics.Yaskawa
             }
             // Argument order: speed first, then coordinate, pose, config and tool, then three
             // external axes and three trailing zeros.
-            string args = $"{JointMoveSpeed}," + GetPoseStringExAux(pose);
+            string args = $"{JointMoveSpeed.ToString(CultureInfo.InvariantCulture)}," + GetPoseStringExAux(pose);
             Send("MOVJ", args);
         }
 
@@ -339,7 +344,7 @@ namespace MitaBex.Robotics.Yaskawa
                 ThrowUDPNotImplement();
             }
             // The leading 0 comes before the speed. MoveJ has no such field.
-            string args = $"{0},{LinearMoveSpeed}," + GetPoseStringExAux(pose);
+            string args = $"{0},{LinearMoveSpeed.ToString(CultureInfo.InvariantCulture)}," + GetPoseStringExAux(pose);
             Send("MOVL", args);
         }
 
@@ -401,7 +406,7 @@ namespace MitaBex.Robotics.Yaskawa
             {
                 // On an int, the format "0.000000" produces a value with six zero decimals, for
                 // example 5 becomes "5.000000".
-                var a = string.Format("{0},{1},{2}", 2, var_num, value.ToString("0.000000"));
+                var a = string.Format("{0},{1},{2}", 2, var_num, value.ToString("0.000000", CultureInfo.InvariantCulture));
                 Send("LOADV", a);
             }
         }
@@ -417,19 +422,19 @@ namespace MitaBex.Robotics.Yaskawa
             }
             else
             {
-                var a = string.Format("{0},{1},{2}", 3, var_num, value.ToString("0.000000"));
+                var a = string.Format("{0},{1},{2}", 3, var_num, value.ToString("0.000000", CultureInfo.InvariantCulture));
                 Send("LOADV", a);
             }
         }
 
         string GetPoseString(RobotPoseEx pose)
         {
-            return pose.X.ToString("0.000") + "," +
-                pose.Y.ToString("0.000") + "," +
-                pose.Z.ToString("0.000") + "," +
-                pose.Rx.ToString("0.0000") + "," +
-                pose.Ry.ToString("0.0000") + "," +
-                pose.Rz.ToString("0.0000");
+            return pose.X.ToString("0.000", CultureInfo.InvariantCulture) + "," +
+                pose.Y.ToString("0.000", CultureInfo.InvariantCulture) + "," +
+                pose.Z.ToString("0.000", CultureInfo.InvariantCulture) + "," +
+                pose.Rx.ToString("0.0000", CultureInfo.InvariantCulture) + "," +
+                pose.Ry.ToString("0.0000", CultureInfo.InvariantCulture) + "," +
+                pose.Rz.ToString("0.0000", CultureInfo.InvariantCulture);
         }
 
         string GetPoseStringEx(RobotPoseEx pose)
@@ -440,9 +445,9 @@ namespace MitaBex.Robotics.Yaskawa
         string GetPoseStringExAux(RobotPoseEx pose)
         {
             // The separator after AuxAxis7 includes a space, unlike the other separators.
-            return GetPoseStringEx(pose) + "," + pose.AuxAxis7.ToString("0.000") + ", " +
-                pose.AuxAxis8.ToString("0.000") + "," +
-                pose.AuxAxis9.ToString("0.000") + ",0,0,0";
+            return GetPoseStringEx(pose) + "," + pose.AuxAxis7.ToString("0.000", CultureInfo.InvariantCulture) + ", " +
+                pose.AuxAxis8.ToString("0.000", CultureInfo.InvariantCulture) + "," +
+                pose.AuxAxis9.ToString("0.000", CultureInfo.InvariantCulture) + ",0,0,0";
         }
 
         public override byte GetByteValue(int var_num)
@@ -497,7 +502,7 @@ namespace MitaBex.Robotics.Yaskawa
             else
             {
                 var a = $"3,{var_num}";
-                return double.Parse(Send("SAVEV", a));
+                return double.Parse(Send("SAVEV", a), CultureInfo.InvariantCulture);
             }
         }
 
@@ -505,8 +510,8 @@ namespace MitaBex.Robotics.Yaskawa
         {
             if (Protocol == ProtocolType.UDP)
             {
-                // Only Robot and Base are accepted here, but ExtractPoseEx labels the result as
-                // Base in both cases.
+                // Only Robot and Base are accepted here. ExtractPoseEx labels the result from
+                // the type word in the reply.
                 if (Coordinate != RobotCoordinate.Robot && Coordinate != RobotCoordinate.Base)
                 {
                     throw new Exception(string.Format("Coordinate not supported({0})", Coordinate));
@@ -520,7 +525,7 @@ namespace MitaBex.Robotics.Yaskawa
                 // Type 5 reads a Base-frame position variable and type 4 a Robot-frame one. Any
                 // other configured coordinate falls back to 4.
                 string a = string.Format("{0},{1}", Coordinate == RobotCoordinate.Base ? 5 : 4, var_num);
-                var temp = Send("SAVEV", a).Split(',').Select(x => double.Parse(x)).ToArray();
+                var temp = Send("SAVEV", a).Split(',').Select(x => double.Parse(x, CultureInfo.InvariantCulture)).ToArray();
                 // The first field is the pose data type. 0 means a pulse (joint) pose, which this
                 // method cannot turn into a Cartesian pose.
                 if (temp[0] == 0) throw new Exception("Result is PULSE!!!");
