@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 
 namespace MitaBex.Robotics.Yaskawa
@@ -42,12 +43,12 @@ namespace MitaBex.Robotics.Yaskawa
         /// <summary>
         /// The reply needs at least eight fields: XYZ, RxRyRz, config and tool. Fewer fields throw
         /// IndexOutOfRangeException, and a non-numeric field throws FormatException. Numbers are
-        /// parsed with the current culture.
+        /// parsed with the invariant culture.
         /// </summary>
         public static YaskawaRobotPose FromString(string s, YaskawaCoordinate coordinate)
         {
             var values = (from x in s.Split(',')
-                          select double.Parse(x)).ToArray();
+                          select double.Parse(x, CultureInfo.InvariantCulture)).ToArray();
 
             var pose = new YaskawaRobotPose()
             {
@@ -90,8 +91,8 @@ namespace MitaBex.Robotics.Yaskawa
         {
             // Positions use three decimals and angles use four, so 1.23456 is written as 1.235 or
             // 1.2346.
-            return X.ToString("0.000") + "," + Y.ToString("0.000") + "," + Z.ToString("0.000") + "," +
-                Rx.ToString("0.0000") + "," + Ry.ToString("0.0000") + "," + Rz.ToString("0.0000");
+            return X.ToString("0.000", CultureInfo.InvariantCulture) + "," + Y.ToString("0.000", CultureInfo.InvariantCulture) + "," + Z.ToString("0.000", CultureInfo.InvariantCulture) + "," +
+                Rx.ToString("0.0000", CultureInfo.InvariantCulture) + "," + Ry.ToString("0.0000", CultureInfo.InvariantCulture) + "," + Rz.ToString("0.0000", CultureInfo.InvariantCulture);
         }
         public string GetPoseStringEx()
         {
@@ -103,7 +104,7 @@ namespace MitaBex.Robotics.Yaskawa
         public string GetPoseStringExAux()
         {
             // Three trailing zero fields follow the three aux axes.
-            return GetPoseStringEx() + "," + AuxAxis7.ToString("0.000") + ", " + AuxAxis8.ToString("0.000") + "," + AuxAxis9.ToString("0.000") + ",0,0,0";
+            return GetPoseStringEx() + "," + AuxAxis7.ToString("0.000", CultureInfo.InvariantCulture) + ", " + AuxAxis8.ToString("0.000", CultureInfo.InvariantCulture) + "," + AuxAxis9.ToString("0.000", CultureInfo.InvariantCulture) + ",0,0,0";
         }
 
         public override string ToString()
