@@ -33,6 +33,14 @@ namespace MitaBex.Tests
                 // AxisEqual: one unit spans as many pixels along X as along Y.
                 var area = gv.GraphArea;
                 Assert.Equal(area.Width / gv.Xaxis.Range, area.Height / gv.Yaxis.Range, 3);
+
+                // A plot taller than wide keeps the X range of the data (plus the margin) and
+                // widens only Y.
+                gv.Size = new Size(300, 600);
+                gv.AutoScaleAxes();
+                area = gv.GraphArea;
+                Assert.Equal(13 * 1.1, gv.Xaxis.Range, 3);
+                Assert.Equal(area.Width / gv.Xaxis.Range, area.Height / gv.Yaxis.Range, 3);
             }
         }
 

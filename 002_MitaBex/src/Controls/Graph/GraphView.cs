@@ -601,8 +601,7 @@ namespace MitaBex.Controls.Graph
                     float r = targetX / rangeY;
                     if (r > 1)
                     {
-                        rangeY = targetX * r;
-                        rangeX *= r;
+                        rangeY = targetX;
                     }
                     else rangeX = rangeY * aspect;
                 }
@@ -989,7 +988,7 @@ namespace MitaBex.Controls.Graph
                 // The screen's device context serves as the reference device for the metafile's
                 // resolution.
                 using (var mf = new Metafile(path, grDest.GetHdc(),
-                            this.Bounds,
+                            new Rectangle(0, 0, Width, Height),
                             MetafileFrameUnit.Pixel,
                             EmfType.EmfPlusDual))
                 {
@@ -1002,6 +1001,7 @@ namespace MitaBex.Controls.Graph
                         // This uses the same drawing path as the screen, so the copy matches the
                         // displayed chart.
                         DrawGraph(g);
+                        g.Dispose();
                     }
                 }
             }
