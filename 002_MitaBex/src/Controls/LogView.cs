@@ -158,6 +158,7 @@ namespace MitaBex.Controls
             {
                 return;
             }
+            bool updating = false;
             try
             {
                 List<Message> msgs;
@@ -169,6 +170,7 @@ namespace MitaBex.Controls
                 // Redraw and change events stay off until EndUpdate, so a batch of appends shows
                 // as one repaint.
                 BeginUpdate();
+                updating = true;
                 foreach (var msg in msgs)
                 {
                     if (ShowDateTime)
@@ -202,11 +204,17 @@ namespace MitaBex.Controls
                 // newest line.
                 SelectionStart = TextLength;
                 EndUpdate();
+                updating = false;
                 this.ScrollToCaret();
             }
-            catch(Exception)
+            catch(Exception ex)
             {
-
+                ReadOnly = true;
+                if (updating)
+                {
+                    EndUpdate();
+                }
+                System.Diagnostics.Trace.WriteLine(ex);
             }
         }
 
