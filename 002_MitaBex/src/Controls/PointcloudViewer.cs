@@ -520,6 +520,7 @@ namespace MitaBex.Controls
                  (float)p[0],
                  (float)p[1],
                  (float)p[2],
+                 1.0f,
                 };
             }
 
@@ -773,6 +774,7 @@ namespace MitaBex.Controls
             {
                 item_EnableTexture.Checked = !item_EnableTexture.Checked;
                 ShowTexture = item_EnableTexture.Checked;
+                ResetDisplayList();
                 m_glView.Invalidate();
             };
 
@@ -1226,9 +1228,8 @@ namespace MitaBex.Controls
                     gl.Light(OpenGL.GL_LIGHT0, OpenGL.GL_AMBIENT, Light0.ambient);
                     gl.Light(OpenGL.GL_LIGHT0, OpenGL.GL_DIFFUSE, Light0.diffuse);
                     gl.Light(OpenGL.GL_LIGHT0, OpenGL.GL_SPECULAR, Light0.specular);
-                    // Only X, Y and Z are passed; a fourth component of 1 is needed to make it a
-                    // positional light, otherwise the missing w makes the light type depend on
-                    // what GL reads past the end of the array.
+                    // X, Y and Z are passed with a fourth component of 1, which makes it a
+                    // positional light.
                     gl.Light(OpenGL.GL_LIGHT0, OpenGL.GL_POSITION, Light0.pos(modelMat));
                 }
                 else
