@@ -661,10 +661,9 @@ namespace MitaBex.HW
                 // Cleared only when the thread leaves the loop; Stop waits on this flag.
                 Started.Set(false);
             });
-            pollThread.Start();
-            // Set after the thread starts, so a Stop racing with Start may see false and return
-            // without waiting.
+            // Set before the thread starts, so the thread's own clearing on exit always wins.
             Started.Set(true);
+            pollThread.Start();
 
             pollThread.Priority = ThreadPriority.Highest;
             Logger.Info($"PLC[{Name}] polling thread started.");
@@ -747,9 +746,17 @@ namespace MitaBex.HW
                     Logger.Debug($"HOST->PLC[{Name}]: " + BitConverter.ToString(buf.Buffer.ToArray(), 0));
 
                 var resp = new byte[64];
-                // Reads exactly the expected reply size, e.g. 16 inputs give 26 + 2 = 28 bytes; a
-                // shorter read throws after the header check.
-                int n = ns.Read(resp, 0, DATA_OFFSET + DIbits.ByteCount);
+                // Reads exactly the expected reply size, e.g. 16 inputs give 26 + 2 = 28 bytes,
+                // until it has arrived or an error status is seen; a shorter reply throws after
+                // the header check.
+                int n = 0;
+                while (n < DATA_OFFSET + DIbits.ByteCount && (n < 5 || resp[4] == 0))
+                {
+                    int r = ns.Read(resp, n, DATA_OFFSET + DIbits.ByteCount - n);
+                    if (r == 0)
+                        throw new IOException($"PLC[{Name}] Connection closed while reading response");
+                    n += r;
+                }
 
                 if (Debug)
                     Logger.Debug($"PLC[{Name}]->HOST: " + BitConverter.ToString(resp, 0, n));
@@ -839,9 +846,16 @@ namespace MitaBex.HW
 
 
                 int resplen = DATA_OFFSET + (word_count * 2);
-                // The 64 extra bytes leave room so one Read can take the whole reply.
+                // Reads until the whole reply has arrived, or stops early on an error status.
                 var resp = new byte[resplen + 64];
-                int n = ns.Read(resp, 0, resp.Length);
+                int n = 0;
+                while (n < resplen && (n < 5 || resp[4] == 0))
+                {
+                    int r = ns.Read(resp, n, resplen - n);
+                    if (r == 0)
+                        throw new IOException($"PLC[{Name}] Connection closed while reading response");
+                    n += r;
+                }
 
                 if (Debug)
                     Logger.Debug($"PLC[{Name}]->HOST: " + BitConverter.ToString(resp, 0, n));
