@@ -132,7 +132,7 @@ namespace MitaBex.Data
                     var row = dtParams.Rows[i];
                     // Relies on the query returning just the parameter column, so its value is
                     // always at index 0.
-                    values.Add((double) row[0]);
+                    values.Add(Convert.ToDouble(row[0]));
                 }
 
                 // Compute stat
