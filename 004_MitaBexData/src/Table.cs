@@ -39,7 +39,7 @@ namespace MitaBex.Data
             {
                 DB.ExecuteNonQuery(DB.Query_InsertRow(row));
             }
-            catch (Exception e) { Logger.Error(e.Message); }
+            catch (Exception e) { Logger.Error(e.Message); throw; }
         }
     }
 }
