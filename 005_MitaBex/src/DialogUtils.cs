@@ -257,7 +257,7 @@ namespace MitaBex {
 
     #region SAVE / LOAD
     /// <summary>
-    /// Exceptions from writing are logged only; the caller is not told whether the save happened.
+    /// Exceptions from writing are logged and shown to the user in an error box.
     /// </summary>
     public static void ShowSaveJsonFileDialog(object obj, string dialog_tilte) {
       try {
@@ -267,7 +267,7 @@ namespace MitaBex {
         JsonUtils.Write(json, obj, BindingFlags.Instance | BindingFlags.Public);
         json.Save(path);
       } catch (Exception ex) {
-        Logger.Error(ex.Message);
+        ShowErrMsg(ex.Message);
       }
     }
 
