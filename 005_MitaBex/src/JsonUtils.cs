@@ -90,7 +90,7 @@ namespace MitaBex {
 				if (obj is DateTime) {
 					// Millisecond text form with no offset, so DateTimeKind is lost; Read parses
 					// exactly this pattern.
-					DateTime v = (DateTime)obj; node.Set(v.ToString("yyyy-MM-dd HH:mm:ss.fff")); return;
+					DateTime v = (DateTime)obj; node.Set(v.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture)); return;
 				}
 				var type = obj.GetType();
 
