@@ -65,6 +65,7 @@ namespace MitaBex.Net
         public PacketBuilder Clear()
         {
             Buffer.Clear();
+            BytePosition = 0;
             return this;
         }
         #region Bytes
