@@ -32,29 +32,38 @@ namespace MitaBex {
 		public void Apply(PropertyDescriptor descriptor) { 
 			var categoryAttribute = (CategoryAttribute)descriptor.Attributes[typeof(CategoryAttribute)];
 			FieldInfo fieldCategory = categoryAttribute.GetType().GetField("categoryValue", BindingFlags.Instance | BindingFlags.NonPublic);
-			if (fieldCategory != null) {
+			if (fieldCategory != null && IsOwnAttribute(descriptor.Attributes, categoryAttribute)) {
 				fieldCategory.SetValue(categoryAttribute, Category);
 			}
 			var displayNameAttribute = (DisplayNameAttribute)descriptor.Attributes[typeof(DisplayNameAttribute)];
 			FieldInfo fieldDisplayName = displayNameAttribute.GetType().GetField("_displayName", BindingFlags.Instance | BindingFlags.NonPublic);
-			if (fieldDisplayName != null) {
+			if (fieldDisplayName != null && IsOwnAttribute(descriptor.Attributes, displayNameAttribute)) {
 				fieldDisplayName.SetValue(displayNameAttribute, DisplayName);
 			}
 			var descriptionAttribute = (DescriptionAttribute)descriptor.Attributes[typeof(DescriptionAttribute)];
 			FieldInfo fieldDescription = descriptionAttribute.GetType().GetField("description", BindingFlags.Instance | BindingFlags.NonPublic);
-			if (fieldDescription != null) {
+			if (fieldDescription != null && IsOwnAttribute(descriptor.Attributes, descriptionAttribute)) {
 				fieldDescription.SetValue(descriptionAttribute, Description);
 			}
 			var browseableAttribute = (BrowsableAttribute)descriptor.Attributes[typeof(BrowsableAttribute)];
 			FieldInfo fieldBrowsable = browseableAttribute.GetType().GetField("browsable", BindingFlags.Instance | BindingFlags.NonPublic);
-			if (fieldBrowsable != null) {
+			if (fieldBrowsable != null && IsOwnAttribute(descriptor.Attributes, browseableAttribute)) {
 				fieldBrowsable.SetValue(browseableAttribute, Browsable);
 			}
 			var readOnlyAttribute = (ReadOnlyAttribute)descriptor.Attributes[typeof(ReadOnlyAttribute)];
 			FieldInfo fieldReadOnly = readOnlyAttribute.GetType().GetField("isReadOnly", BindingFlags.Instance | BindingFlags.NonPublic);
-			if (fieldReadOnly != null) {
+			if (fieldReadOnly != null && IsOwnAttribute(descriptor.Attributes, readOnlyAttribute)) {
 				fieldReadOnly.SetValue(readOnlyAttribute, ReadOnly);
 			}
+		}
+
+		private static bool IsOwnAttribute(AttributeCollection attributes, System.Attribute attribute) {
+			foreach (System.Attribute item in attributes) {
+				if (ReferenceEquals(item, attribute)) {
+					return true;
+				}
+			}
+			return false;
 		}
 	}
 }
