@@ -7,8 +7,8 @@ namespace MitaBex {
 	public class RegexUtils {
 		#region Constants
 		/// <summary>
-		/// The optional space after the sign lets "- 5" match, but double.Parse may reject the
-		/// space and throw for that match.
+		/// The optional space after the sign lets "- 5" match; the space is removed before
+		/// the match is parsed.
 		/// </summary>
 		private static Regex ReadlNumberMatcher = new Regex(@"[-+]?\s?[0-9]*\.?[0-9]+([eE][-+]?[0-9]+)?"); // With Exponential
 		private static Regex IntegerMatcher = new Regex(@"[-+]?\s?[0-9]+");
@@ -20,7 +20,7 @@ namespace MitaBex {
 			var matches = ReadlNumberMatcher.Matches(s);
 			var ret = new List<double>();
 			foreach (Match m in matches) {
-				ret.Add(double.Parse(m.Value));
+				ret.Add(double.Parse(Regex.Replace(m.Value, @"\s", ""), CultureInfo.InvariantCulture));
 			}
 			return ret;
 		}
@@ -31,7 +31,7 @@ namespace MitaBex {
 			var matches = IntegerMatcher.Matches(s);
 			var ret = new List<int>();
 			foreach (Match m in matches) {
-				ret.Add(int.Parse(m.Value));
+				ret.Add(int.Parse(Regex.Replace(m.Value, @"\s", "")));
 			}
 			return ret;
 		}
