@@ -224,12 +224,11 @@ namespace MitaBex
             }
 
             /// <summary>
-            /// Reset uses the type's zero value (0, false, null for string), not the property's
-            /// DefaultValue; for a string, null makes the Value setter throw.
+            /// Reset restores the property's declared DefaultValue.
             /// </summary>
             public override void ResetValue(object component)
             {
-                prop.Value.Value = DefaultValue;
+                prop.Value.Value = prop.Value.DefaultValue;
             }
 
             public override bool IsReadOnly => prop.Value.IsReadOnly;
@@ -342,8 +341,8 @@ namespace MitaBex
         public float GetFloat(string key)
         {
             // No setting can hold a float, since Value and UpdateValue handle only double among
-            // fractional types; unboxing a double as float throws InvalidCastException.
-            return (float)this[key].Value;
+            // fractional types; the stored value is converted to float.
+            return Convert.ToSingle(this[key].Value);
         }
 
         public bool GetBool(string key)
