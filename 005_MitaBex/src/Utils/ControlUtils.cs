@@ -35,7 +35,7 @@ namespace MitaBex.Utils
                 f.Activate();
                 f.BringToFront();
                 f.Refresh();
-                g.CopyFromScreen(f.PointToScreen(Point.Empty), Point.Empty, f.Size);
+                g.CopyFromScreen(f.Parent != null ? f.Parent.PointToScreen(f.Location) : f.Location, Point.Empty, f.Size);
                 f.TopMost = ot;
             }
 
