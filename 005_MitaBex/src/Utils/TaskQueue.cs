@@ -15,6 +15,7 @@ namespace MitaBex.Utils
         private object _lock = new object();
         private bool _started;
         private bool _exit;
+        private readonly CancellationTokenSource _exitSource = new CancellationTokenSource();
 
         public TaskQueue()
         {
@@ -24,6 +25,7 @@ namespace MitaBex.Utils
         ~TaskQueue()
         {
             _exit = true;
+            _exitSource.Cancel();
         }
 
         public void Start()
@@ -37,11 +39,16 @@ namespace MitaBex.Utils
 
             _started = true;
 
+            // The loop captures only these locals, so the queue instance stays collectable.
+            LinkedList<Action> actionQueue = _actionQueue;
+            object queueLock = _lock;
+            CancellationToken exitToken = _exitSource.Token;
+
             Task.Run(() =>
             {
                 try
                 {
-                    while (!_exit)
+                    while (!exitToken.IsCancellationRequested)
                     {
                         // Each pass runs at most one action, so a backlog drains at one action per
                         // sleep.
@@ -49,14 +56,14 @@ namespace MitaBex.Utils
 
                         // Count is read outside the lock. This is sound only because this loop is
                         // the sole remover, so a non-zero count guarantees First exists.
-                        if (_actionQueue.Count > 0)
+                        if (actionQueue.Count > 0)
                         {
                             Action action = null;
 
-                            lock (_lock)
+                            lock (queueLock)
                             {
-                                action = _actionQueue.First.Value;
-                                _actionQueue.RemoveFirst();
+                                action = actionQueue.First.Value;
+                                actionQueue.RemoveFirst();
                             }
 
                             // AddTask accepts null, and null entries are dequeued and skipped.
