@@ -41,21 +41,21 @@ namespace MitaBex.App.Dialogs.Data
         private void UpdateView()
         {
 
-            if (cbbDataType.Text == "datetime")
+            if (cbConvertTo.Checked && cbbDataType.Text == "datetime")
             {
                 tbTo.Visible = tbFrom.Visible = false;
                 dtFrom.Visible = true;
                 dtTo.Visible = lblTo.Visible;
                 dtFrom.CustomFormat = dtTo.CustomFormat = "yyyy-MM-dd HH:mm:ss";
             }
-            else if (cbbDataType.Text == "date")
+            else if (cbConvertTo.Checked && cbbDataType.Text == "date")
             {
                 tbTo.Visible = tbFrom.Visible = false;
                 dtFrom.Visible = true;
                 dtTo.Visible = lblTo.Visible;
                 dtFrom.CustomFormat = dtTo.CustomFormat = "yyyy-MM-dd";
             }
-            else if (cbbDataType.Text == "time")
+            else if (cbConvertTo.Checked && cbbDataType.Text == "time")
             {
                 tbTo.Visible = tbFrom.Visible = false;
                 dtFrom.Visible = true;
@@ -143,6 +143,7 @@ namespace MitaBex.App.Dialogs.Data
         private void cbConvertTo_CheckedChanged(object sender, EventArgs e)
         {
             cbbDataType.Visible = cbConvertTo.Checked;
+            UpdateView();
         }
     }
 }
