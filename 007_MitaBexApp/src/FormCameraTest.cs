@@ -198,7 +198,14 @@ namespace MitaBex.App
                     }
                     // Runs after a failed frame too, so acquisition is stopped and the next tick
                     // is allowed.
-                    _cam.StopAcquisition();
+                    try
+                    {
+                        _cam.StopAcquisition();
+                    }
+                    catch (Exception ex)
+                    {
+                        Logger.Error(ex.Message);
+                    }
                     _busy = false;
                 });
             }
