@@ -169,6 +169,7 @@ namespace MitaBex.App
             this.saveAsToolStripMenuItem.Image = global::MitaBex.App.Properties.Resources.SaveAs_16x;
             this.saveAsToolStripMenuItem.Name = "saveAsToolStripMenuItem";
             resources.ApplyResources(this.saveAsToolStripMenuItem, "saveAsToolStripMenuItem");
+            this.saveAsToolStripMenuItem.Click += new System.EventHandler(this.bt_SaveAs_Click);
             // 
             // toolStripSeparator1
             // 
