@@ -82,8 +82,19 @@ namespace MitaBex.App
 					// the combo's selected index, so they are filled together, one entry per file.
 					foreach (string text in files)
 					{
+						Mat mat;
+						try
+						{
+							mat = Mat.FromFile(text);
+						}
+						catch (Exception ex2)
+						{
+							// Files that cannot be read as images are skipped.
+							Logger.Debug(text + ": " + ex2.Message);
+							continue;
+						}
 						this.cbb_Images.Items.Add(text);
-						this.imgs.Add(Mat.FromFile(text));
+						this.imgs.Add(mat);
 						this.detectors.Add(new PathDetector());
 						this.regions.Add(new List<FormSealerDetectionSetting.Region>());
 					}
