@@ -96,9 +96,14 @@ namespace MitaBex.App.Tools
                     if (finder2d.Trained && shade != null)
                     {
                         var results = finder2d.Find(shade.Smooth(SmoothMethod.GAUSSIAN, 2));
-                        // With no match, plane and axis keep their earlier values and the image
-                        // view is not refreshed.
-                        if (results.Length == 0) return;
+                        // With no match, plane and axis are cleared and the plain shade image is shown.
+                        if (results.Length == 0)
+                        {
+                            plane = null;
+                            axis = null;
+                            iv.SetImage(shade, false);
+                            return;
+                        }
 
                         var result = results[0];
 
