@@ -430,7 +430,7 @@ namespace MitaBex.App.Tools
                 CameraCalibData calib_data = new CameraCalibData();
                 var imgs = objlist.GetObjectList_<CalibSample>();
                 // Calibration works on copies of the raw images, not on the list's own images.
-                var _imgs = imgs.Select(x => x.RawImg.Clone() as Image).ToList();
+                var _imgs = imgs.Where(x => x.RawImg != null).Select(x => x.RawImg.Clone() as Image).ToList();
                 FormWorkingProgress.DoWork("Calibrating...", () =>
                 {
                     MV.Utils.Calib(_camModel, _detector, _imgs, calib_data, true, 10);
@@ -467,7 +467,7 @@ namespace MitaBex.App.Tools
                 // list order, the names Load reads.
                 string dir = Path.GetDirectoryName(path) + "/calib_imgs";
                 Directory.CreateDirectory(dir);
-                var imgs = objlist.GetObjectList_<CalibSample>().Select(x => x.RawImg).ToList();
+                var imgs = objlist.GetObjectList_<CalibSample>().Where(x => x.RawImg != null).Select(x => x.RawImg).ToList();
                 int idx = 0;
                 imgs.ForEach(x => 
                 {
