@@ -38,14 +38,10 @@ namespace MitaBex.App.Tools
             if (contextMenu_Script.SourceControl == fctb_Script)
             {
                 string text = fctb_Script.Text;
-                // Existing backslash escapes are doubled first so they survive the newline, tab
+                // Existing backslashes are doubled first so they survive the newline, tab
                 // and quote conversion below. For example, a literal \n in the script becomes \\n
                 // rather than being mistaken for a line break on paste.
-                text = text.Replace("\\r", "\\\\r");
-                text = text.Replace("\\n", "\\\\n");
-                text = text.Replace("\\t", "\\\\t");
-                text = text.Replace("\\b", "\\\\b");
-                text = text.Replace("\\0", "\\\\0");
+                text = text.Replace("\\", "\\\\");
 
                 // CRLF has to be replaced before the bare LF, or each Windows line ending would
                 // turn into a stray CR followed by \n.
@@ -80,6 +76,8 @@ namespace MitaBex.App.Tools
                 text = text.Replace("\\\\t", "__t__");
                 text = text.Replace("\\\\b", "__b__");
                 text = text.Replace("\\\\0", "__0__");
+                // Any other doubled backslash is one backslash of the script, as copy wrote it.
+                text = text.Replace("\\\\", "__bs__");
 
 
                 // The \r\n pair is replaced before \n alone, so it becomes one line break rather
@@ -97,6 +95,7 @@ namespace MitaBex.App.Tools
                 text = text.Replace("__t__", "\\t");
                 text = text.Replace("__b__", "\\b");
                 text = text.Replace("__0__", "\\0");
+                text = text.Replace("__bs__", "\\");
 
 
                 fctb_Script.Text = text;
