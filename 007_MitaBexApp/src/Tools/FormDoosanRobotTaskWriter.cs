@@ -158,6 +158,8 @@ namespace MitaBex.App.Tools
                 // leaves the current tree unchanged. A failure while walking the JSON below still
                 // leaves the tree partly filled.
                 ResetTree();
+                m_crrNode = null;
+                m_editor.Text = "";
 
                 Json nls1 = testProgram["taskFile"]["file"]["children"];
                 for (int i = 0; i < nls1.Count; i++)
