@@ -257,7 +257,7 @@ namespace MitaBex.App.Tools
         {
             try
             {
-                if (lp.Camera == null)
+                if (!lp.Connected)
                 {
                     lp.Connect();
                     lpbutton.BackColor = lp.Camera.IsConnected ? SolarizedColorPalette.Green : SolarizedColorPalette.Red;
@@ -294,9 +294,10 @@ namespace MitaBex.App.Tools
             try
             {
                 string key = "GlassAssemblyTest\\Matcher3D";
-                _matcher3D = JsonUtils.ReadRegistry<PatternSearch3D>(key) ?? new PatternSearch3D();
-                if (new FormObjectProperty(_matcher3D, "Pattern matcher 3D", (System.Drawing.Image)null, false).ShowDialog() == DialogResult.OK)
+                PatternSearch3D matcher = JsonUtils.ReadRegistry<PatternSearch3D>(key) ?? new PatternSearch3D();
+                if (new FormObjectProperty(matcher, "Pattern matcher 3D", (System.Drawing.Image)null, false).ShowDialog() == DialogResult.OK)
                 {
+                    _matcher3D = matcher;
                     JsonUtils.WriteRegistry(key, _matcher3D);
                     if (_modelCloud != null)
                     {
