@@ -434,9 +434,10 @@ namespace MitaBex.App.Tools
 				var path = MitaBex.DialogUtils.ShowOpenJsonFileDialog();
 				// An empty path means the dialog was cancelled, and the current document is kept.
 				if (path == "") return;
+				var data = Json.ReadFromFile(path);
 				this._path = path;
 				this.Text = path;
-				ParseTree(Json.ReadFromFile(path));
+				ParseTree(data);
 			}
 			catch (Exception ex)
 			{
@@ -649,10 +650,10 @@ namespace MitaBex.App.Tools
 			{
 				var path = MitaBex.DialogUtils.ShowSaveJsonFileDialog();
 				if (path == "") return;
+				// The title is set after saving, which also drops the "[*]" modified mark.
+				JsonParse(this.tree.Nodes[0]).Save(path);
 				this._path = path;
 				this.Text = _path;
-				// The title is set before saving, which also drops the "[*]" modified mark.
-				JsonParse(this.tree.Nodes[0]).Save(path);
 			}
 			catch (Exception ex)
 			{
@@ -686,8 +687,11 @@ namespace MitaBex.App.Tools
 				// The root node has no parent and cannot be removed.
 				if (_crrNode.Parent == null) return;
 				if (MessageBox.Show("Are you sure you want to remove this item?", "Remove confirmation?", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No) return;
+				var parent = _crrNode.Parent;
 				_crrNode.Remove();
 				_crrNode = null;
+				((ItemInfo)parent.Tag)?.UpdateTreeNode(parent);
+				MarkModified();
 			}
 			catch (Exception ex)
 			{
@@ -738,6 +742,7 @@ namespace MitaBex.App.Tools
 			{
 				if (MessageBox.Show("Content modified, do you want to save before exit?", "Save confirmation?", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No) return;
 				Save();
+				if (this.Text.StartsWith("[*]")) e.Cancel = true;
 			}
 		}
 	}
