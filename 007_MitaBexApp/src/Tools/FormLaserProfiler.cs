@@ -429,6 +429,8 @@ namespace MitaBex.App.Tools
 
         List<Math.Point2f> _crrProfile2Ds = null;
 
+        private bool _holdCapture = false;
+
         private void PulseData(int data, int bit_time = 4)
         {
             try
@@ -436,10 +438,10 @@ namespace MitaBex.App.Tools
                 if (!Connected) return;
 
                 // Capture is paused around the command so that it does not run while a frame is
-                // being grabbed.
-                _cap.Pause();
+                // being grabbed, unless a caller already holds it paused.
+                if (!_holdCapture) _cap.Pause();
                 _cam.ExecuteCommand($"pulse_data {data}");
-                _cap.ResumeRestart();
+                if (!_holdCapture) _cap.ResumeRestart();
             }
             catch (Exception e)
             {
@@ -862,6 +864,8 @@ namespace MitaBex.App.Tools
                             }
                             catch (Exception ex)
                             {
+                                Logger.Error(ex.Message);
+                                display_busy = false;
                             }
                         }));
                     }
@@ -960,6 +964,7 @@ namespace MitaBex.App.Tools
             {
                 _cap.Pause();
                 _cap.WaitUntilPaused();
+                _holdCapture = true;
 
                 var o = obj as CalibSample;
 
@@ -973,6 +978,7 @@ namespace MitaBex.App.Tools
                 _cam.ExposureTime = (int)_settings.CalibExposure;
                 _cam.Invalidate();
 
+                _holdCapture = false;
                 _cap.ResumeRestart();
 
                 if (!o.Valid) calibList.RemoveItem(obj);
@@ -980,6 +986,7 @@ namespace MitaBex.App.Tools
             }
             catch (Exception ex)
             {
+                _holdCapture = false;
                 Logger.Error(ex.Message);
             }
         }
