@@ -240,21 +240,22 @@ namespace MitaBex.App.Tools
                 Series series = graph.Series[0];
                 series.Clear();
                 var seg0 = profile.Segments[0];
-                _linepnts.Clear();
-                _box_pnts.Clear();
+                Point2f[] linepnts;
                 lock (_syncobj)
                 {
+                    _linepnts.Clear();
+                    _box_pnts.Clear();
                     float sumy = 0;
                     int cnt = 0;
                     _crrProfilePnts = new List<Point2f>();
-                    // Keeps only points whose image position lies inside the profiler ROI. The
-                    // same points feed the graph, the saved profile, the measurements and the red
-                    // overlay.
+                    // Keeps only points whose image position lies inside the profiler ROI; an
+                    // empty ROI keeps every point. The same points feed the graph, the saved
+                    // profile, the measurements and the red overlay.
                     for (int i = 0; i < seg0.ImgPnts.Length; i++)
                     {
                         Point2f p0 = seg0.ImgPnts[i];
                         Point2f p = (p0 + new Point2f(_profiler.Camera.ROI.X, _profiler.Camera.ROI.Y)) * _profiler.Camera.BinningHorizontal;
-                        if (!_profiler.ROI.Contains((int)p.X, (int)p.Y)) continue;
+                        if (_profiler.ROI.Width > 0 && _profiler.ROI.Height > 0 && !_profiler.ROI.Contains((int)p.X, (int)p.Y)) continue;
                         Point3f p3 = seg0.Pnts[i];
                         _crrProfilePnts.Add(new Point2f(p3.X, p3.Y));
                         series.Add(p3.X, p3.Y);
@@ -266,6 +267,7 @@ namespace MitaBex.App.Tools
                     }
                     // Example: heights 0.2, 0.4 and 0.6 give an offset of 0.4.
                     if (cnt > 0) _crr_level_offset = sumy / cnt; else _crr_level_offset = 0;
+                    linepnts = _linepnts.ToArray();
                 }
 
                 if (InvokeRequired) BeginInvoke(new Action(() =>
@@ -278,7 +280,7 @@ namespace MitaBex.App.Tools
                     {
                         // Line measurement: profile points inside the ROI rectangle, smoothed. A
                         // fit is attempted only when more than 10 points remain.
-                        var pnts = _linepnts.ToArray().Extract((Rect2f)whitrect).Smooth(_profiler.SmoothLevel);
+                        var pnts = linepnts.Extract((Rect2f)whitrect).Smooth(_profiler.SmoothLevel);
                         if (pnts.Length > 10)
                         {
                             Line2f line = Line2f.Estimate(pnts);
@@ -311,7 +313,7 @@ namespace MitaBex.App.Tools
                     // ↓ ↓ ↓ GAP ↓ ↓ ↓ 
                     foreach (var whitrect in _gap_rois)
                     {
-                        var pnts = _linepnts.ToArray().Extract((Rect2f)whitrect).Smooth(_profiler.SmoothLevel);
+                        var pnts = linepnts.Extract((Rect2f)whitrect).Smooth(_profiler.SmoothLevel);
                         if (pnts.Length > 10)
                         {
                             // Gap measurement: the ROI points are split at the midpoint, and a
@@ -358,7 +360,7 @@ namespace MitaBex.App.Tools
                     // ↓ ↓ ↓ CIRCLE ↓ ↓ ↓ 
                     foreach (var cirroi in _cir_rois)
                     {
-                        var pnts = _linepnts.ToArray().Extract((Rect2f)cirroi.Rectangle).Smooth(_profiler.SmoothLevel);
+                        var pnts = linepnts.Extract((Rect2f)cirroi.Rectangle).Smooth(_profiler.SmoothLevel);
                         // A circle search requires more than 20 points. The (0, -1) vector and 90
                         // are passed along with the ROI's own radius and angle.
                         if (pnts.Length > 20)
