@@ -632,7 +632,10 @@ namespace MitaBex.App.Tools
                             }
                         }
                         if (!found)
+                        {
                             btStop_Click(null, null);
+                            return;
+                        }
 
                         // Scan distance since the last waypoint switch: elapsed seconds times
                         // ScanSpeed. Example: a frame at 2500 ms with _time_offset 2000 and
