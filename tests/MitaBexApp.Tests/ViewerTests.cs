@@ -84,6 +84,11 @@ namespace MitaBexApp.Tests
                 Assert.StartsWith("Err: 1,", Ui.Get<Label>(form, "lbl_ErrorPos").Text);
                 prev.PerformClick();
                 Assert.Equal(err, fctb.Selection.Start.iLine);
+
+                // A head line too short to hold the level letter still loads with the file.
+                File.AppendAllText(path, "[12:00:00] x\n");
+                Ui.WithFile(path, form.OpenFile);
+                Assert.Equal("Line: 5, Warn: 1, Error: 1", Ui.Get<Label>(form, "lbl_Stat").Text);
             }
         }
     }

@@ -105,7 +105,7 @@ namespace MitaBex.App.Tools
                                 // form "[yyyy-MM-dd HH:mm:ss.fff] [" the header is 25 characters,
                                 // then a space and '[', so the letter is at index 27. In the
                                 // time-only form "[HH:mm:ss.fff] [" it is at 16.
-                                var ch = hasD ? line[27] : line[16];
+                                var ch = hasD ? (line.Length > 27 ? line[27] : ' ') : (line.Length > 16 ? line[16] : ' ');
                                 switch(ch)
                                 {
                                     case 'D': curline.Level = LogLevel.Debug; break;
