@@ -122,7 +122,7 @@ namespace MitaBex.App.Tools
                     // Each pass reads at most 512 bytes, waits 100 ms, and loops while more has
                     // arrived. Reply bytes that arrive later stay in the stream until the next
                     // Send drains them, so they are never logged. Read blocks until the scanner
-                    // sends at least one byte.
+                    // sends at least one byte or the stream's read timeout passes.
                     do
                     {
                         int len = _ns.Read(buffer, 0, 512);
@@ -184,6 +184,7 @@ namespace MitaBex.App.Tools
                     // starts only after the setup and get_info commands, and their replies only
                     // reach the log.
                     _ns = _client.GetStream();
+                    _ns.ReadTimeout = timer1.Interval;
                     Send("set_exposure 33333", true);
                     Send("setup_ps4", true);
 
