@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Globalization;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
@@ -726,7 +727,7 @@ namespace MitaBex.App.Tools
 
                     // Pose and joint values are sent as one flat list: X, Y, Z, Rx, Ry, Rz, then
                     // joints 0 to 5.
-                    string pose_str = $"[{pose.X},{pose.Y},{pose.Z},{pose.Rx},{pose.Ry},{pose.Rz},{j[0]},{j[1]},{j[2]},{j[3]},{j[4]},{j[5]}]";
+                    string pose_str = string.Format(CultureInfo.InvariantCulture, "[{0},{1},{2},{3},{4},{5},{6},{7},{8},{9},{10},{11}]", pose.X, pose.Y, pose.Z, pose.Rx, pose.Ry, pose.Rz, j[0], j[1], j[2], j[3], j[4], j[5]);
 
 
                     // The modifier key picks linear or joint motion, and each needs confirmation.
