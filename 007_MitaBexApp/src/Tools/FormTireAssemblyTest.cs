@@ -431,12 +431,14 @@ namespace MitaBex.App.Tools {
 
         private void _robotInputScanner_StatusReadEvent(YaskawaStatus status) {
             try {
-                robotStatus.SetStatus("MOTOR", status.ServorON);
-                robotStatus.SetStatus("TEACH", status.Teach);
-                robotStatus.SetStatus("REMOTE", status.CommandRemote);
-                robotStatus.SetStatus("PLAY", status.Play);
-                robotStatus.SetStatus("RUN", status.Running);
-                ioview.FlashRead(200);
+                BeginInvoke(new Action(() => {
+                    robotStatus.SetStatus("MOTOR", status.ServorON);
+                    robotStatus.SetStatus("TEACH", status.Teach);
+                    robotStatus.SetStatus("REMOTE", status.CommandRemote);
+                    robotStatus.SetStatus("PLAY", status.Play);
+                    robotStatus.SetStatus("RUN", status.Running);
+                    ioview.FlashRead(200);
+                }));
             } catch(Exception e) {
                 Logger.Error(e.Message);
             }
@@ -758,7 +760,7 @@ namespace MitaBex.App.Tools {
             int iopt = 0;
             // Of the rotated copies, keeps the one with the smallest Norm2S. Starting at 1e6 means
             // a copy is picked only if its norm is below that; otherwise iopt stays 0.
-            for (int i = 0; i < _settings.NumAngles; i++) {
+            for (int i = 0; i < res.Hs.Count; i++) {
                 RobotPose H = new RobotPose(res.Hs[i]);
                 double h2norm = H.Norm2S;
                 if(h2norm < h2n0) {
@@ -766,7 +768,7 @@ namespace MitaBex.App.Tools {
                     iopt = i;
                 }
             }
-            Matrix44d Hopt = res.Hs[iopt];
+            Matrix44d Hopt = res.Hs.Count > 0 ? res.Hs[iopt] : res.Hm;
             Logger.Info("H_best = " + Hopt);
 
             a = Utils.ToVector3d(Hopt.R3 * _rotAxis.Direction);
