@@ -153,10 +153,10 @@ namespace MitaBex.Sim.Controls {
       var lst = new List<BlockGroupView>();
       lst.AddRange(kv.Values);
       foreach (var g in lst) {
-        g.RecalcRects();
         g.Blocks.Sort((b1, b2) => {
           return b1.GetType().ToString().CompareTo(b2.GetType().ToString());
         });
+        g.RecalcRects();
       }
       lst.Sort((g1, g2) => {
         return g1.Title.CompareTo(g2.Title);
@@ -240,6 +240,7 @@ namespace MitaBex.Sim.Controls {
     /// Width changes refresh the title rectangle and re-centre the blocks.
     /// </summary>
     protected override void OnSizeChanged(EventArgs e) {
+      base.OnSizeChanged(e);
       m_ttlRect = new RectangleF(0, 0, Width, m_ttlHeight);
       RecalcRects();
     }
