@@ -391,7 +391,7 @@ namespace MitaBex.Sim.Controls
    
             if (s.IsMouseOnPort && s.IsLMB)  //pick a port
             {
-                Simulation.ClearSelection();
+                ClearSelection();
 
                 m_port = s.Port;
                 m_mode = MouseMode.BlockConnect;
@@ -606,7 +606,11 @@ namespace MitaBex.Sim.Controls
             {
                 if (ModifierKeys == Keys.Control)
                 {
-                    m_selectedBlocks.AddRange(Simulation.GetBlockInside(m_selRect));
+                    foreach (var b in Simulation.GetBlockInside(m_selRect))
+                    {
+                        if (!m_selectedBlocks.Contains(b))
+                            m_selectedBlocks.Add(b);
+                    }
                     UpdateSelectedBlocks();
                 }
                 else
