@@ -140,7 +140,7 @@ namespace MitaBex.Sim.Core {
     public override string ToString() {
       if (Type == DataType.Any) return "Any";
       else if (Type == DataType.Image) return Image.ToString();
-      else return Data.ToString();
+      else return Data?.ToString() ?? "";
     }
   }
 }
