@@ -42,6 +42,8 @@ namespace MitaBex.Sim.Core {
 
     bool m_shouldStop = false;
     bool m_shouldPause = false;
+    volatile int m_generation = 0;
+    readonly object m_cycleLock = new object();
 
     public Simulation() {
 
@@ -261,6 +263,7 @@ namespace MitaBex.Sim.Core {
 
       m_shouldPause = false;
       m_shouldStop = false;
+      int gen = ++m_generation;
 
       // Each pass runs a cycle, reports its duration, then sleeps DelayMs. A 4 ms cycle with the
       // default delay repeats about every 14 ms. CycleTimeReport and CycleCompleted are raised on
@@ -268,14 +271,17 @@ namespace MitaBex.Sim.Core {
       new Thread(new ThreadStart(() => {
         Stopwatch sw2 = new Stopwatch();
         while (true) {
-          if (m_shouldStop) {
+          if (m_shouldStop || gen != m_generation) {
             Logger.Debug("Simulation stopped.");
             break;
           }
 
           if (!m_shouldPause) {
             sw2.Restart();
-            DoCycle();
+            lock (m_cycleLock) {
+              if (gen != m_generation) continue;
+              DoCycle();
+            }
             CycleTimeReport?.Invoke(sw2.Elapsed.TotalMilliseconds);
             Thread.Sleep(DelayMs);
           }
