@@ -11,10 +11,11 @@ namespace MitaBex.Sim.Math.Common
             if (!Ready)
                 return;
 
-            // Math.Pow with a fractional exponent returns NaN for any negative base, so -8 gives
-            // NaN rather than -2.
+            // Math.Pow with a fractional exponent returns NaN for any negative base, so the root
+            // of the magnitude is taken and the sign restored, giving -2 for -8.
             const double oneThird = 1.0 / 3.0;
-            Out.Data.FloatValue = System.Math.Pow(In.Data.FloatValue, oneThird);
+            double value = In.Data.FloatValue;
+            Out.Data.FloatValue = value < 0 ? -System.Math.Pow(-value, oneThird) : System.Math.Pow(value, oneThird);
             Out.NotifyAll();
         }
     }
