@@ -11,9 +11,9 @@ namespace MitaBex.Sim.Math.Common
             if (!Ready)
                 return;
 
-            // Math.Sign returns -1, 0 or 1 as an int, stored as a float, and throws on a NaN
-            // input.
-            Out.Data.FloatValue = System.Math.Sign(In.Data.FloatValue);
+            // Math.Sign returns -1, 0 or 1 as an int, stored as a float; a NaN input is
+            // passed through as NaN.
+            Out.Data.FloatValue = double.IsNaN(In.Data.FloatValue) ? float.NaN : System.Math.Sign(In.Data.FloatValue);
             Out.NotifyAll();
         }
     }
