@@ -305,7 +305,7 @@ namespace MitaBex.HW
                         do{
                             Thread.Sleep(1);
                             ++t;
-                        }while (t < dt || shouldPause);
+                        }while (t < dt || (!shouldStop && shouldPause));
 
                         {
                             // ReadDI has already stored these bytes, so this assignment raises no
