@@ -136,6 +136,9 @@ namespace MitaBex.HW.Dialogs
 
                 if (!ckb_ViewAll.Checked)
                 {
+                    if (_crrIdx < 0 || _crrIdx >= imgs.Count)
+                        _crrIdx = 0;
+
                     var img1 = imgs[_crrIdx].ToBGR();
 
                     // The minus 1 keeps the scaled frame inside the buffer, and taking the smaller
@@ -199,7 +202,7 @@ namespace MitaBex.HW.Dialogs
                         // clicks still match the full cell.
                         _camrois[i] = roi;
 
-                        if (imgs[i].IsEmpty)
+                        if (imgs[i] == null || imgs[i].IsEmpty)
                         {
                             _img.DrawRectangle(roi, Color.Red);
                             _img.DrawText($"[{i}] " + _cap.Cameras[i].DeviceInfo.Signature,
@@ -351,9 +354,8 @@ namespace MitaBex.HW.Dialogs
 
                 rtb_CamInfo.Text = dev.ToString();
 
-                // _crrIdx is the node's position among checked cameras in tree order. This is the
-                // same order GetSelectedCameras uses to build Cameras and the capture array, so
-                // one index addresses both.
+                // The walk checks whether the node is a checked camera. _crrIdx is then its
+                // position in Cameras, which shares indices with the capture array, or -1.
                 int i = 0;
                 bool found = false;
 
@@ -378,7 +380,7 @@ namespace MitaBex.HW.Dialogs
                         break;
                 }
 
-                _crrIdx = i;
+                _crrIdx = found ? Cameras.IndexOf(_cams[dev.Signature].Cam) : -1;
             }
             catch(Exception err)
             {
@@ -508,7 +510,7 @@ namespace MitaBex.HW.Dialogs
             imgview_MouseClick(e);
 
             // -1 means the click hit no tile.
-            if (_crrIdx < 0)
+            if (_crrIdx < 0 || _crrIdx >= Cameras.Count)
                 return;
 
             EditCamera(Cameras[_crrIdx]);
