@@ -390,8 +390,8 @@ namespace MitaBex.HW.PLC
                                 break;
                             }
 
-                            // IsConnected is cleared when an IOException occurs. The next loop
-                            // pass then closes the link and reconnects every 5 seconds until it
+                            // The link is closed and IsConnected cleared when an IOException
+                            // occurs. The next loop pass then reconnects every 5 seconds until it
                             // succeeds, unless AutoReconnect is off, in which case the thread
                             // exits.
                             if(!IsConnected)
@@ -399,7 +399,7 @@ namespace MitaBex.HW.PLC
                                 _Disconnect();
                                 if (!AutoReconnect)
                                 {
-                                    // _Disconnect above has already raised DisconnectedEvent if a
+                                    // _Disconnect has already raised DisconnectedEvent if a
                                     // link was up, so listeners can receive it twice here.
                                     DisconnectedEvent?.Invoke();
                                     break;
@@ -452,7 +452,7 @@ namespace MitaBex.HW.PLC
                         }
                         catch (IOException ex)
                         {
-                            IsConnected = false;
+                            _Disconnect();
                             Logger.Error("PLC[" + Name + "] connection lost");
                             Logger.Error(ex.Message);
                         }
@@ -469,10 +469,10 @@ namespace MitaBex.HW.PLC
                 }
             });
             
-            pollThread.Start();
-            // Started is set only after the thread has been launched. If the thread exits very
-            // quickly, this line can mark it as started after it has already stopped.
+            // Started is set before the thread is launched, so the thread's own exit always
+            // clears it last.
             Started.Set(true);
+            pollThread.Start();
             pollThread.Priority = System.Threading.ThreadPriority.Highest;
             Logger.Info("PLC[" + Name + "] polling thread started.");
             return true;
@@ -531,9 +531,18 @@ namespace MitaBex.HW.PLC
                 var buffer = new byte[64];
 
                 // Only the expected reply length is requested from the stream, so the reply for 16
-                // inputs is 2 + 2 = 4 bytes and for 32 inputs is 2 + 4 = 6 bytes. A single Read
-                // may return fewer bytes, and that case is rejected by the length check below.
-                var len = ns.Read(buffer, 0, 2 + DIbits.ByteCount);
+                // inputs is 2 + 2 = 4 bytes and for 32 inputs is 2 + 4 = 6 bytes. Reads repeat
+                // until the whole reply has arrived or the stream ends; a short reply is rejected below.
+                var len = 0;
+                while (len < 2 + DIbits.ByteCount)
+                {
+                    var n = ns.Read(buffer, len, 2 + DIbits.ByteCount - len);
+                    if (n == 0)
+                    {
+                        break;
+                    }
+                    len += n;
+                }
 
                 // The reply's first byte must equal the request command plus 0x80 and the second
                 // must be zero; anything else is treated as a rejected request. This check runs
@@ -663,10 +672,20 @@ namespace MitaBex.HW.PLC
                 var expected_len = 2 + count * 2;
                 // The buffer leaves 64 spare bytes past the expected length, so an over-long reply
                 // is read in full and then rejected by the length check rather than being left
-                // unread in the stream.
+                // unread in the stream. Reads repeat until the expected length has arrived or the
+                // stream ends.
                 var buffer = new byte[expected_len + 64];
 
-                var len = ns.Read(buffer, 0, buffer.Length);
+                var len = 0;
+                while (len < expected_len)
+                {
+                    var n = ns.Read(buffer, len, buffer.Length - len);
+                    if (n == 0)
+                    {
+                        break;
+                    }
+                    len += n;
+                }
 
                 // The header is compared against the read packet built in Invalidate rather than
                 // pktReadBlock. Both start with CMD_BATCH_WORD_READ, so the expected reply byte is
