@@ -1,6 +1,7 @@
 using MitaBex.Math;
 using MitaBex.Settings;
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using System.Net.Sockets;
@@ -254,13 +255,13 @@ namespace MitaBex.Robotics.Kawasaki
         {
             string str = "";
             var RzRyRz = pose.Pose.RzRyRzDeg;
-            str += $"{pose.X.ToString("0.000")},{pose.Y.ToString("0.000")},{pose.Z.ToString("0.000")},{RzRyRz[0].ToString("0.000")},{RzRyRz[1].ToString("0.000")},{RzRyRz[2].ToString("0.000")}";
+            str += $"{pose.X.ToString("0.000", CultureInfo.InvariantCulture)},{pose.Y.ToString("0.000", CultureInfo.InvariantCulture)},{pose.Z.ToString("0.000", CultureInfo.InvariantCulture)},{RzRyRz[0].ToString("0.000", CultureInfo.InvariantCulture)},{RzRyRz[1].ToString("0.000", CultureInfo.InvariantCulture)},{RzRyRz[2].ToString("0.000", CultureInfo.InvariantCulture)}";
             if (pose.AuxAxis7 != 0 || pose.AuxAxis8 != 0 || pose.AuxAxis9 != 0)
-                str += "," + pose.AuxAxis7.ToString("0.000");
+                str += "," + pose.AuxAxis7.ToString("0.000", CultureInfo.InvariantCulture);
             if (pose.AuxAxis8 != 0 || pose.AuxAxis9 != 0)
-                str += "," + pose.AuxAxis8.ToString("0.000");
+                str += "," + pose.AuxAxis8.ToString("0.000", CultureInfo.InvariantCulture);
             if (pose.AuxAxis9 != 0)
-                str += "," + pose.AuxAxis9.ToString("0.000");
+                str += "," + pose.AuxAxis9.ToString("0.000", CultureInfo.InvariantCulture);
             return str;
         }
 
