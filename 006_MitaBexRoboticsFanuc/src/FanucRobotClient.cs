@@ -6,6 +6,7 @@ using MitaBex.Utils;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using System.Drawing.Drawing2D;
 using System.Linq;
 using System.Net.Sockets;
@@ -118,7 +119,7 @@ namespace MitaBex.Robotics.Fanuc
             int coord = -1;
             if ((int)pose.Coordinate >= 2 && (int)pose.Coordinate <= 25)
                 coord = (int)pose.Coordinate - 2;
-            return $"{coord} {pose.ToolNumber} {pose.X} {pose.Y} {pose.Z} {pose.Rx} {pose.Ry} {pose.Rz} {pose.AuxAxis7} {pose.AuxAxis8} {pose.AuxAxis9}";
+            return FormattableString.Invariant($"{coord} {pose.ToolNumber} {pose.X} {pose.Y} {pose.Z} {pose.Rx} {pose.Ry} {pose.Rz} {pose.AuxAxis7} {pose.AuxAxis8} {pose.AuxAxis9}");
         }
         /// <summary>
         /// Field 0 is not parsed, and Coordinate is always left at its default.
@@ -129,15 +130,15 @@ namespace MitaBex.Robotics.Fanuc
             RobotPoseEx pose = new RobotPoseEx();
             pose.Coordinate = default(RobotCoordinate);
             pose.ToolNumber = int.Parse(arr[1]);
-            pose.X = float.Parse(arr[2]);
-            pose.Y = float.Parse(arr[3]);
-            pose.Z = float.Parse(arr[4]);
-            pose.Rx = float.Parse(arr[5]);
-            pose.Ry = float.Parse(arr[6]);
-            pose.Rz = float.Parse(arr[7]);
-            pose.AuxAxis7 = float.Parse(arr[8]);
-            pose.AuxAxis8 = float.Parse(arr[9]);
-            pose.AuxAxis9 = float.Parse(arr[10]);
+            pose.X = float.Parse(arr[2], CultureInfo.InvariantCulture);
+            pose.Y = float.Parse(arr[3], CultureInfo.InvariantCulture);
+            pose.Z = float.Parse(arr[4], CultureInfo.InvariantCulture);
+            pose.Rx = float.Parse(arr[5], CultureInfo.InvariantCulture);
+            pose.Ry = float.Parse(arr[6], CultureInfo.InvariantCulture);
+            pose.Rz = float.Parse(arr[7], CultureInfo.InvariantCulture);
+            pose.AuxAxis7 = float.Parse(arr[8], CultureInfo.InvariantCulture);
+            pose.AuxAxis8 = float.Parse(arr[9], CultureInfo.InvariantCulture);
+            pose.AuxAxis9 = float.Parse(arr[10], CultureInfo.InvariantCulture);
             return pose;
         }
         /// <summary>
@@ -199,7 +200,7 @@ namespace MitaBex.Robotics.Fanuc
         }
         private string GetPoseString(RobotPoseEx pose)
         {
-            string posstr = "" + pose.X.ToString("0.000") + "," + pose.Y.ToString("0.000") + "," + pose.Z.ToString("0.000") + "," + pose.Rx.ToString("0.0000") + "," + pose.Ry.ToString("0.0000") + "," + pose.Rz.ToString("0.0000");
+            string posstr = "" + pose.X.ToString("0.000", CultureInfo.InvariantCulture) + "," + pose.Y.ToString("0.000", CultureInfo.InvariantCulture) + "," + pose.Z.ToString("0.000", CultureInfo.InvariantCulture) + "," + pose.Rx.ToString("0.0000", CultureInfo.InvariantCulture) + "," + pose.Ry.ToString("0.0000", CultureInfo.InvariantCulture) + "," + pose.Rz.ToString("0.0000", CultureInfo.InvariantCulture);
             return posstr;
         }
         private string GetPoseStringEx(RobotPoseEx pose)
@@ -208,7 +209,7 @@ namespace MitaBex.Robotics.Fanuc
         }
         private string GetPoseStringExAux(RobotPoseEx pose)
         {
-            return GetPoseStringEx(pose) + "," + pose.AuxAxis7.ToString("0.000") + ", " + pose.AuxAxis8.ToString("0.000") + "," + pose.AuxAxis9.ToString("0.000") + ",0,0,0";
+            return GetPoseStringEx(pose) + "," + pose.AuxAxis7.ToString("0.000", CultureInfo.InvariantCulture) + ", " + pose.AuxAxis8.ToString("0.000", CultureInfo.InvariantCulture) + "," + pose.AuxAxis9.ToString("0.000", CultureInfo.InvariantCulture) + ",0,0,0";
         }
         /// <summary>
         /// Getters refresh with UPDATE first when AutoUpdate is on; setters never do.
@@ -227,7 +228,7 @@ namespace MitaBex.Robotics.Fanuc
             if (auto_update)
                 Update();
             Send($"GET_REAL_REG {var_num}");
-            var value = double.Parse(ReadLine());
+            var value = double.Parse(ReadLine(), CultureInfo.InvariantCulture);
             ExpectOK();
             return value;
         }
@@ -238,7 +239,7 @@ namespace MitaBex.Robotics.Fanuc
         }
         public override void SetRealValue(int var_num, double value)
         {
-            Send($"SET_REAL_REG {var_num} {value}");
+            Send(FormattableString.Invariant($"SET_REAL_REG {var_num} {value}"));
             ExpectOK();
         }
         public RobotPoseEx GetPoseValue(int group, int var_num)
