@@ -106,7 +106,7 @@ namespace MitaBex.Robotics.Huyndai
         /// </summary>
         private void WriteByte(byte b)
         {
-            Port.Write(new byte[] { (byte)b }, 0, 1);            
+            Port.Write(new byte[] { b }, 0, 1);            
         }
         public void WriteString(string txt)
         {
