@@ -356,7 +356,6 @@ namespace MitaBex.HW.Dialogs
 
                 // The walk checks whether the node is a checked camera. _crrIdx is then its
                 // position in Cameras, which shares indices with the capture array, or -1.
-                int i = 0;
                 bool found = false;
 
                 foreach(TreeNode subnet in tv_CamList.Nodes)
@@ -371,8 +370,6 @@ namespace MitaBex.HW.Dialogs
                                 found = true;
                                 break;
                             }
-
-                            i++;
                         }
                     }
 
