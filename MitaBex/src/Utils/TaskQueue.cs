@@ -14,7 +14,6 @@ namespace MitaBex.Utils
         private LinkedList<Action> _actionQueue = new LinkedList<Action>();
         private object _lock = new object();
         private bool _started;
-        private bool _exit;
         private readonly CancellationTokenSource _exitSource = new CancellationTokenSource();
 
         public TaskQueue()
@@ -24,7 +23,6 @@ namespace MitaBex.Utils
 
         ~TaskQueue()
         {
-            _exit = true;
             _exitSource.Cancel();
         }
 
