@@ -26,8 +26,8 @@ namespace MitaBex {
 
 		/// <summary>
 		/// Writes private fields of the attribute instances by name through reflection. A name that
-		/// is not found is skipped silently. A missing attribute on the descriptor throws, since
-		/// the cast result is used without a null check.
+		/// is not found is skipped silently. Only attributes the descriptor holds are written; for an
+		/// attribute it lacks, the collection returns a shared default, which is left alone.
 		/// </summary>
 		public void Apply(PropertyDescriptor descriptor) { 
 			var categoryAttribute = (CategoryAttribute)descriptor.Attributes[typeof(CategoryAttribute)];
