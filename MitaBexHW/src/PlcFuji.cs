@@ -711,6 +711,23 @@ namespace MitaBex.HW
         }
 
         /// <summary>
+        /// Reads into buf until length bytes have arrived, or stops early once the status byte 4
+        /// shows an error; returns the count read.
+        /// </summary>
+        int ReadResponse(byte[] buf, int length)
+        {
+            int n = 0;
+            while (n < length && (n < 5 || buf[4] == 0))
+            {
+                int r = ns.Read(buf, n, length - n);
+                if (r == 0)
+                    throw new IOException($"PLC[{Name}] Connection closed while reading response");
+                n += r;
+            }
+            return n;
+        }
+
+        /// <summary>
         /// A reply must start with a byte in 0x80–0x87 followed by 0xFB, and byte 4 must be zero;
         /// the buffer must hold at least 5 bytes.
         /// </summary>
@@ -749,14 +766,7 @@ namespace MitaBex.HW
                 // Reads exactly the expected reply size, e.g. 16 inputs give 26 + 2 = 28 bytes,
                 // until it has arrived or an error status is seen; a shorter reply throws after
                 // the header check.
-                int n = 0;
-                while (n < DATA_OFFSET + DIbits.ByteCount && (n < 5 || resp[4] == 0))
-                {
-                    int r = ns.Read(resp, n, DATA_OFFSET + DIbits.ByteCount - n);
-                    if (r == 0)
-                        throw new IOException($"PLC[{Name}] Connection closed while reading response");
-                    n += r;
-                }
+                int n = ReadResponse(resp, DATA_OFFSET + DIbits.ByteCount);
 
                 if (Debug)
                     Logger.Debug($"PLC[{Name}]->HOST: " + BitConverter.ToString(resp, 0, n));
@@ -848,14 +858,7 @@ namespace MitaBex.HW
                 int resplen = DATA_OFFSET + (word_count * 2);
                 // Reads until the whole reply has arrived, or stops early on an error status.
                 var resp = new byte[resplen + 64];
-                int n = 0;
-                while (n < resplen && (n < 5 || resp[4] == 0))
-                {
-                    int r = ns.Read(resp, n, resplen - n);
-                    if (r == 0)
-                        throw new IOException($"PLC[{Name}] Connection closed while reading response");
-                    n += r;
-                }
+                int n = ReadResponse(resp, resplen);
 
                 if (Debug)
                     Logger.Debug($"PLC[{Name}]->HOST: " + BitConverter.ToString(resp, 0, n));
