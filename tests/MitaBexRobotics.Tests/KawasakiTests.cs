@@ -1,6 +1,7 @@
 using MitaBex.Robotics;
 using MitaBex.Robotics.Kawasaki;
 using RobotStandIns;
+using System.IO;
 using Xunit;
 
 namespace MitaBexRobotics.Tests
@@ -36,6 +37,10 @@ namespace MitaBexRobotics.Tests
                 client.SetPoseValue(7, new RobotPoseEx(RobotPose.CreatePose_XYZ_RzRyRz(1, 2, 3, 4, 5, 6)));
                 Assert.Equal(new[] { 1, 2, 3, 4, 5, 6, 0, 0, 0.0 }, robot.Points["p7"]);
                 Assert.Equal(250, client.GetCurrentPose().Z);
+
+                // the controller ends the session: the next request fails instead of waiting for ever
+                robot.Stop();
+                Assert.ThrowsAny<IOException>(() => client.GetCurrentPose());
                 client.Disconnect();
             }
         }

@@ -2,6 +2,7 @@ using MitaBex.Math;
 using MitaBex.Settings;
 using System;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Text;
 using System.Net.Sockets;
@@ -102,7 +103,11 @@ namespace MitaBex.Robotics.Kawasaki
                 bool matched = true;
                 foreach (var c in s)
                 {
-                    if (m_ns.ReadByte() != c)
+                    int b = m_ns.ReadByte();
+                    // End of stream: the controller closed the session, and no byte will come.
+                    if (b < 0)
+                        throw new IOException("Connection closed by the robot.");
+                    if (b != c)
                     {
                         matched = false;
                         break;
@@ -123,6 +128,8 @@ namespace MitaBex.Robotics.Kawasaki
                     return "Terminated!";
 
                 c = m_ns.ReadByte();
+                if (c < 0)
+                    throw new IOException("Connection closed by the robot.");
                 // A carriage return ends the line and the byte after it is consumed as its line
                 // feed; a bare line feed also ends the line.
                 if (c == 0x0D)
