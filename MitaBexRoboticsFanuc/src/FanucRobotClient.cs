@@ -50,9 +50,10 @@ namespace MitaBex.Robotics.Fanuc
         public RobotCoordinate Coordinate => (RobotCoordinate)(Setting as MySetting).Coordinate;
 
         /// <summary>
-        /// Busy-waits until bytes arrive, then reads up to LF, dropping CR. Returns "" when the
-        /// socket is closed. A reply starting with "ERROR" is thrown here, so callers only ever see
-        /// data or "OK".
+        /// Reads up to LF, dropping CR; each byte is waited for up to the receive timeout, after
+        /// which an IOException is thrown. Returns "" when the socket is closed, and what has come
+        /// so far when the service closes it mid-line. A reply starting with "ERROR" is thrown
+        /// here, so callers only ever see data or "OK".
         /// </summary>
         private string ReadLine()
         {
@@ -62,19 +63,15 @@ namespace MitaBex.Robotics.Fanuc
                     return "";
                 var stream = _client.GetStream();
                 StringBuilder Response = new StringBuilder();
-                while (!stream.DataAvailable)
-                {
-                    Thread.Sleep(1); // data is not available yet, wait for it...
-                }
-                // We now know that data has been received.
-                while (stream.DataAvailable)
+                // A line that arrives in parts is read on until its LF.
+                while (true)
                 {
                     var c = stream.ReadByte();
                     if (c == 0x0d)
                     {
                         continue;
                     }
-                    else if (c == 0x0a)
+                    else if (c == 0x0a || c < 0)
                     {
                         break;
                     }
@@ -107,8 +104,11 @@ namespace MitaBex.Robotics.Fanuc
         }
         public void Update()
         {
-            Send("UPDATE");
-            ExpectOK();
+            lock (locker)
+            {
+                Send("UPDATE");
+                ExpectOK();
+            }
         }
         /// <summary>
         /// Coordinate values 2 to 25 become 0 to 23 (for example, 5 becomes 3); every other value
@@ -147,12 +147,15 @@ namespace MitaBex.Robotics.Fanuc
         /// </summary>
         public RobotPoseEx GetCrrPosC(int group)
         {
-            if (auto_update)
-                Update();
-            Send($"GET_CRR_POSC {group}");
-            var pose = PoseFromString(ReadLine());
-            ExpectOK();
-            return pose;
+            lock (locker)
+            {
+                if (auto_update)
+                    Update();
+                Send($"GET_CRR_POSC {group}");
+                var pose = PoseFromString(ReadLine());
+                ExpectOK();
+                return pose;
+            }
         }
         public override RobotPoseEx GetCurrentPose()
         {
@@ -216,41 +219,56 @@ namespace MitaBex.Robotics.Fanuc
         /// </summary>
         public override int GetInt32Value(int var_num)
         {
-            if (auto_update)
-                Update();
-            Send($"GET_INT_REG {var_num}");
-            var value = int.Parse(ReadLine());
-            ExpectOK();
-            return value;
+            lock (locker)
+            {
+                if (auto_update)
+                    Update();
+                Send($"GET_INT_REG {var_num}");
+                var value = int.Parse(ReadLine());
+                ExpectOK();
+                return value;
+            }
         }
         public override double GetRealValue(int var_num)
         {
-            if (auto_update)
-                Update();
-            Send($"GET_REAL_REG {var_num}");
-            var value = double.Parse(ReadLine(), CultureInfo.InvariantCulture);
-            ExpectOK();
-            return value;
+            lock (locker)
+            {
+                if (auto_update)
+                    Update();
+                Send($"GET_REAL_REG {var_num}");
+                var value = double.Parse(ReadLine(), CultureInfo.InvariantCulture);
+                ExpectOK();
+                return value;
+            }
         }
         public override void SetInt32Value(int var_num, int value)
         {
-            Send($"SET_INT_REG {var_num} {value}");
-            ExpectOK();
+            lock (locker)
+            {
+                Send($"SET_INT_REG {var_num} {value}");
+                ExpectOK();
+            }
         }
         public override void SetRealValue(int var_num, double value)
         {
-            Send(FormattableString.Invariant($"SET_REAL_REG {var_num} {value}"));
-            ExpectOK();
+            lock (locker)
+            {
+                Send(FormattableString.Invariant($"SET_REAL_REG {var_num} {value}"));
+                ExpectOK();
+            }
         }
         public RobotPoseEx GetPoseValue(int group, int var_num)
         {
-            if (auto_update)
-                Update();
+            lock (locker)
+            {
+                if (auto_update)
+                    Update();
 
-            Send($"GET_POS_REG {group} {var_num}");
-            var value = PoseFromString(ReadLine());
-            ExpectOK();
-            return value;
+                Send($"GET_POS_REG {group} {var_num}");
+                var value = PoseFromString(ReadLine());
+                ExpectOK();
+                return value;
+            }
         }
         public override RobotPoseEx GetPoseValue(int var_num)
         {
@@ -259,8 +277,11 @@ namespace MitaBex.Robotics.Fanuc
 
         public void SetPoseValue(int group, int var_num, RobotPoseEx pose)
         {
-            Send($"SET_POS_REG {group} {var_num} {GetPoseCommand(pose)}");
-            ExpectOK();
+            lock (locker)
+            {
+                Send($"SET_POS_REG {group} {var_num} {GetPoseCommand(pose)}");
+                ExpectOK();
+            }
         }
         public override void SetPoseValue(int var_num, RobotPoseEx pose)
         {    
@@ -293,9 +314,12 @@ namespace MitaBex.Robotics.Fanuc
         }
         private void ReadConnectionState()
         {
-            Send($"IS_CONNECTED");
-            IsConnected = bool.Parse(ReadLine());
-            ExpectOK();
+            lock (locker)
+            {
+                Send($"IS_CONNECTED");
+                IsConnected = bool.Parse(ReadLine());
+                ExpectOK();
+            }
         }
         /// <summary>
         /// Order matters: name the session, register every data-table entry, then CONNECT, then ask
@@ -473,10 +497,11 @@ namespace MitaBex.Robotics.Fanuc
                     catch (Exception ex)
                     {
                         Logger.Error(ex.Message + "\n" + ex.StackTrace);
-                        // Errors while still connected are logged and polling goes on; the thread
-                        // only exits once the link is reported down.
+                        // Errors while still connected are logged and polling goes on after one
+                        // interval; the thread only exits once the link is reported down.
                         if (IsConnected == false)
                             break;
+                        Thread.Sleep(System.Math.Max(1, PollInterval));
                     }
                 }
                 // Clearing the flag here is what StopPolling waits for.

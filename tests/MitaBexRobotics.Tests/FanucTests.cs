@@ -58,6 +58,8 @@ namespace MitaBexRobotics.Tests
                 client.OutputChangedEvent += p => { lock (events) events.Add("OUT " + p.Name); };
                 client.StartPolling();
                 StandIn.WaitFor(() => { lock (events) return events.Count >= 2; });
+                // requests of this thread get their own replies while the poll thread sends its own
+                Assert.All(Enumerable.Range(0, 300).Select(_ => client.GetInt32Value(5)), v => Assert.Equal(42, v));
                 client.PausePolling();
                 System.Threading.Thread.Sleep(100);
                 client.SendSignal("DONE");
