@@ -137,14 +137,15 @@ namespace MitaBex.App
                     LoadDefaultLayout();
                 }
                 else dockpanel.LoadFromXml(LayoutConfigFile, m_ddc);
-
-                // This pairs with SuspendLayout above; if anything throws before it, the catch
-                // only logs, and the panel is never resumed for that call.
-                dockpanel.ResumeLayout(true, true);
             }
             catch (Exception e)
             {
                 Logger.Error(e.Message + "\n" + e.StackTrace);
+            }
+            finally
+            {
+                // This pairs with SuspendLayout above, also when the saved layout fails to load.
+                dockpanel.ResumeLayout(true, true);
             }
         }
 

@@ -45,6 +45,23 @@ namespace MitaBexApp.Tests
         }
 
         [Fact]
+        public void AnUnreadableSavedLayoutLeavesTheToolsLaidOut()
+        {
+            File.WriteAllText("MitaBex.App.Layout.cfg", "<?xml version=\"1.0\"?>\n<DockPanel FormatVersion=\"1.0\"><Contents Count=\"2\"><Content ID=\"0\" Persist");
+            try
+            {
+                using (var form = new FormMain())
+                {
+                    form.Show();
+                    Menu(form, "miner");
+                    var doc = Ui.Get<DockPanel>(form, "dockpanel").Documents.Cast<FormDataMiner>().Single();
+                    Assert.True(doc.Width > form.ClientSize.Width / 2, $"{doc.Width} of {form.ClientSize.Width}");
+                }
+            }
+            finally { File.Delete("MitaBex.App.Layout.cfg"); }
+        }
+
+        [Fact]
         public void FileOpenAndSaveActOnTheToolWhoseTabWasChosen()
         {
             var dir = Ui.TempDir();
