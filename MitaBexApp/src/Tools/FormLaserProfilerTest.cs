@@ -172,18 +172,19 @@ namespace MitaBex.App.Tools
 					var cimg = new Image();
 
 					var lst = _profiler.Capture(ref cimg);
-					var lineSeries = graph.Series[0];
-					lineSeries.Clear();
-					foreach (var pt in lst)
-					{
-						var pointF = new PointF(pt.X, -pt.Y);
-						lineSeries.Add(pointF);
-					}
 
 					if (InvokeRequired)
 					{
+						// The series is changed on the UI thread, which also paints it.
 						BeginInvoke(new Action(() =>
 						{
+							var lineSeries = graph.Series[0];
+							lineSeries.Clear();
+							foreach (var pt in lst)
+							{
+								var pointF = new PointF(pt.X, -pt.Y);
+								lineSeries.Add(pointF);
+							}
 							imgview.SetImage(cimg);
 							graph.Invalidate();
 						}));
