@@ -514,8 +514,10 @@ namespace MitaBex.HW
 
                 Started.Set(true);
                 shouldStop.Set(false);
-                thread.Start();
+                // Set before Start: a thread whose cameras fail to start ends at once, and the
+                // priority of an ended thread cannot be set.
                 thread.Priority = ThreadPriority.Highest;
+                thread.Start();
                 Paused.Set(false);
                 ThreadStartedEvent?.Invoke();
                 Logger.Info("Camera capture thread started.");

@@ -661,11 +661,12 @@ namespace MitaBex.HW
                 // Cleared only when the thread leaves the loop; Stop waits on this flag.
                 Started.Set(false);
             });
-            // Set before the thread starts, so the thread's own clearing on exit always wins.
+            // Set before the thread starts, so the thread's own clearing on exit always wins; the
+            // priority too, as it cannot be set once the thread has ended.
             Started.Set(true);
+            pollThread.Priority = ThreadPriority.Highest;
             pollThread.Start();
 
-            pollThread.Priority = ThreadPriority.Highest;
             Logger.Info($"PLC[{Name}] polling thread started.");
             return true;
         }

@@ -470,10 +470,10 @@ namespace MitaBex.HW.PLC
             });
             
             // Started is set before the thread is launched, so the thread's own exit always
-            // clears it last.
+            // clears it last; so is the priority, which cannot be set once the thread has ended.
             Started.Set(true);
-            pollThread.Start();
             pollThread.Priority = System.Threading.ThreadPriority.Highest;
+            pollThread.Start();
             Logger.Info("PLC[" + Name + "] polling thread started.");
             return true;
         }

@@ -357,10 +357,11 @@ namespace MitaBex.HW.PLC
         // Stop waits on this flag before joining, so it must be cleared on every exit path.
         Started.Set(false);
       });
-      pollThread.Start();
-      // Set after Start, so a thread that exits at once can be marked started afterwards.
+      // Both are set before Start: a thread that exits at once clears Started last, and the
+      // priority of an ended thread cannot be set.
       Started.Set(true);
       pollThread.Priority = ThreadPriority.Highest;
+      pollThread.Start();
       Logger.Info($"PLC[{Name}] polling thread started.");
       return true;
     }
