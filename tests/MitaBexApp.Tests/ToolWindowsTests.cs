@@ -85,6 +85,15 @@ namespace MitaBexApp.Tests
                 Ui.Get<ListBox>(form, "lb_Poses").SelectedIndex = 0;
                 form.MoveToSelected();
                 Assert.Equal(new[] { 400, -120.5, 650, 90, 170, -45 }, robot.Posx.Select(v => Math.Round(v, 6)));
+
+                // the robot program drops its connection and connects again: the server takes the new one
+                robot.Stop();
+                using (var again = new DoosanRobotStandIn(port))
+                {
+                    again.Posx = new double[] { 1, 2, 3, 0, 0, 0 };
+                    again.Start();
+                    Assert.True(DeviceScenes.Pump(() => { try { return form.ReadPose().X == 1; } catch (Exception) { return false; } }));
+                }
             }
         }
 

@@ -15,6 +15,7 @@ namespace MitaBex.Robotics.Doosan
         NetworkStream m_ns;
         bool m_shouldstop;
         Thread m_thread;
+        readonly object m_lock = new object();
         Regex m_regex_number = new Regex(@"[-+]?[0-9]*\.?[0-9]+([eE][-+]?[0-9]+)?");
         public enum EventType
         {
@@ -91,11 +92,16 @@ namespace MitaBex.Robotics.Doosan
                             m_ns.ReadTimeout = Registry.GetIntValue("TcpReadTimeout", 60000);
                             OnSignal?.Invoke(EventType.ClientConnected, c.Client.RemoteEndPoint.ToString());
 
-                            // The connection stays open until Stop. SendCmd uses m_ns from the
-                            // caller's thread, and this loop only keeps it alive.
+                            // The connection stays open until Stop or until the robot closes it.
+                            // SendCmd uses m_ns from the caller's thread and holds the lock while it
+                            // reads a reply, so a socket that is readable with nothing to read here
+                            // has been closed, and the server waits for the next client.
                             while (!m_shouldstop)
                             {
                                 Thread.Sleep(10);
+                                lock (m_lock)
+                                    if (c.Client.Poll(0, SelectMode.SelectRead) && c.Client.Available == 0)
+                                        break;
                             }
                             OnSignal?.Invoke(EventType.ClientDisconnected, null);
                             m_ns.Close();
@@ -188,27 +194,30 @@ namespace MitaBex.Robotics.Doosan
         }
         public Json SendCmd(string cmd)
         {
-            try
+            lock (m_lock)
             {
-                Logger.Info(">>> " + cmd);
-                if (m_ns == null)
-                    throw new Exception("No client.");
-                byte[] str = Encoding.ASCII.GetBytes(cmd);
-                m_ns.Write(str, 0, str.Length);
-                var res = ReadResult();
-                if (res["Result"].GetString("FAILED") == "OK")
-                    Logger.Log(res["Message"].GetString("OK"));
-                else
-                    Logger.Error(res["Message"].GetString("Error"));
-                return res;
+                try
+                {
+                    Logger.Info(">>> " + cmd);
+                    if (m_ns == null)
+                        throw new Exception("No client.");
+                    byte[] str = Encoding.ASCII.GetBytes(cmd);
+                    m_ns.Write(str, 0, str.Length);
+                    var res = ReadResult();
+                    if (res["Result"].GetString("FAILED") == "OK")
+                        Logger.Log(res["Message"].GetString("OK"));
+                    else
+                        Logger.Error(res["Message"].GetString("Error"));
+                    return res;
+                }
+                catch (Exception e)
+                {
+                    Logger.Error(e.Message);
+                }
+                // Returning this object when sending fails gives callers a reply that still has Result
+                // and Message, with Result not "OK".
+                return Json.FromString("{\"Result\":\"FAILED\",\"Message\":\"None\"}");
             }
-            catch (Exception e)
-            {
-                Logger.Error(e.Message);
-            }
-            // Returning this object when sending fails gives callers a reply that still has Result
-            // and Message, with Result not "OK".
-            return Json.FromString("{\"Result\":\"FAILED\",\"Message\":\"None\"}");
         }
     }
 }
