@@ -105,6 +105,21 @@ namespace MitaBexApp.Tests
                 // 3 sigma of Y = 0..198 step 2 (population): 3 * 2 * sqrt((100^2 - 1) / 12)
                 Assert.Equal(3 * 2 * Math.Sqrt((100.0 * 100 - 1) / 12), circles[0].Radius, 3);
             }
+            // a decimal Y column sets the Y range as well
+            using (var f = Open(NewDb()))
+            {
+                var editor = Ui.Get<SQLQueryEditor>(f, "sqlQuery");
+                foreach (var sql in new[] { "CREATE TABLE N (Id INTEGER, V DECIMAL)", "INSERT INTO N VALUES (1, 2.5), (2, 7.5)", "SELECT * FROM N" })
+                {
+                    editor.CommandText = sql;
+                    editor.Execute();
+                }
+                Ui.Get<ComboBox>(f, "cbb_XAxis").Text = "Id";
+                Ui.Get<ComboBox>(f, "cbb_YAxis").Text = "V";
+                Ui.Click(f, "bt_Draw_Click");
+                var axis = Ui.Get<Chart>(f, "chart").ChartAreas[0].AxisY;
+                Assert.Equal(new[] { 2.0, 8.0 }, new[] { axis.Minimum, axis.Maximum });
+            }
         }
 
         [Fact]

@@ -414,13 +414,12 @@ namespace MitaBex.App.Tools
         {
             try
             {
-                // The engine is switched before the file dialog is shown, so it stays SQLite even
-                // if the dialog is cancelled.
-                Engine = DataBaseEngine.SQLite;
-
                 string path = MitaBex.DialogUtils.ShowOpenFileDialog("Open SQLiteDB",
                                 "SQLiteDB File|*.db");
                 if (path == "") return;
+                // The engine is switched only once a file is chosen, so a cancelled dialog keeps
+                // the current connection's engine.
+                Engine = DataBaseEngine.SQLite;
                 Logger.Log("Connecting to SQLite database file @" + path + "...");
                 // The command is bound to this connection and set as the adapter's select command,
                 // so every later RunQuery goes through this database.
@@ -812,7 +811,9 @@ namespace MitaBex.App.Tools
                     if (tag == "view")
                     {
                         if (Engine == DataBaseEngine.SQLExpress)
-                            ExecuteQuery("DROP VIEW " + QuoteName(CrrDbName) + ".dbo." + QuoteName(CrrTblName));
+                            // DROP VIEW takes no database name, so the view's database is made
+                            // current first.
+                            ExecuteQuery("USE " + QuoteName(CrrDbName) + "; DROP VIEW dbo." + QuoteName(CrrTblName));
                         else if (Engine == DataBaseEngine.SQLite) ExecuteQuery("DROP VIEW " + QuoteName(CrrTblName));
                     }
                     else if (tag == "table")
@@ -824,7 +825,9 @@ namespace MitaBex.App.Tools
                     }
                     else if (tag == "db")
                     {
-                        ExecuteQuery("DROP DATABASE " + QuoteName(CrrDbName));
+                        // A database in use by this connection cannot be dropped, so master is
+                        // made current first.
+                        ExecuteQuery("USE master; DROP DATABASE " + QuoteName(CrrDbName));
                     }
                     UpdateTreeView();
                 }
@@ -910,9 +913,10 @@ namespace MitaBex.App.Tools
                     object vx = row[x.ColumnName];
                     object vy = row[y.ColumnName];
 
-                    // Only double, float, int and long Y columns widen the running range. Each
-                    // branch unboxes to the exact column type, because a boxed value cannot be
-                    // cast straight to double unless it already is one.
+                    // Numeric Y columns widen the running range. The double, float, int and long
+                    // branches unbox to the exact column type, because a boxed value cannot be
+                    // cast straight to double unless it already is one; other numbers are
+                    // converted.
                     if (y.Type == typeof(double))
                     {
                         _chart_MinY = System.Math.Min(_chart_MinY, (double)vy);
@@ -932,6 +936,11 @@ namespace MitaBex.App.Tools
                     {
                         _chart_MinY = System.Math.Min(_chart_MinY, (long)vy);
                         _chart_MaxY = System.Math.Max(_chart_MaxY, (long)vy);
+                    }
+                    else if (y.Type == typeof(decimal) || y.Type.IsPrimitive)
+                    {
+                        _chart_MinY = System.Math.Min(_chart_MinY, Convert.ToDouble(vy));
+                        _chart_MaxY = System.Math.Max(_chart_MaxY, Convert.ToDouble(vy));
                     }
 
                     s.Points.AddXY(vx, vy);
