@@ -730,7 +730,8 @@ namespace MitaBex.App.Tools
                 Logger.Debug("Move speed= " + _moveSpeed.ToString());
 
                 Logger.Info(@"Scanning...");
-                _capThread.ResumeRestart();
+                // There is no capture thread until a camera has been connected.
+                _capThread?.ResumeRestart();
                 _scanning = true;
             });
 
@@ -746,8 +747,8 @@ namespace MitaBex.App.Tools
                 // The flag is cleared before pausing, so no frame that arrives after this point
                 // adds data.
                 _scanning = false;
-                _capThread.Pause();
-                _capThread.WaitUntilPaused();
+                _capThread?.Pause();
+                _capThread?.WaitUntilPaused();
 
                 if (_cam.IsConnected)
                 {
@@ -914,19 +915,19 @@ namespace MitaBex.App.Tools
         {
             try
             {
+                // The calibration and detector files are loaded first, so a serial port that
+                // cannot be opened does not leave the scanner uncalibrated.
+                LoadCalibData(@"./laser_calib.json");
+                LoadLaserDetectorConfig(@"./laser_detector.json");
+
                 serialPort1.PortName = Registry.GetStringValue("LaserScan", "PortName", "COM1");
-                // The port name comes from the registry and the baud rate is fixed. If opening the
-                // port fails, the calibration and detector files are not loaded, because the
-                // exception jumps past those calls.
+                // The port name comes from the registry and the baud rate is fixed.
                 serialPort1.BaudRate = 19200;
 
                 Logger.Info(string.Format(@"Openning serial port {0}@{1}...", serialPort1.PortName, serialPort1.BaudRate));
                 serialPort1.Open();
 
                 bgwSerial.RunWorkerAsync();
-
-                LoadCalibData(@"./laser_calib.json");
-                LoadLaserDetectorConfig(@"./laser_detector.json");
             }
             catch (Exception err)
             {
