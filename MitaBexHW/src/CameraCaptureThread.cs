@@ -507,8 +507,10 @@ namespace MitaBex.HW
                         }
 
                         // For example, frame 3 at 50 ms gives a next time of 200 ms. If a capture
-                        // overran, the next wait is skipped and the schedule catches up.
-                        NextT = (frame_id + 1) * DeltaT; // advance next frame time
+                        // overran, the next wait is skipped and the schedule catches up. The time,
+                        // not frame_id, is used, so after a delayed reset the next frame is one
+                        // interval after the new start.
+                        NextT = (System.Math.Round(elapsedms / DeltaT) + 1) * DeltaT; // advance next frame time
                     }
                 });
 
