@@ -22,7 +22,7 @@ namespace MitaBexApp.Tests
         }
 
         /// <summary>
-        /// Five rows: dtemp = r, a_k = 2 r + k; point k at (10 k, 0, 1000) seen at image (320 + 5 k, 240).
+        /// Five rows: time_h = r + 0.5, dtemp = r, a_k = 2 r + k; point k at (10 k, 0, 1000) seen at image (320 + 5 k, 240).
         /// </summary>
         static string WriteCsv(string dir)
         {
@@ -31,7 +31,7 @@ namespace MitaBexApp.Tests
             sb.AppendLine();
             for (int r = 0; r < 5; r++)
             {
-                sb.Append($"{r},{20 + r},{r}," + string.Join(",", Enumerable.Range(0, 9).Select(k => 2 * r + k)));
+                sb.Append($"{r}.5,{20 + r},{r}," + string.Join(",", Enumerable.Range(0, 9).Select(k => 2 * r + k)));
                 for (int k = 0; k < 5; k++) sb.Append($",{10 * k},0,1000,{320 + 5 * k},240");
                 sb.AppendLine();
             }
@@ -83,10 +83,21 @@ namespace MitaBexApp.Tests
                 for (int r = 1; r < rows.Length; r++)
                 {
                     var v = Numbers(rows[r]);
-                    Assert.Equal(r - 1, v[0]);
+                    Assert.Equal(r - 0.5, v[0]);
                     // point 2: image (330, 240), camera (330, 240), projector (532, 384)
                     Assert.Equal(new double[] { 330, 240, 330, 240, 532, 384 }, v.Skip(2 + 2 * 6).Take(6).Select(x => System.Math.Round(x, 3)));
                 }
+
+                // where numbers are written with a decimal comma, the same file reads and writes the same
+                var culture = CultureInfo.CurrentCulture;
+                CultureInfo.CurrentCulture = CultureInfo.GetCultureInfo("de-DE");
+                try
+                {
+                    Ui.WithFile(csv, () => Ui.Click(form, "bt_Load_Click"));
+                    Run(form, "analyse " + result);
+                    Assert.Equal(new[] { 0.5, 20, 320, 240 }, Numbers(File.ReadAllLines(result)[1]).Take(4));
+                }
+                finally { CultureInfo.CurrentCulture = culture; }
             }
         }
     }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -322,7 +323,7 @@ namespace MitaBex.App.Tools
             for (int i = 0; i < _dt.Rows.Count; i++)
             {
                 DataRow ri = _dt.Rows[i];
-                sb.Append(string.Format("{0},{1},", (float)ri["time_h"], (float)ri["temp"]));
+                sb.Append(string.Format(CultureInfo.InvariantCulture, "{0},{1},", (float)ri["time_h"], (float)ri["temp"]));
                 for (int k = 0; k < 5; k++)
                 {
                     // Needs columns p{k}_x/y/z and i{k}_x/y for k = 0..4, plus time_h and temp. A
@@ -332,7 +333,7 @@ namespace MitaBex.App.Tools
                     Point2f xy_img = new Point2f((float)ri[string.Format("i{0}_x", k)], (float)ri[string.Format("i{0}_y", k)]);
                     Point2f xy_cam = cam.Project3DPoint(xyz_proj);
                     Point2f xy_proj = proj.Project3DPoint(xyz_proj);
-                    sb.Append(string.Format("{0},{1},{2},{3},{4},{5},", xy_img.X, xy_img.Y, xy_cam.X, xy_cam.Y, xy_proj.X, xy_proj.Y));
+                    sb.Append(string.Format(CultureInfo.InvariantCulture, "{0},{1},{2},{3},{4},{5},", xy_img.X, xy_img.Y, xy_cam.X, xy_cam.Y, xy_proj.X, xy_proj.Y));
                 }
                 sb.AppendLine();
             }
@@ -446,11 +447,12 @@ namespace MitaBex.App.Tools
 
                 for (int i = 1; i < lines.Length; i++)
                 {
-                    // Extra fields beyond the header count are ignored. A row with fewer fields,
-                    // or a field that float.Parse cannot read (this includes a blank line), throws
-                    // and aborts the whole load.
+                    // Extra fields beyond the header count are ignored. Numbers have a decimal
+                    // point whatever the culture, as the comma separates fields. A row with fewer
+                    // fields, or a field that float.Parse cannot read (this includes a blank line),
+                    // throws and aborts the whole load.
                     var colvals = lines[i].Trim().Replace(" ", "").Split(',').Take(n);
-                    var objects = colvals.Select(x => (object)float.Parse(x)).ToArray();
+                    var objects = colvals.Select(x => (object)float.Parse(x, CultureInfo.InvariantCulture)).ToArray();
                     dt.Rows.Add(objects);
                 }
 
