@@ -125,6 +125,23 @@ namespace MitaBex.Sim.Tests
         }
 
         [Fact]
+        public void RemainderByZeroLeavesTheRestOfTheCycleRunning()
+        {
+            var sim = NewDocument().Simulation;
+            var a = new BlockIntValue { Value = 7 };
+            var zero = new BlockIntValue();
+            var rem = new BlockOpRemDiv();
+            var other = new BlockFloatValue { Value = 5 };
+            var otherShown = new BlockToString();
+            foreach (Block blk in new Block[] { a, zero, rem, other, otherShown }) sim.AddBlock(blk);
+            sim.Connect(a.Out, rem.Inputs[0]);
+            sim.Connect(zero.Out, rem.Inputs[1]);
+            sim.Connect(other.Out, otherShown.In);
+            sim.DoCycle();
+            Assert.Equal("5", otherShown.Text);
+        }
+
+        [Fact]
         public void SavedDiagramReadsBackWithBlocksConnectionsAndSigns()
         {
             var sim = NewDocument().Simulation;

@@ -99,10 +99,16 @@ namespace MitaBex.Sim.Math.Common
         public override void Execute()
         {
             if (!Ready) return;
-            // The remainder takes the sign of the dividend (-7 % 3 = -1). Division by zero throws
-            // DivideByZeroException.
+            // The remainder takes the sign of the dividend (-7 % 3 = -1). A zero divisor sets an
+            // error status and leaves the output unchanged, so the cycle goes on.
+            if (In2.Data.IntValue == 0)
+            {
+                SetStatusError("Division by zero");
+                return;
+            }
             Out.Data.IntValue = In1.Data.IntValue % In2.Data.IntValue;
             Out.NotifyAll();
+            SetStatusOK();
         }
     }
 
