@@ -36,7 +36,16 @@ namespace MitaBex.Robotics.Fanuc
         }
         ~FanucRobotClient()
         {
-            Disconnect();
+            // DISCONNECT cannot be sent once the service has closed the link; an exception must
+            // not leave the finalizer, as it would end the program.
+            try
+            {
+                Disconnect();
+            }
+            catch (Exception ex)
+            {
+                Logger.Error(ex.Message);
+            }
         }
 
         public override event RobotConnectedEventhandler RobotConnectedEvent;
