@@ -483,7 +483,7 @@ namespace MitaBex.App.Tools
             List<string> list = new List<string>();
             try
             {
-                DataTable table = RunQuery("select * from INFORMATION_SCHEMA.COLUMNS where TABLE_NAME='" + (tblname ?? "").Replace("'", "''") + "';");
+                DataTable table = RunQuery("select * from " + (dbname == "" ? "" : QuoteName(dbname) + ".") + "INFORMATION_SCHEMA.COLUMNS where TABLE_NAME='" + (tblname ?? "").Replace("'", "''") + "';");
                 foreach (DataRow row in table.Rows)
                 {
                     string s = string.Format("{0}[{1}]", row["COLUMN_NAME"], row["DATA_TYPE"]);
