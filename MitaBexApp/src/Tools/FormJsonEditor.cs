@@ -621,7 +621,7 @@ namespace MitaBex.App.Tools
 			}
 			else if (item.IsObject)
 			{
-				Json obj = new Json();
+				Json obj = Json.FromString("{}");
 				foreach (TreeNode node in tree_node.Nodes)
 				{
 					// If two children share a Name, the later one overwrites the earlier key.
@@ -632,7 +632,7 @@ namespace MitaBex.App.Tools
 			}
 			else if (item.IsAnyArray)
 			{
-				Json obj = new Json();
+				Json obj = Json.FromString("[]");
 				for (int i = 0; i < tree_node.Nodes.Count; ++i)
 				{
 					// Elements are saved by tree position, not by their "[i]" names, so gaps after
