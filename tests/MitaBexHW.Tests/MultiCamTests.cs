@@ -71,6 +71,8 @@ namespace MitaBexHW.Tests
 
                 form.Close();
                 closer.Stop();
+                // closed without OK: the dialog leaves no camera connected
+                Assert.DoesNotContain(form.Cameras, c => c.IsConnected);
                 foreach (var c in form.Cameras) c.Disconnect();
                 Assert.NotEqual(view.BackColor.ToArgb(), shot.GetPixel(view.Width / 2, view.Height / 2).ToArgb());
             }

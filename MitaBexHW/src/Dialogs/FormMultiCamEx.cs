@@ -85,6 +85,13 @@ namespace MitaBex.HW.Dialogs
             {
                 Save(_path);
             }
+
+            // Cameras that the dialog does not hand out on OK are disconnected, so no device
+            // connection stays open after it closes.
+            foreach (var cam in _cams.Values)
+            {
+                if (DialogResult != DialogResult.OK || !Cameras.Contains(cam.Cam)) cam.Cam?.Disconnect();
+            }
         }
 
         private void _cap_ImageReceived(List<MitaBex.MV.Image> imgs, int frame_id, double time)
