@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using FastColoredTextBoxNS;
@@ -63,6 +64,13 @@ namespace MitaBexApp.Tests
                     tree.SelectedNode = tree.Nodes[1].Nodes[0];
                     Assert.Equal(Lf(first), Lf(editor.Text));
                     Ui.WithFile(path, form.SaveProgram);
+                    // A right press on the second block while the first is in the editor: Delete removes the pressed one.
+                    var pressed = tree.Nodes[1].Nodes[1];
+                    typeof(Control).GetMethod("OnMouseDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Invoke(tree, new object[] { new MouseEventArgs(MouseButtons.Right, 1, pressed.Bounds.X + 2, pressed.Bounds.Y + 2, 0) });
+                    DeviceScenes.Answer<Form>(m => m.DialogResult = DialogResult.Yes, "MessageBoxForm");
+                    Ui.Click(form, "deleteToolStripMenuItem_Click");
+                    Assert.Equal(Lf(first), Lf((string)tree.Nodes[1].Nodes.Cast<TreeNode>().Single().Tag));
                 }
                 if (name.EndsWith(".tw")) Json.FromString(Encoding.UTF8.GetString(Convert.FromBase64String(File.ReadAllText(path))));
                 using (var form = new FormDoosanRobotTaskWriter())

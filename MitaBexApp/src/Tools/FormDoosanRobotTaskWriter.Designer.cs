@@ -61,6 +61,7 @@ namespace MitaBex.App.Tools {
             this.tree_Program.Size = new System.Drawing.Size(317, 567);
             this.tree_Program.TabIndex = 0;
             this.tree_Program.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.tree_Program_AfterSelect);
+            this.tree_Program.MouseDown += new System.Windows.Forms.MouseEventHandler(this.tree_Program_MouseDown);
             // 
             // contextMenuStrip1
             // 

@@ -109,6 +109,14 @@ namespace MitaBex.App.Tools
             }
         }
 
+        private void tree_Program_MouseDown(object sender, MouseEventArgs e)
+        {
+            // A right press selects the node under the mouse, so the context menu works on the
+            // node that was clicked rather than on the one shown in the editor.
+            TreeNode node = tree_Program.HitTest(e.Location).Node;
+            if (e.Button == MouseButtons.Right && node != null) tree_Program.SelectedNode = node;
+        }
+
         private void deleteToolStripMenuItem_Click(object sender, System.EventArgs e)
         {
             try
