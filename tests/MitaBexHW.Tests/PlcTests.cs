@@ -114,6 +114,16 @@ namespace MitaBexHW.Tests
                 Func<PLCBase> open = () => new PlcSiemens("HwTests\\Siemens");
                 PlcJob(open(), srv, new Map { DIArea = "I", DIBit0 = 4 * 8, DOArea = "Q", DOBit0 = 8 * 8, BlockArea = "DB1", BlockOffset = 0 }, open,
                     s => (((PlcSiemens.MySetting)s).IP, ((PlcSiemens.MySetting)s).MemoryBlocks));
+
+                // With 16 outputs, a write leaves the bytes after the outputs as they were.
+                var plc = open();
+                Set(((PlcSiemens.MySetting)plc.Setting).OutputCount, 16);
+                plc.Invalidate();
+                Assert.True(plc.Connect());
+                srv.Memory.Write("Q", 10, new byte[] { 0xFF, 0xFF });
+                plc.WriteDO(0x0102);
+                Assert.Equal(new byte[] { 2, 1, 0xFF, 0xFF }, srv.Memory.Read("Q", 8, 4));
+                plc.Disconnect();
             }
         }
     }

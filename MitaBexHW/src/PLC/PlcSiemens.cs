@@ -275,9 +275,8 @@ namespace MitaBex.HW.PLC
         // write then fails.
         DObits.Data = BitConverter.GetBytes(values);
         var addr = new PLCAddress(_p.OutputAddress);
-        // Always 4 bytes, so outputs beyond 32 bits cannot be set here and OutputCount is not
-        // consulted.
-        byte[] buffer = BitConverter.GetBytes(values);
+        // The bit image holds OutputCount / 8 bytes, so no byte past the outputs is written.
+        byte[] buffer = DObits.Data;
         _plc.Write(addr.DataType, addr.DbNumber, addr.StartByte, buffer);
         if (_p.Debug)
           Logger.Debug($"PLC[{Name}] PC->PLC [{_p.OutputAddress}]: {BitConverter.ToString(buffer)}");
