@@ -115,11 +115,14 @@ namespace MitaBexHW.Tests
                 PlcJob(open(), srv, new Map { DIArea = "I", DIBit0 = 4 * 8, DOArea = "Q", DOBit0 = 8 * 8, BlockArea = "DB1", BlockOffset = 0 }, open,
                     s => (((PlcSiemens.MySetting)s).IP, ((PlcSiemens.MySetting)s).MemoryBlocks));
 
-                // With 16 outputs, a write leaves the bytes after the outputs as they were.
+                // With 16 inputs and 16 outputs, the bytes after them are neither read nor written.
                 var plc = open();
+                Set(((PlcSiemens.MySetting)plc.Setting).InputCount, 16);
                 Set(((PlcSiemens.MySetting)plc.Setting).OutputCount, 16);
                 plc.Invalidate();
                 Assert.True(plc.Connect());
+                srv.Memory.Write("I", 4, new byte[] { 0, 0, 0xFF, 0xFF });
+                Assert.Equal(0u, plc.ReadDI());
                 srv.Memory.Write("Q", 10, new byte[] { 0xFF, 0xFF });
                 plc.WriteDO(0x0102);
                 Assert.Equal(new byte[] { 2, 1, 0xFF, 0xFF }, srv.Memory.Read("Q", 8, 4));

@@ -253,14 +253,14 @@ namespace MitaBex.HW.PLC
       lock (locker)
       {
         var addr = new PLCAddress(_p.InputAddress);
-        // Always reads 4 bytes whatever InputCount is; the value returned is those bytes in host
-        // byte order, e.g. 01-00-00-00 gives 1 on little-endian.
-        object result = _plc.Read(addr.DataType, addr.DbNumber, addr.StartByte, addr.VarType, 4);
+        // Reads InputCount / 8 bytes; the value returned is the first 4 of them (zero-padded) in
+        // host byte order, e.g. 01-00-00-00 gives 1 on little-endian.
+        object result = _plc.Read(addr.DataType, addr.DbNumber, addr.StartByte, addr.VarType, DIbits.ByteCount);
         var buffer = (byte[])result;
         DIbits.Data = buffer;
         if (_p.Debug)
           Logger.Debug($"PLC[{Name}] PLC->PC [{_p.InputAddress}]: {BitConverter.ToString(buffer)}");
-        return BitConverter.ToUInt32(buffer, 0);
+        return BitConverter.ToUInt32(buffer.Concat(new byte[4]).ToArray(), 0);
       }
     }
 
